@@ -95,6 +95,7 @@ namespace GeneralCtrls
         public string Print = SS.ps("打印\0Print");
 
         public string Volume = SS.ps("样品量\0Volume");
+        public string ChkInjRow = SS.ps("请检查当前进样行\0Please check the current injection row");
 
         public string ResetStatus = SS.ps("重置-状态列\0Reset-Status Col.");
 

@@ -29,6 +29,8 @@ namespace GeneralCtrls
         /// </summary>
         public SpCom() { }
 
+        public SpCom(String name, String port, int baud) : this(name, port, baud, Parity.None) { }
+
         public SpCom(String name, String port, int baud, Parity parity)
         {
             this.port = port;
@@ -154,6 +156,7 @@ namespace GeneralCtrls
                         strs.Add((String)keyCom.GetValue(each));
                     }
                 }
+                if (strs.Count == 0) strs.AddRange(SerialPort.GetPortNames());
             }
             return strs;
         }
