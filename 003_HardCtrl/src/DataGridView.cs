@@ -42,7 +42,7 @@ namespace HardCtrl {
 		/// </summary>
 		public static void Gv_InitRowIndex(params DataGridView[] gv) {
 			for (int i = 0; i < gv.Length; i++) {
-				for (int j = 0; j < gv[i].RowCount; j++) gv[i].Rows[j].HeaderCell.Value = j + 1;
+				for (int j = 0; j < gv[i].RowCount; j++) gv[i].Rows[j].HeaderCell.Value = (j + 1).ToString();	// Mono: the row header holds a string
 			}
 		}
 		protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e) {
@@ -141,8 +141,12 @@ namespace HardCtrl {
 		public void VirtualDeleteKey() {
 			// Posted rather than sent, so the Delete key reaches the grid after the current
 			// message finishes.
-			u32.PostMessage(Handle, 0x0100, (IntPtr)Keys.Delete, IntPtr.Zero);	//WM_KEYDOWN
-			u32.PostMessage(Handle, 0x0101, (IntPtr)Keys.Delete, IntPtr.Zero);	//WM_KEYUP
+			try {
+			g.PostMessage(Handle, 0x0100, (IntPtr)Keys.Delete, IntPtr.Zero);	//WM_KEYDOWN
+			g.PostMessage(Handle, 0x0101, (IntPtr)Keys.Delete, IntPtr.Zero);	//WM_KEYUP
+			} catch (Exception) {	// Mono: no user32; the key events are posted the Mono way
+				BeginInvoke(new MethodInvoker(delegate { OnKeyDown(new KeyEventArgs(Keys.Delete)); OnKeyUp(new KeyEventArgs(Keys.Delete)); }));
+			}
 		}
 		public void DelSelRows() {
 			// Clears the selection on the first selected row before removing it, so row removal is

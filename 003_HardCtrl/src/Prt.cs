@@ -10,6 +10,9 @@ namespace HardCtrl
         public const int vLeft = 130;//打印颜色文本的x坐标
         public const int Edge = 6;
         public const int edge = 3;
+        //StrLine的down: 段落标题前的间距, 条目行的间距
+        public const int Indent = Edge;
+        public const int ItmVal = 0;
         private static StringFormat sf = new StringFormat();
         public Prt() { sf.LineAlignment = StringAlignment.Center; }
         private static SolidBrush sb = new SolidBrush(Color.Black);

@@ -219,6 +219,23 @@ namespace HardCtrl {
             winOutput.Append(send, false, text);
         }
 
+        /// <summary>
+        /// Gives plain grids the look of MyGridView: no user-added rows, centred headers, the
+        /// same colours and row height.
+        /// </summary>
+        public static void Gv_Apply(params DataGridView[] gvs) {
+            foreach (DataGridView gv in gvs) {
+                gv.AllowUserToAddRows = gv.AllowUserToDeleteRows = gv.AllowUserToResizeRows = false;
+                gv.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+                gv.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                gv.RowHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                gv.BackgroundColor = Color.AliceBlue;
+                gv.RowTemplate.Height = 18;
+                gv.DefaultCellStyle.SelectionBackColor = Color.PaleTurquoise;
+                gv.DefaultCellStyle.SelectionForeColor = Color.Black;
+            }
+        }
+
         public static bool MsgCancel(string text, string caption) {
             return MessageBox.Show(text, caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel;
         }
