@@ -39,6 +39,10 @@ namespace GeneralCtrls
 
         public String Name;
         /// <summary>
+        /// The output window (-hard: switch) shows this link's traffic when the style is listed in g.opStyles.
+        /// </summary>
+        public HardCtrl.OutputStyle opStyle = HardCtrl.OutputStyle.Hard_Pump;
+        /// <summary>
         /// 两条命令之间的间隔[ms]
         /// </summary>
         public int sendSleepMil;
@@ -141,12 +145,14 @@ namespace GeneralCtrls
         protected void formSend(byte[] bytes)
         {
             if (cmdDetail) log.Debug("[" + Name + "]send:" + CommUtil.getBytesToX2Str(bytes, true));
+            HardCtrl.g.DebugLine(opStyle, true, "[" + Name + "] " + CommUtil.getBytesToX2Str(bytes, true));
         }
 
         /*接收数据的记录*/
         protected void formReceive(byte[] bytes)
         {
             if (cmdDetail) log.Debug("[" + Name + "]receive:" + CommUtil.getBytesToX2Str(bytes, true));
+            HardCtrl.g.DebugLine(opStyle, false, "[" + Name + "] " + CommUtil.getBytesToX2Str(bytes, true));
         }
 
         /// <summary>
