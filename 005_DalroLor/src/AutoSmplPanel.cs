@@ -520,22 +520,22 @@ namespace DalroLor
                 string s = "";
                 switch (ctrl.statusBean.status)
                 {
-                    case AutoStatus.ERRORGENERATE:
+                    case ProtocolAISer.SmplStatus.ErrorGenerate:
                         s = strs.ErrorGenerate;
                         break;
-                    case AutoStatus.PAUSE:
+                    case ProtocolAISer.SmplStatus.Pause:
                         s = strs.Pause;
                         break;
-                    case AutoStatus.RETURNSTARTPOINT:
+                    case ProtocolAISer.SmplStatus.ReturnStartPoint:
                         s = strs.ReturnStartPoint;
                         break;
-                    case AutoStatus.RUNSEQ:
+                    case ProtocolAISer.SmplStatus.RunSeq:
                         s = strs.RunSeq;
                         break;
-                    case AutoStatus.WAITING:
+                    case ProtocolAISer.SmplStatus.Waiting:
                         s = strs.Waiting;
                         break;
-                    case AutoStatus.WASHCYCLE:
+                    case ProtocolAISer.SmplStatus.WashCycle:
                         s = strs.WashCycle;
                         break;
                 }

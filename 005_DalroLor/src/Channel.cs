@@ -19,6 +19,8 @@ namespace DalroLor
     public class Channel : CtrlP,IChannel
     {
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+        public const int ExtStart = 0, ExtJudge = 1, ExtEnd = 2;//外触发：仅启动、启动-启动、启动-停止
+        public enum ModelValueType { HPLC = 0, ScanLight = 1, Prog = 2 }
         public bool extUse = false;
         public int extStyle = 0;
         public float lst_mAu = 0.0f;

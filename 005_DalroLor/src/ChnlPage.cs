@@ -75,9 +75,9 @@ namespace DalroLor
                 {
                     bool shNote = false;
                     Hard hd = null;
-                    for (int i = 0; i < Ctrls.Length; i++)
+                    for (int i = 0; i < ctrls.Length; i++)
                     {
-                        Channel cn = Ctrls[i] as Channel;
+                        Channel cn = ctrls[i] as Channel;
                         if (cn == null)
                             continue;
                         if (hd == null)
@@ -90,7 +90,7 @@ namespace DalroLor
                 }
                 #endregion
                 #region ExternCtrl
-                ChnlData chn = Data as ChnlData;
+                ChnlData chn = data as ChnlData;
                 if (read)
                 {
                     cbextUse.Checked = chn.extUse;
@@ -129,18 +129,18 @@ namespace DalroLor
                         l.Add(s);
                     }
                     dgvCpFile.Rows.Clear();
-                    for (int i = 0; i < Ctrls.Length; i++)
+                    for (int i = 0; i < ctrls.Length; i++)
                     {
                         int j = dgvCpFile.Rows.Add();
                         // Rows[i] equals the row just added because the grid was cleared and one
                         // row is added per control.
-                        dgvCpFile.Rows[i].Cells[clmChnl.Index].Value = Ctrls[i].Name;
-                        dgvCpFile.Rows[i].Cells[clmChnl.Index].Tag = Ctrls[i];
+                        dgvCpFile.Rows[i].Cells[clmChnl.Index].Value = ctrls[i].Name;
+                        dgvCpFile.Rows[i].Cells[clmChnl.Index].Tag = ctrls[i];
                         // There is no break, so if cpFiles holds several entries for the same N,
                         // the last one wins.
                         for (int k = 0; k < l.Count; k++)
                         {
-                            if (Ctrls[i].N.ToString().Equals(l[k][0]))
+                            if (ctrls[i].N.ToString().Equals(l[k][0]))
                             {
                                 dgvCpFile.Rows[i].Cells[clmCpFile.Index].Value = Path.GetFileNameWithoutExtension(l[k][1]);
                                 dgvCpFile.Rows[i].Cells[clmCpFile.Index].Tag = l[k][1];
@@ -186,9 +186,9 @@ namespace DalroLor
                     // hdSets is rebuilt from scratch on each save. Channels lacking Smoo or Hamm
                     // are left out.
                     Array.Resize<HdSets>(ref chn.hdSets, 0);
-                    for (int i = 0; i < Ctrls.Length; i++)
+                    for (int i = 0; i < ctrls.Length; i++)
                     {
-                        Channel cn = Ctrls[i] as Channel;
+                        Channel cn = ctrls[i] as Channel;
                         if (cn == null || cn.Smoo == null || cn.Hamm == null)
                             continue;
                         HdSets hs = new HdSets();

@@ -191,7 +191,7 @@ namespace DalroLor
         /// <param name="sampling"></param>
         protected void Catch(int index, ref float value, ref string unit, ref bool sampling, ref TimeSpan sampleTime)
         {
-            Ins ins = this.ctrls[index];
+            Ctrl ins = this.ctrls[index];
             Channel ch = ins as Channel;
             ChnlData data = this.data as ChnlData;
             

@@ -280,8 +280,8 @@ namespace DalroLor
                         this.nctrls = new Ctrl[] { ctrls[4], ctrls[18], ctrls[9], ctrls[idxChnl0], ctrls[idxChnl1] };
                         nctrls[0].Name = strs.Sampler + "1";
                         nctrls[1].Name = strs.Sampler + "2";
-                        nctrls[2].Name = strs.Channel + "1";
-                        nctrls[3].Name = strs.Channel + "2";
+                        nctrls[3].Name = strs.Channel + "1";
+                        nctrls[4].Name = strs.Channel + "2";
                         ((Channel)nctrls[3]).freq = ((Channel)nctrls[4]).freq = freq = ((WorkSite)nctrls[2]).freq;
                         ((WorkSite)nctrls[2]).channels = new Channel[] { (Channel)nctrls[3], (Channel)nctrls[4] };
                         nctrls[0].insNo = nctrls[2].insNo = nctrls[3].insNo = 0;

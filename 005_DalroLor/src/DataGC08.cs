@@ -4,7 +4,6 @@ using log4net;
 using System.IO;
 using System.Reflection;
 using System.Drawing;
-using Ixremex.GeneralCtrls;
 using HardCtrl;
 
 namespace DalroLor

@@ -3,7 +3,6 @@ using System.Text;
 using GeneralCtrls;
 using log4net;
 using System.Reflection;
-using GeneralCtrls.Prots;
 
 namespace DalroLor
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using PKUJAcbar.SzDtc;
 
 namespace DalroLor
 {

@@ -207,7 +207,7 @@ namespace DalroLor
       dis.disLg.xTo = Aux_xTo;
       dis.disLg.yTo = dis.disLg.yFrom;
       dis.disLg.zFrom = 0;
-      dis.insStyle = InsStyle.CurTimeAll;
+      dis.insStyle = InsStyle.LC;
       if (dis.InsConfigAuxStyle == 1)//Grdt
       {
         dis.txtZ = strs.Gradient;

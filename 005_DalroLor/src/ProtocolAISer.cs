@@ -2,7 +2,6 @@ using System;
 using log4net;
 using System.Text;
 using System.Reflection;
-using HardCtrl.pump;
 
 namespace DalroLor
 {

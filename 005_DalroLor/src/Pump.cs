@@ -8,6 +8,9 @@ namespace DalroLor
     {
         public enum StatusType { Stop = 0, Run = 1, Wash = 2, Over = 3, Under = 4 }
         public byte Status { get { return status; } }
+        public float FlowRate { get { return flowRate; } }
+        public float Press { get { return press; } }
+        public float Total { get; set; }
 
         // 液流状态
         public float flowRate = -1; // 流速（ml/min）

@@ -24,19 +24,19 @@ namespace DalroLor
             if (start)
             {
                 send10T.SendCmd(hwc, 0x34, 0x00000001, "泵运行");
-                this.status = (byte)Status.Running;
+                this.status = (byte)StatusType.Run;
             }
             else
             {
                 send10T.SendCmd(hwc, 0x34, 0x00000000, "泵停止");
-                this.status = (byte)Status.NoRow;
+                this.status = (byte)StatusType.Stop;
             }
         }
         public override void Wash(float flow, float min)
         {
             // Flow and duration are not sent; only the wash mode command goes out.
             send10T.SendCmd(hwc, 0x34, 0x00000002, "泵清洗");
-            status = (byte)Status.Clean;
+            status = (byte)StatusType.Wash;
         }
 
         public override void PressLimit(float minPress, float maxPress)

@@ -4,7 +4,6 @@ using GeneralCtrls;
 using System.Windows.Forms;
 using log4net;
 using System.Reflection;
-using GeneralCtrls.Prots;
 
 namespace DalroLor
 {

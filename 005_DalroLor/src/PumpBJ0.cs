@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using GeneralCtrls;
 using System.Windows.Forms;
-using GeneralCtrls.Prots;
 using log4net;
 using System.Reflection;
 

@@ -1,7 +1,5 @@
 using System;
 using log4net;
-using HardCtrl.pump;
-using HardCtrl.resolve;
 
 namespace DalroLor
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using GeneralCtrls;
-using DalroLor.Resource;
 using HardCtrl;
 using ZedGraph;
-using SzDatabase;
 using System.Collections;
 using System.Windows.Forms;
 using System.Drawing.Imaging;

@@ -1,5 +1,5 @@
 using System;
-using ProtocolAISer;
+using static DalroLor.ProtocolAISer;
 
 namespace DalroLor
 {

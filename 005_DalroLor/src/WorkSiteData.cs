@@ -21,6 +21,7 @@ namespace DalroLor
         public int freq;
         public int[] freqList;
         public bool shFreq;
+        public int timesOfSamples; // 采样次数：0显示“-”，-1显示“x”
         /// <summary>
         /// These flags and freqList are not saved, loaded or copied, so they keep their field
         /// values.

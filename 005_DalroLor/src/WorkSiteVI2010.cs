@@ -1,7 +1,5 @@
 using GeneralCtrls;
 using HardCtrl;
-using DalroLor.Resource;
-using SzDatabase;
 
 namespace DalroLor
 {
