@@ -29,7 +29,7 @@ namespace LcCom1
 		private event HardCtrl.GetData OnGetData;
 
 		public void Set(int insCtrlN, ChgFreq onChgFreq, GetData onGetData, 
-            TriggerSample onBegSample, TriggerSample onEndSample)
+            AnalyseInject onBegSample, AnalyseStop onEndSample, CtrlsEnabled onInjectEnabled, AnalyseStop onRestart)
 		{
 			this.N = insCtrlN;
 			this.OnChgFreq = onChgFreq;
@@ -41,8 +41,13 @@ namespace LcCom1
 
         public SignalUnit SigUnit
         {
-            get { return SignalUnit.V; }
+            get { return SignalUnit.mV; }
         }
+
+        public int FilterNo { get; set; }
+        public string CpFile { get; set; }
+        public System.TimeSpan RunTime { get; set; }
+        public Smooth Smoo { get; set; }
 
         Hamming h;
         public Hamming Hamm

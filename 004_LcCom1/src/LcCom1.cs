@@ -42,7 +42,7 @@ namespace LcCom1
             sp.BaudRate = 9600;
             sp.DataBits = 8;
             sp.StopBits = StopBits.One;
-            sp.ReceivedBytesThreshold = 1;
+            try { sp.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }  //--- Mono 未实现 ---
             sp.DataReceived += new SerialDataReceivedEventHandler(sp_DataReceived);
 
             //--- 名称 ---
@@ -100,6 +100,7 @@ namespace LcCom1
                     if (!sp.IsOpen && !string.IsNullOrEmpty(PortName)) {
                         sp.PortName = PortName;
                         sp.Open();
+                        if (Type.GetType("Mono.Runtime") != null) new System.Threading.Thread(mono_poll) { IsBackground = true }.Start();
                     }
                     tmrSend.Enabled = true;
                 }
@@ -121,6 +122,13 @@ namespace LcCom1
             }
         }
 
+
+        //--- Mono 不触发 DataReceived: 轮询串口, 有数据时调用同一接收函数 ---
+        void mono_poll()
+        {
+            try { while (sp.IsOpen) { if (!closing && sp.BytesToRead > 0) sp_DataReceived(sp, null); System.Threading.Thread.Sleep(20); } }
+            catch (Exception) { }  //--- 串口已关闭 ---
+        }
 
         /* 命令列表管理 */
         public void SendCmd(byte[] cmd)

@@ -11,8 +11,8 @@ namespace LcCom1
     /// </summary>
     public class PumpData : CtrlData,IInsConfigAuxDis
     {
-        public PumpD[] pds;
-        public GradientData grdt = new GradientData();
+        public PumpD[] pds = new PumpD[0];
+        public DalroLor.GradientData grdt = new DalroLor.GradientData();
         public override bool LoadFrom(object obj)
         {
             if (!base.LoadFrom(obj)) return false;

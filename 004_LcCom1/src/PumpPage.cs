@@ -35,7 +35,7 @@ namespace LcCom1
     private DataGridViewTextBoxColumn clmpmTotal;
     private DataGridViewTextBoxColumn clmpmDate;
     private DataGridViewTextBoxColumn clmpmMode;
-    private LcGradient grdt;
+    private DalroLor.LcGradient grdt;
 
     IContainer components = null;
 
@@ -128,7 +128,7 @@ namespace LcCom1
       this.clmpmTotal = new System.Windows.Forms.DataGridViewTextBoxColumn();
       this.clmpmDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
       this.clmpmMode = new System.Windows.Forms.DataGridViewTextBoxColumn();
-      this.grdt = new GeneralCtrls.LcGradient();
+      this.grdt = new DalroLor.LcGradient();
       this.tabControl1.SuspendLayout();
       ((System.ComponentModel.ISupportInitialize)(this.gvPumps)).BeginInit();
       this.SuspendLayout();
@@ -529,7 +529,7 @@ namespace LcCom1
           }
         }
 
-        grdt.ref_data(pumpd.grdt, read);
+        grdt.ref_data(ref pumpd.grdt, read);
       }));
     }
 
@@ -630,8 +630,10 @@ namespace LcCom1
       PumpData pumpd = data as PumpData;
       grdt.Set(pumpd.grdt, GrdtCmd);
     }
-    void GrdtCmd(float[] flows)
+    void GrdtCmd(float flow, float[] valves)
     {
+      float[] flows = new float[valves.Length];//梯度给出总流量和各溶剂百分比，换成各通道流量。
+      for (int i = 0; i < flows.Length; i++) flows[i] = flow * valves[i] / 100;
       PumpData pumpd = data as PumpData;
       for (int r = 0; r < gvPumps.RowCount; r++ )
       {
