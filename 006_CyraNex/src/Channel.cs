@@ -36,6 +36,16 @@ namespace CyraNex
 		public	Channel (Hard hard, string name) : base (hard, name)
 		{
 			FilterNo = 0;
+			Smoo	= new Smooth ();
+			Smoo.OnDataProced	+= new DataProced (OnDataProced);
+			Hamm	= new Hamming ();
+			Hamm.OnDataProced	+= new DataProced (OnDataProced);
+		}
+
+		// 滤波后的数据 (Smooth/Hamming 成批输出)
+		private	void	OnDataProced (float[] dots)
+		{
+			if (OnGetData != null)	OnGetData (N, dots);
 		}
 
 		public	void		Set	(int insCtrlN,	ChgFreq onChgFreq, GetData onGetData, AnalyseInject onBegSample, AnalyseStop onEndSample, CtrlsEnabled onInjectEnabled, AnalyseStop onRestart)
@@ -55,7 +65,7 @@ namespace CyraNex
 
 		public		SignalUnit	SigUnit
 		{
-			get {	return	SignalUnit.MV;	}
+			get {	return	SignalUnit.mV;	}
 		}
 
 		public		int			FilterNo
@@ -94,6 +104,8 @@ namespace CyraNex
 		public	void		ClearBuffer ()
 		{
 			values.Clear ();
+			if (smoo != null)	smoo.Reset ();
+			if (hamm != null)	hamm.ResetZ ();
 		}
 
 		private	bool	sampling = false;
@@ -140,7 +152,9 @@ namespace CyraNex
 			}
 			float	mvzero	= mV - zero_mAu;
 
-			if (OnGetData != null)
+			if (OnGetData != null && FilterNo == 1)	Smoo.GetData (mvzero);
+			else if (OnGetData != null && FilterNo == 2)	Hamm.GetData (mvzero);
+			else if (OnGetData != null)
 			{
 				values.Add (mvzero);
 				// Samples go out in blocks of 10 and the buffer is then emptied. Nothing is
