@@ -139,8 +139,9 @@ namespace Tests.CyraNex
         [InlineData(2)]
         public void SignalFile_ComesOutOfGetData_ScaledAndFiltered(int filterNo)
         {
+            // at the box's own starting frequency, so no point is played before the setting arrives
             float[] mV = Peak(300);
-            NewHard(mV, 120);
+            NewHard(mV, 30);
             Channel chnl = (Channel)hard.ctrls[2];
             chnl.FilterNo = filterNo;
             List<float> got = new List<float>();
@@ -154,7 +155,7 @@ namespace Tests.CyraNex
             if (filterNo == 2) { Hamming h = new Hamming(); h.OnDataProced += d => expected.AddRange(d); h.GetData(inp); }
             Assert.NotEmpty(expected);
 
-            hard.SetParas(2500, 120);
+            hard.SetParas(2500, 30);
             hard.product = Serial;
             Assert.True(hard.Linking);
             WaitFor(() => { lock (got) return got.Count >= expected.Count; });
