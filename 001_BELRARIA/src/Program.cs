@@ -78,14 +78,14 @@ namespace BELRARIA
                         {
                             // Repeating a hard: switch passes the same style to Append again.
                             case "hard:pump":
-                                HardCtrl.HardCtrl.g.Append(ref HardCtrl.HardCtrl.g.opStyles, HardCtrl.OutputStyle.MSZGD_YASHIDA, true);
+                                HardCtrl.g.Append(ref HardCtrl.g.opStyles, HardCtrl.OutputStyle.Hard_Pump, true);
                                 break;
 
                             case "hard:dtcr":
-                                HardCtrl.HardCtrl.g.Append(ref HardCtrl.HardCtrl.g.opStyles, HardCtrl.OutputStyle.DTCR_HARDWARE, true);
+                                HardCtrl.g.Append(ref HardCtrl.g.opStyles, HardCtrl.OutputStyle.Hard_Dtcr, true);
                                 break;
                             case "hard:usblink1":
-                                HardCtrl.HardCtrl.g.Append(ref HardCtrl.HardCtrl.g.opStyles, HardCtrl.OutputStyle.USBLINK1, true);
+                                HardCtrl.g.Append(ref HardCtrl.g.opStyles, HardCtrl.OutputStyle.Hard_UsbLink1, true);
                                 break;
                             case "dis:noise":
                                 Common.G.dis_noise = true;
@@ -94,7 +94,7 @@ namespace BELRARIA
                                 Common.G.dis_drift = true;
                                 break;
                             case "usr:admin":
-                                HardCtrl.HardCtrl.g.UsrAdmin = true;
+                                HardCtrl.g.UsrAdmin = true;
                                 break;
                             default: break;
                         }
@@ -108,9 +108,10 @@ namespace BELRARIA
                 G.Initialize();
                 splashForm = new SplashForm();
                 splashForm.Show();
+                Application.DoEvents();     // Mono maps and paints the splash only when messages are pumped
                 WinMain = new MainWin();
                 // The output button only appears when at least one hard: switch was given.
-                WinMain.btnOutput.Visible = (HardCtrl.HardCtrl.g.opStyles.Length != 0);
+                WinMain.btnOutput.Visible = (HardCtrl.g.opStyles.Length != 0);
                 Application.Run(WinMain);
                 
             }

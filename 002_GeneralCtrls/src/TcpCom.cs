@@ -165,6 +165,9 @@ namespace GeneralCtrls
             if (listenThread.ThreadState == ThreadState.WaitSleepJoin)
                 listenThread.Interrupt();
             listenThread.Abort();
+            // The listener was never stopped, so its port stayed taken after close (another TcpCom
+            // on the same port could not listen).
+            tcpListener.Stop();
 
             if (clientThread != null)
                 clientThread.Abort();

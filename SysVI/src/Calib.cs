@@ -160,9 +160,11 @@ namespace SysVI
 			if (curve == CurveStyle.PtToPt) { if (pts.Count > 0) r = 1; return; }
 			bool c0 = origin != OriginStyle.Pass;
 			int deg = curve == CurveStyle.Linear ? 1 : curve == CurveStyle.Quadratic ? 2 : 3;
-			if (c0) deg = Math.Min(deg, pts.Count - 1);
-			else deg = Math.Min(deg, pts.Count);
-			if (deg < 1) { if (pts.Count == 1 && pts[0].X != 0) coef = new double[] { 0, pts[0].Y / pts[0].X }; return; }
+			int nx = 0;	//不同响应值的个数（如内标各校正点浓度、响应相同）
+			for (int j = 0; j < pts.Count; j++) if (j == 0 || pts[j].X != pts[j - 1].X) nx++;
+			if (c0) deg = Math.Min(deg, nx - 1);
+			else deg = Math.Min(deg, nx);
+			if (deg < 1) { if (nx == 1 && pts[0].X != 0) coef = new double[] { 0, pts[0].Y / pts[0].X }; return; }
 			int m = c0 ? deg + 1 : deg;
 			double[,] a = new double[m, m + 1];
 			foreach (PointF p in pts)

@@ -24,7 +24,7 @@ namespace Tests.DalroLor
     {
         const int Wait = 20000;
 
-        static T Field<T>(object o, string name)
+        internal static T Field<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
             {
@@ -34,14 +34,14 @@ namespace Tests.DalroLor
             throw new MissingFieldException(o.GetType().Name, name);
         }
 
-        static bool WaitFor(Func<bool> cond)
+        internal static bool WaitFor(Func<bool> cond)
         {
             for (int i = 0; i < Wait / 20; i++) { if (cond()) return true; Application.DoEvents(); Thread.Sleep(20); }
             return cond();
         }
 
         /// <summary>The link settings dialog (SzSpDlg) sets the port and opens the link.</summary>
-        static void ConnectSerial(SpCom com, string port)
+        internal static void ConnectSerial(SpCom com, string port)
         {
             using (SzSpDlg dlg = new SzSpDlg(null))
             {
@@ -53,7 +53,7 @@ namespace Tests.DalroLor
             Assert.True(com.IsOpen);
         }
 
-        static void RequirePty()
+        internal static void RequirePty()
         {
             if (!PtyPair.Preloaded) throw new Exception("run the tests with LD_PRELOAD=" + PtyPair.SoPath);
         }

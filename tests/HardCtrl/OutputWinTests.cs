@@ -10,6 +10,8 @@ namespace Tests.HardCtrl {
 		public void OutputWindow_ShowsListedStylesOnly() {
 			OutputStyle[] saved = g.opStyles;
 			FilterTests.RunUi(() => {
+				// a window left by another test belongs to that test's UI thread: start with a new one
+				typeof(g).GetField("winOutput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 				g.opStyles = new OutputStyle[0];
 				g.Append(ref g.opStyles, OutputStyle.Hard_Pump, true);     // as -hard:pump does
 				g.ShowOutputWin();
@@ -19,7 +21,7 @@ namespace Tests.HardCtrl {
 				g.DebugLine(OutputStyle.Hard_Pump, false, "PUMP< 04");
 				Application.DoEvents();
 
-				Form win = Application.OpenForms.OfType<OutputWin>().Single();
+				Form win = Application.OpenForms.OfType<OutputWin>().Last();
 				string[] lines = win.Controls.OfType<RichTextBox>().Single().Lines;
 				Assert.Equal(2, lines.Length);
 				Assert.EndsWith(" PUMP> 01 02 +AB", lines[0]);

@@ -144,7 +144,7 @@ namespace Tests.SysVI
 			Assert.InRange(s.parallelED.UR.Y - s.parallelED.DR.Y, 0.0195f, 0.0205f);
 			// the detector delay shifts the time axis
 			Assert.Equal(0.5f, s.RetX(0));
-			Assert.Equal("Noise: 1.500~4.500min 0.0200mV", snap.Noise.ToStr(global::HardCtrl.SignalUnit.mV));
+			Assert.Equal(snap.Noise.oText() + ": 1.500~4.500min 0.0200mV", snap.Noise.ToStr(global::HardCtrl.SignalUnit.mV));
 		}
 	}
 }

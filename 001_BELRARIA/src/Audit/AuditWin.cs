@@ -329,7 +329,7 @@ namespace BELRARIA.Audit
                 if (progress.Value < progress.Maximum) progress.Value++; else progress.Value = progress.Minimum;
                 DataGridViewRow r = gvAudit.Rows[p.index];
                 r.Tag = ar;
-                r.HeaderCell.Value = (gvAudit.RowCount - p.index);
+                r.HeaderCell.Value = (gvAudit.RowCount - p.index).ToString();
                 for (int a = 0; a < gvAudit.ColumnCount; a++)
                 {
                     DataGridViewCell c = r.Cells[a];
@@ -421,7 +421,9 @@ namespace BELRARIA.Audit
                         if (File.Exists(pdfFile))
                             try
                             {
-                                Process.Start(pdfFile);
+                                // Mono cannot start a document by its name: it goes to the desktop's opener, with the path MONO_IOMAP maps
+                                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + (File.Exists(pdfFile.Replace('\\', '/')) ? pdfFile.Replace('\\', '/') : pdfFile) + "\"");
+                                else Process.Start(pdfFile);
                             }
                             catch (Exception err)
                             {

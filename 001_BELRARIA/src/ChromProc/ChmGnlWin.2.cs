@@ -26,7 +26,6 @@ using BELRARIA.Display;
 using BELRARIA.Common;
 
 using BELRARIA.Data;
-using BELRARIA.Data.Archive;
 
 namespace BELRARIA.ChromProc
 {
@@ -231,7 +230,7 @@ namespace BELRARIA.ChromProc
 
 					Spectrum spectrum = new Spectrum();
 					spectrum.fullName = fileNames[i];
-					if (gg.Load(spectrum.Load, fileNames[i]))
+					if (BaseClamp.Load(spectrum.Load, fileNames[i]))
 					{
 						spectrum.name = Path.GetFileNameWithoutExtension(fileNames[i]);
 						DisScan.AddSpectrum(spectrum);
@@ -425,7 +424,7 @@ namespace BELRARIA.ChromProc
 				ChmProc cp = new ChmProc();
 
 				// Must first open.
-				if (!gg.Load(cp.Load, s, Strs.General.Apply + Strs.ChmGnlWin.CpFile))
+				if (!BaseClamp.Load(cp.Load, s, Strs.General.Apply + Strs.ChmGnlWin.CpFile))
 					return;
 
 				ofdCP.InitialDirectory = Path.GetDirectoryName(s);
@@ -706,9 +705,9 @@ namespace BELRARIA.ChromProc
 				{
 					// Clicking cycles none -> pressure -> thermostat temperature -> program
 					// temperature -> none. Any other value also returns to none.
-					case 0:						{ AuxStyle = AuxStyle.PreDot;  }	break;
-					case AuxStyle.PreDot:		{ AuxStyle = AuxStyle.Therm_Dot;    }	break;
-					case AuxStyle.Therm_Dot:	{ AuxStyle = AuxStyle.Prog_Dot;  }	break;
+					case 0:						{ AuxStyle = AuxStyle.Pressure;  }	break;
+					case AuxStyle.Pressure:		{ AuxStyle = AuxStyle.ThermostatTemp;    }	break;
+					case AuxStyle.ThermostatTemp:	{ AuxStyle = AuxStyle.ProgTemp;  }	break;
 					default:					{ AuxStyle = 0;  }	break;
 				}
 
@@ -732,11 +731,11 @@ namespace BELRARIA.ChromProc
 			{
 				case 0:						lbAuxStyle.Text = "<   >";
 					break;
-				case AuxStyle.PreDot:		lbAuxStyle.Text = "<" + Strs.InstruWin.Pressure + ">";
+				case AuxStyle.Pressure:		lbAuxStyle.Text = "<" + Strs.InstruWin.Pressure + ">";
 					break;
-				case AuxStyle.Therm_Dot:	lbAuxStyle.Text = "<" + Strs.InstruWin.ThermTemp  + ">";
+				case AuxStyle.ThermostatTemp:	lbAuxStyle.Text = "<" + Strs.InstruWin.ThermTemp  + ">";
 					break;
-				case AuxStyle.Prog_Dot:		lbAuxStyle.Text = "<" + Strs.InstruWin.ProgTemp  + ">";
+				case AuxStyle.ProgTemp:		lbAuxStyle.Text = "<" + Strs.InstruWin.ProgTemp  + ">";
 					break;
 			}
 		}

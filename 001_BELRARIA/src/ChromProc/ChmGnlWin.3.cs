@@ -5,11 +5,6 @@ using System.IO;
 
 using H = HardCtrl;
 using SysVI;
-using VI = SysVI.G;
-using CF = SysVI.Conf;
-using IA = HardCtrl.IAskPwd;
-using SD = SysVI.SysDB;
-using MAGIC = GeneralCtrls.MagicComponent;
 
 using BELRARIA.Data;
 using BELRARIA.Report;
@@ -35,12 +30,9 @@ namespace BELRARIA.ChromProc
                 // Baseline operations take a plain time span, StdTValue takes the span times 60
                 // (1.5 to 1.52 gives 1.2), and height or area standards take the signal
                 // difference.
-                if (operate == ItgOperate.BkBLAuto || operate == ItgOperate.BkBLExtra || operate == ItgOperate.BkBLSkim) tempf = Math.Abs(lg1.X - lg2.X);
-                else if (operate == ItgOperate.StdTValue) tempf = 60.0f * Math.Abs(lg1.X - lg2.X);
-                else if (operate == ItgOperate.StdHValue || operate == ItgOperate.StdAValue) tempf = Math.Abs(lg1.Y - lg2.Y);
-                // PkForce keeps the signed span, so a range dragged right to left gives a negative
-                // value here.
-                if (operate == ItgOperate.PkForce) tempf = lg2.X - lg1.X;
+                if (operate == ItgOperate.gblDtecDelay) tempf = Math.Abs(lg1.X - lg2.X);
+                else if (operate == ItgOperate.gblPeakWidth || operate == ItgOperate.pkWidth || operate == ItgOperate.pkHalfWidth) tempf = 60.0f * Math.Abs(lg1.X - lg2.X);
+                else if (operate == ItgOperate.gblThreshold || operate == ItgOperate.pkThreshold) tempf = Math.Abs(lg1.Y - lg2.Y);
                 dlgItgConfirm.tbValue.Text = tempf.ToString("0.0000");
                 ItgConfirm(dlgItgConfirm.ShowDialog());
             }
@@ -50,7 +42,7 @@ namespace BELRARIA.ChromProc
                 // button.
                 ItgRow ir = new ItgRow();
                 ItgOperate operate = ir.operate = (btnManuInteg.Tag as ItgBtnTag).operate;
-                if (operate == ItgOperate.PkForce || operate == ItgOperate.BkBLExtra || operate == ItgOperate.BkBLSkim || operate == ItgOperate.StdTValue || operate == ItgOperate.PkDisable)
+                if (operate == ItgOperate.pkV1)
                 {
                     // With the auto baseline image selected, these operations switch to the next
                     // value of the ItgOperate enum, so that enum's order must keep each auto
@@ -59,12 +51,12 @@ namespace BELRARIA.ChromProc
                 }
                 ir.timeA = lg1.X;
                 ir.timeB = lg2.X;
-                // BkVirtual keeps the times as picked and every other operation has them adjusted.
-                if (operate != ItgOperate.BkVirtual) ir.AdjTime();
+                // pkV1 keeps the times as picked (old valley, new valley) and every other operation has them adjusted.
+                if (operate != ItgOperate.pkV1) ir.AdjTime();
 
-                if (operate == ItgOperate.PkForce) ir.value = Math.Abs(lg1.X - lg2.X);
-                else if (operate == ItgOperate.StdTValue) ir.value = 60.0f * Math.Abs(lg1.X - lg2.X);
-                else if (operate == ItgOperate.StdHValue) ir.value = Math.Abs(lg1.Y - lg2.Y);
+                if (operate == ItgOperate.gblDtecDelay) ir.value = Math.Abs(lg1.X - lg2.X);
+                else if (operate == ItgOperate.gblPeakWidth || operate == ItgOperate.pkWidth || operate == ItgOperate.pkHalfWidth) ir.value = 60.0f * Math.Abs(lg1.X - lg2.X);
+                else if (operate == ItgOperate.gblThreshold || operate == ItgOperate.pkThreshold) ir.value = Math.Abs(lg1.Y - lg2.Y);
                 else
                 { //手动GRM定量定性和相应系数必须按原来的处理
                     // Other operations reuse the value of the last row in the snapshot with the
@@ -84,18 +76,15 @@ namespace BELRARIA.ChromProc
                     }
                     if (!hasVal)
                     {
-                        // With no earlier row to copy from, StdAValue starts at 5 and CoefValue at
-                        // 2.5.
-                        if (operate == ItgOperate.StdAValue) ir.value = 5.0f;
-                        if (operate == ItgOperate.CoefValue) ir.value = 2.5f;
+                        // With no earlier row to copy from, pkArea starts at 5 and the tangent
+                        // factors at 2.5.
+                        if (operate == ItgOperate.pkArea) ir.value = 5.0f;
+                        if (operate == ItgOperate.blTgntAreaF || operate == ItgOperate.blTgntSlopeF) ir.value = 2.5f;
                     }
                 }
-                // StdName takes a string value, so a float left from the branches above is
+                // pkGroupAdd takes a string value (group name), so a float left from the branches above is
                 // replaced by a text default.
-                if (operate == ItgOperate.StdName && ir.value is float) ir.value = "abc";
-                // This puts back the signed span for PkForce, after the branch above stored the
-                // absolute one.
-                if (operate == ItgOperate.PkForce && ir.value is float) ir.value = lg2.X - lg1.X;
+                if (operate == ItgOperate.pkGroupAdd && ir.value is float) ir.value = "abc";
                 // This dereferences CurChrom with no null check, unlike the lookup above.
                 H.SignalUnit unit = CurChrom.signal.sigUnit;
                 ItgConfirm(dlgItgConfirm.ShowDialog(this, btnManuInteg.Text, ref ir, unit));
@@ -602,7 +591,7 @@ namespace BELRARIA.ChromProc
             {
                 // Amount can only be edited on internal standard peaks, and not when calcu is
                 // IsAmt.
-                if (e.Cancel = this.CurChrom.tpProc.rltSet.calcu == Calcu.IsAmt) return;
+                if (e.Cancel = this.CurChrom.tpProc.rltSet.calcu == Calcu.Estd) return;
                 if (e.Cancel = !peak.Istd) return;
             }
         }

@@ -7,17 +7,12 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using SysVI;
-using BELRARIA.Algorithms.PeakIntegr;
-using BELRARIA.Algorithms.ObjectFit;
-using DotUtils;
 using HardCtrl;
 using BELRARIA.Instrument;
 using BELRARIA.Audit;
 using GeneralCtrls;
 using BELRARIA.Data;
 using BELRARIA.Display;
-using HardCtrl.Collections;
-using BELRARIA.Common.Collections;
 using BELRARIA.Report;
 namespace BELRARIA.ChromProc
 {
@@ -567,7 +562,7 @@ namespace BELRARIA.ChromProc
                 {
                     chm = prtChroms[i_prt];
                     if (!(Array.IndexOf(rptItems, "cbChmGraph") < 0))
-                        chm.ini_prt_dis(User.Opt, pnlGraph.dis.disChain.Current);
+                        chm.InitPrintDisplay(User.Opt, pnlGraph.dis.disChain.Current);
 
                     if (!(Array.IndexOf(rptItems, "cbInteg") < 0))
                         GvItgRefresh(gh_integ[0].gv, chm, true, false);
@@ -626,7 +621,7 @@ namespace BELRARIA.ChromProc
                         chm = prtChroms[c_prt];
 
                         if (item == "cbChmGraph")
-                            chm.ini_prt_dis(User.Opt, pnlGraph.dis.disChain.Current);
+                            chm.InitPrintDisplay(User.Opt, pnlGraph.dis.disChain.Current);
 
                         if (item == "cbInteg")
                             GvItgRefresh(gh_integ[0].gv, chm, true, false);

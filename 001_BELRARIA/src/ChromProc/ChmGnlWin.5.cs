@@ -220,7 +220,7 @@ namespace BELRARIA.ChromProc
                     GvRltPfm(row, peak, start + j + 1, true, multi ? Path.GetFileNameWithoutExtension(chm.fullName) : null);
 
                     // highlight internal standard
-                    if (gv == gvRlt && chm.tpProc.rltSet.calcu == Calcu.normali && peak.Istd)
+                    if (gv == gvRlt && chm.tpProc.rltSet.calcu == Calcu.Istd && peak.Istd)
                     {
                         DataGridViewCellStyle bs = row.DefaultCellStyle;
                         bs.BackColor = bs.SelectionBackColor = Color.Gainsboro;
@@ -546,7 +546,7 @@ namespace BELRARIA.ChromProc
 			        row.Cells[clmitgTimeB.Index].Value   = ir.timeB;
 			        row.Cells[clmitgValue.Index].Value   = ir.value;
 			        // Timebase carries a text value, while every other operation carries a number.
-			        row.Cells[clmitgValue.Index].ValueType = ir.operate == ItgOperate.Timebase ? typeof(String) : typeof(float);
+			        row.Cells[clmitgValue.Index].ValueType = ir.operate == ItgOperate.pkGroupAdd ? typeof(String) : typeof(float);
 			        row.Cells[clmitgUnit.Index].Value    = ir.vUnit(sigUnit);
 
                     DataGridViewCell cta = row.Cells[clmitgTimeA.Index];
@@ -558,37 +558,37 @@ namespace BELRARIA.ChromProc
 
 			        switch (ir.operate)
 			        {
-			        case ItgOperate.Threshold:
-			        case ItgOperate.Peakwidth:
-			        case ItgOperate.Peakmaximum:
-			        case ItgOperate.Int_b_t1_t2:
+			        case ItgOperate.gblDtecDelay:
+			        case ItgOperate.gblPeakWidth:
+			        case ItgOperate.gblThreshold:
+			        case ItgOperate.blTgntAreaF:
+			        case ItgOperate.blTgntSlopeF:
+			        case ItgOperate.pkSeperate:
 				        cta.ReadOnly  = ctb.ReadOnly = true;
 				        break;
     			    
-			        case ItgOperate.Max_min:
-			        case ItgOperate.Minimum:
-			        case ItgOperate.Int_t1_t2:
-			        case ItgOperate.Int_drop_t:
-			        case ItgOperate.Int_a_t:
-			        case ItgOperate.SepEnd:
-			        case ItgOperate.SepMin:
-			        case ItgOperate.SepVert:
-			        case ItgOperate.LinearBase:
-			        case ItgOperate.Shoulder:
-			        case ItgOperate.WindowSize:
-			        case ItgOperate.MaxPeaks:
-			        case ItgOperate.SoldRange:
-			        case ItgOperate.Drop_2Gs:
-			        case ItgOperate.Droplines:
-			        case ItgOperate.PressedSepS:
-			        case ItgOperate.ElutedSolventB:
+			        case ItgOperate.pkDtecNeg:
+			        case ItgOperate.pkAddPositive:
+			        case ItgOperate.pkAddNegtive:
+			        case ItgOperate.pkCut:
+			        case ItgOperate.pkV1:
+			        case ItgOperate.pkV2:
+			        case ItgOperate.pkSolventPeak:
+			        case ItgOperate.pkFlowMarker:
+			        case ItgOperate.blValley:
+			        case ItgOperate.blTogether:
+			        case ItgOperate.blForwHorz:
+			        case ItgOperate.blBackHorz:
+			        case ItgOperate.blFrontTgnt:
+			        case ItgOperate.blTailTgnt:
 				        cv.ReadOnly   = true;
 				        break;
     			    
-			        case ItgOperate.SepEndN:
-			        case ItgOperate.SepMinN:
-			        case ItgOperate.SepVertN:
-			        case ItgOperate.Timebase:
+			        case ItgOperate.pkWidth:
+			        case ItgOperate.pkThreshold:
+			        case ItgOperate.pkHalfWidth:
+			        case ItgOperate.pkArea:
+			        case ItgOperate.pkGroupAdd:
 				        break;
 			        }
 
@@ -657,7 +657,7 @@ namespace BELRARIA.ChromProc
             public void Post(object a, EventArgs b)
             {
                 IntPtr p = Marshal.StringToBSTR(e.FullPath);
-                HardCtrl.MsgCtrl.PostMessage(win.Handle, FD_CREATED, IntPtr.Zero, p);
+                win.Post(FD_CREATED, IntPtr.Zero, p);
             }
         }
         
@@ -669,7 +669,7 @@ namespace BELRARIA.ChromProc
             public void Post(object a, EventArgs b)
             {
                 IntPtr p = Marshal.StringToBSTR(e.FullPath);
-                HardCtrl.MsgCtrl.PostMessage(win.Handle, FD_DELETED, IntPtr.Zero, p);
+                win.Post(FD_DELETED, IntPtr.Zero, p);
             }
         }
         
@@ -685,7 +685,7 @@ namespace BELRARIA.ChromProc
             {
                 IntPtr p = Marshal.StringToBSTR(e.OldFullPath);
                 IntPtr q = Marshal.StringToBSTR(e.FullPath);
-                HardCtrl.MsgCtrl.PostMessage(win.Handle, FD_RENAMED, p, q);
+                win.Post(FD_RENAMED, p, q);
             }
         }
     }

@@ -42,13 +42,13 @@ namespace BELRARIA.ChromProc
                 // The import dialog gives the sampling frequency used below. If it is cancelled
                 // the file is not opened.
                 if (G.DlgN2kImport.ShowDialog(file) != System.Windows.Forms.DialogResult.OK) return;
-                if (!gg.Load(rs_n2k, file, Strs.Common.Open)) return;
+                if (!BaseClamp.Load(rs_n2k, file, Strs.Common.Open)) return;
                 // The length of the loaded array is checked, not a Count property, as the note
                 // says. Fewer than 10 values ends the load with no chromatogram.
                 if (n2k_values.Length < 10) return; // „„不能凭Count属性
                 Chrom cc = new Chrom();
                 string path = Path.GetDirectoryName(file);
-                cc.fullName = path + "\\" + Path.GetFileName(file);
+                cc.fullName = Path.Combine(path, Path.GetFileName(file));
                 cc.info = new ChmInfo();
                 cc.info.analyst = "[N2k.DAT]";
                 cc.info.instru = "[N2k.DAT]";
@@ -70,7 +70,7 @@ namespace BELRARIA.ChromProc
             {
                 // The lowered path is opened here. This works because Windows file names do not
                 // depend on case.
-                StreamReader sr = new StreamReader(file1);
+                StreamReader sr = new StreamReader(file);	// the real name: Mono file names depend on case
                 float time0 = 0;
                 ArrayList signals = new ArrayList();
                 bool b1 = true;
@@ -148,7 +148,7 @@ namespace BELRARIA.ChromProc
                 if (n2k_values.Length < 10) return;
                 Chrom cc = new Chrom();
                 string path = Path.GetDirectoryName(file);
-                cc.fullName = path + "\\" + Path.GetFileName(file);
+                cc.fullName = Path.Combine(path, Path.GetFileName(file));
                 cc.info = new ChmInfo();
                 cc.info.analyst = "[Singal.TXT]";
                 cc.info.instru = "[Singal.TXT]";
@@ -207,7 +207,7 @@ namespace BELRARIA.ChromProc
         /// </summary>
         private void WinRefresh()
         {
-            g.PostMessage(this.Handle, WIN_REFRESH, IntPtr.Zero, IntPtr.Zero);
+            Post(WIN_REFRESH, IntPtr.Zero, IntPtr.Zero);
         }
 
         /// <summary>

@@ -223,46 +223,44 @@ namespace BELRARIA.ChromProc
 
 			switch(itgRow.operate)
 			{
-				case ItgOperate.ApexH:
-				case ItgOperate.ApexArea:
-				case ItgOperate.Identify:
+				case ItgOperate.gblDtecDelay:
+				case ItgOperate.gblPeakWidth:
+				case ItgOperate.gblThreshold:
+				case ItgOperate.pkSeperate:
 					tbTimeB.Text = tbTimeA.Text = "";
 					tbTimeA.Enabled = tbTimeB.Enabled = false;
 					break;
-				case ItgOperate.Comment:
+				case ItgOperate.blTgntAreaF:
+				case ItgOperate.blTgntSlopeF:
 					tbTimeB.Text = tbTimeA.Text = "";
 					tbTimeA.Enabled = tbTimeB.Enabled = false;
 					btnValue.Enabled = false;
 					break;
-				case ItgOperate.PeakStart:
-				case ItgOperate.PeakEnd:
-				case ItgOperate.ReInt:
-				case ItgOperate.ReInt2:
+				case ItgOperate.pkWidth:
+				case ItgOperate.pkThreshold:
+				case ItgOperate.pkHalfWidth:
+				case ItgOperate.pkArea:
 					break;
-				case ItgOperate.Area:
-				case ItgOperate.Height:
-				case ItgOperate.Remove:
-				case ItgOperate.SetLimit:
-				case ItgOperate.Shift:
-				case ItgOperate.Baseline:
-				case ItgOperate.BslStart:
-				case ItgOperate.BslEnd:
-				case ItgOperate.BslManual:
-				case ItgOperate.BslCoclude:
-				case ItgOperate.BslOut:
-				case ItgOperate.BslAuto:
-				case ItgOperate.FlatStart:
-				case ItgOperate.FlatEnd:
-				case ItgOperate.BslIntegReset:
-				case ItgOperate.BslIntegSlice:
+				case ItgOperate.pkDtecNeg:
+				case ItgOperate.pkAddPositive:
+				case ItgOperate.pkAddNegtive:
+				case ItgOperate.pkCut:
+				case ItgOperate.pkV1:
+				case ItgOperate.pkV2:
+				case ItgOperate.pkSolventPeak:
+				case ItgOperate.pkFlowMarker:
+				case ItgOperate.blValley:
+				case ItgOperate.blTogether:
+				case ItgOperate.blForwHorz:
+				case ItgOperate.blBackHorz:
+				case ItgOperate.blFrontTgnt:
+				case ItgOperate.blTailTgnt:
+				case ItgOperate.evlNoise:
+				case ItgOperate.evlDrift:
 					tbValue.Text = "";
 					tbValue.Enabled = btnValue.Enabled = false;
 					break;
-				case ItgOperate.SetRT:
-				case ItgOperate.SetConcentration:
-				case ItgOperate.SetID:
-				case ItgOperate.SetAmount:
-				case ItgOperate.SetComment:
+				case ItgOperate.pkGroupAdd:
 					btnValue.Enabled = false;
 					break;
 			}
@@ -275,7 +273,7 @@ namespace BELRARIA.ChromProc
 			try
 			{
 				// SetComment keeps its value as text; other enabled values must parse as float.
-				if (itgRow.operate == ItgOperate.SetComment)
+				if (itgRow.operate == ItgOperate.pkGroupAdd)
 					itgRow.value = tbValue.Text;
 				else if (tbValue.Enabled)
 					itgRow.value = float.Parse(tbValue.Text);

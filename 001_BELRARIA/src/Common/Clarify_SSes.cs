@@ -137,6 +137,13 @@ namespace BELRARIA.Common
     }
     #endregion        
 
+    #region 列设置对话框
+    class StrsGvClmSetDlg : HardCtrl.SS
+    {
+        public string Title = ps("列设置" + '\0' + "Column Set");
+    }
+    #endregion
+
     #region 谱图主窗口
     /// <summary>
     /// Holds the texts of the chromatogram main window, grouped by the part of the window that uses

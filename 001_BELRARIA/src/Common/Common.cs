@@ -131,7 +131,7 @@ namespace BELRARIA.Common {
                 CreateParams cp = base.CreateParams;
                 // Loading msftedit.dll first makes the newer RICHEDIT50W window class available;
                 // if the load fails, the base class name is kept.
-                if (G.LoadLibrary("msftedit.dll") != IntPtr.Zero) cp.ClassName = "RICHEDIT50W";
+                if (GeneralCtrls.Global.LoadLibrary("msftedit.dll") != IntPtr.Zero) cp.ClassName = "RICHEDIT50W";
                 return cp;
             }
         }

@@ -10,7 +10,7 @@ namespace BELRARIA.Common
     /// that reassigns one of these fields swaps the text for every later reader. Code that already
     /// holds the old instance keeps it.
     /// </summary>
-    internal static class Strs
+    internal class Strs
     {
         public static GeneralCtrls.MyText MyText = new GeneralCtrls.MyText();
         public static StrsCommon Common= new StrsCommon();
@@ -89,6 +89,7 @@ namespace BELRARIA.Common
             SysVI.strs.IsProcessing = SS.ps ("谱图处理正忙,请等待..." + '\0' + "Is processing, please wait...");
         }
     }
+    internal class ResourceStrings : Strs { }
 
     /// <summary>
     /// Each field holds the text returned by ps, built when the instance is created. All the

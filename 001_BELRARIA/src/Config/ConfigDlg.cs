@@ -70,7 +70,7 @@ namespace BELRARIA.Config
             lbStyle.Text = Common.ResourceStrings.ConfigDlg.Style;
             lbName.Text = Common.ResourceStrings.ConfigDlg.Name;
 
-            tvConfig.ImageList = tvCtrl.ImageList = Common.Images.ImageIndexes.ImgList;
+            tvConfig.ImageList = tvCtrl.ImageList = Common.Images.IL.ImgList;
             tvConfig.SetHeaderTexts(new string[] { Common.ResourceStrings.ConfigDlg.tvConfig0, Common.ResourceStrings.ConfigDlg.tvConfig1, Common.ResourceStrings.ConfigDlg.tvConfig2 });
             tvConfig.SetHeaderWidths(new float[] { 0.55f, 0.15f, 0.3f });
 
@@ -238,7 +238,7 @@ namespace BELRARIA.Config
             {
                 ofdImage = new OpenFileDialog();
                 ofdImage.Filter = "(*.jpg)|*.jpg";
-                string str = Common.AppUtils.SysDir.FullName + Common.Images.dir + "仪器图片";
+                string str = Common.AppUtils.diSys.FullName + Common.Images.dir + "仪器图片";
                 ofdImage.InitialDirectory = str.Replace('/', '\\');
             }
 
@@ -455,7 +455,7 @@ namespace BELRARIA.Config
         {
             // Linking chooses between the hardware icon and the folder icon, as in
             // RefreshHardImage.
-            int imgIdx = hard.Linking ? Common.Images.ImageIndexes.idxHard : Common.Images.ImageIndexes.idxFolder;
+            int imgIdx = hard.Linking ? Common.Images.IL.idxHard : Common.Images.IL.idxFolder;
             TreeNode tnHard = new TreeNode(hard.Name, imgIdx, imgIdx);
             tnHard.Tag = hard;
             tvConfig.Nodes.Add(tnHard);
@@ -467,15 +467,15 @@ namespace BELRARIA.Config
                 // The first matching interface wins, so a control implementing several interfaces
                 // gets the earliest icon in this list. 0 is used when none match.
                 imgIdx = 0;
-                if (ctrl is HardCtrl.IValve) imgIdx = Common.Images.ImageIndexes.idxValve;
-                else if (ctrl is HardCtrl.IGc) imgIdx = Common.Images.ImageIndexes.idxGc;
-                else if (ctrl is HardCtrl.IProgTemp) imgIdx = Common.Images.ImageIndexes.idxTempProg;
-                else if (ctrl is HardCtrl.IPump) imgIdx = Common.Images.ImageIndexes.idxPump;
-                else if (ctrl is HardCtrl.ISampler) imgIdx = Common.Images.ImageIndexes.idxSampler;
-                else if (ctrl is HardCtrl.IAutoSampler) imgIdx = Common.Images.ImageIndexes.idxAutoSampler;
-                else if (ctrl is HardCtrl.IThermostat) imgIdx = Common.Images.ImageIndexes.idxThermostat;
-                else if (ctrl is HardCtrl.IDetector) imgIdx = Common.Images.ImageIndexes.idxDetector;
-                else if (ctrl is HardCtrl.IChannel) imgIdx = Common.Images.ImageIndexes.idxChannel;
+                if (ctrl is HardCtrl.IValve) imgIdx = Common.Images.IL.idxValve;
+                else if (ctrl is HardCtrl.IGc) imgIdx = Common.Images.IL.idxGc;
+                else if (ctrl is HardCtrl.IProgTemp) imgIdx = Common.Images.IL.idxTempProg;
+                else if (ctrl is HardCtrl.IPump) imgIdx = Common.Images.IL.idxPump;
+                else if (ctrl is HardCtrl.ISampler) imgIdx = Common.Images.IL.idxSampler;
+                else if (ctrl is HardCtrl.IAutoSampler) imgIdx = Common.Images.IL.idxAutoSampler;
+                else if (ctrl is HardCtrl.IThermostat) imgIdx = Common.Images.IL.idxThermostat;
+                else if (ctrl is HardCtrl.IDetector) imgIdx = Common.Images.IL.idxDetector;
+                else if (ctrl is HardCtrl.IChannel) imgIdx = Common.Images.IL.idxChannel;
 
                 TreeNode tnCtrl = new TreeNode(ctrl.Name, imgIdx, imgIdx);
                 tnCtrl.Tag = ctrl;
@@ -510,7 +510,7 @@ namespace BELRARIA.Config
             {
                 TreeNode tn = tvConfig.Nodes[i];
                 HardCtrl.Hard hard = tn.Tag as HardCtrl.Hard;
-                tn.ImageIndex = tn.SelectedImageIndex = hard.Linking ? Common.Images.ImageIndexes.idxHard : Common.Images.ImageIndexes.idxFolder;
+                tn.ImageIndex = tn.SelectedImageIndex = hard.Linking ? Common.Images.IL.idxHard : Common.Images.IL.idxFolder;
             }
         }
 
@@ -714,18 +714,18 @@ namespace BELRARIA.Config
             // Defaults name instruments per style as Gc, Gc2, Gc3 because gcNum is
             // post-incremented. When called from OnReadB, these defaults are replaced by the
             // instruments read from the file.
-            string root = Common.AppUtils.SysDir.FullName + "/" + Common.Images.dir + "Pictures/";
+            string root = Common.AppUtils.diSys.FullName + "/" + Common.Images.dir + "Pictures/";
             int gcNum = 0; int lcNum = 0;
             Instrument.Instru instru = null;
             for (int i = 0; i < instrus.Length; i++)
                 switch ((instru = instrus[i]).insStyle)
                 {
-                    case HardCtrl.InsStyle.Gc:
+                    case HardCtrl.InsStyle.GC:
                         instru.Name = Common.ResourceStrings.General.Gc + (gcNum++ == 0 ? "" : gcNum.ToString());
                         instru.imgClose = root + "gcClosed.jpg";
                         instru.imgOpen = root + "gcOpened.jpg";
                         break;
-                    case HardCtrl.InsStyle.Lc:
+                    case HardCtrl.InsStyle.LC:
                         instru.Name = Common.ResourceStrings.General.Lc + (lcNum++ == 0 ? "" : lcNum.ToString());
                         instru.imgClose = root + "LC-10T-close.jpg";
                         instru.imgOpen = root + "LC-10T-open.jpg";

@@ -4,8 +4,6 @@ using HardCtrl;
 
 using Strs = BELRARIA.Common.Strs;
 using System.IO;
-using BELRARIA.Deal;
-using belraria = BELRARIA.Common.com;
 using G = BELRARIA.Common.G;
 
 // CaliGnl：1 与 CaliStd，CaliSam的区别为：是否为干扰物峰。

@@ -37,6 +37,15 @@ namespace BELRARIA.Data
 		}
 
 		/// <summary>
+		/// 用户是否有打开（read）或保存（!read）本谱图的权限："*"表示任意用户。
+		/// </summary>
+		public bool UserCan(string user, bool read)
+		{
+			string[] users = read ? canReadUsers : canWriteUsers;
+			return Array.IndexOf(users, "*") >= 0 || Array.IndexOf(users, user) >= 0;
+		}
+
+		/// <summary>
 		/// The processing of the last audit trail, or null when there are no trails.
 		/// </summary>
 		public ChmProc LstProc

@@ -254,7 +254,7 @@ namespace BELRARIA.Data
 					insConfig.comment = cdf.detection_method_comments;
 				}
 
-				SignalUnit sUnit = SignalUnit.mAU;
+				SignalUnit sUnit = SignalUnit.mAu;
 				float sUnitRadio = 1;
 
 				string symbol = cdf.detector_unit;
@@ -263,8 +263,8 @@ namespace BELRARIA.Data
 					symbol = symbol.Trim().ToLower();
 					// AU values are multiplied by 1000 and kept as mAU. An empty unit means mAU at
 					// ratio 1, and any other unit throws.
-					if (symbol == "au") { sUnitRadio = 1000; sUnit = SignalUnit.mAU; }
-					else if (symbol == "mau") sUnit = SignalUnit.mAU;
+					if (symbol == "au") { sUnitRadio = 1000; sUnit = SignalUnit.mAu; }
+					else if (symbol == "mau") sUnit = SignalUnit.mAu;
 					else if (symbol == "mv") sUnit = SignalUnit.mV;
 					else throw new Exception(ResourceStrings.ChmGnlWin.NoSupportUnit + symbol);
 				}

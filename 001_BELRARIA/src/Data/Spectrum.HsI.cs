@@ -16,7 +16,7 @@ namespace BELRARIA.Data
     {
         public Ctrl detector;
         public IDetector iDetector { get { return detector as IDetector; } }
-        public SignalUnit sigUnit = SignalUnit.none;  
+        public SignalUnit sigUnit = SignalUnit.mAu;  
         public Bitmap bmpInsConfig = null;
 
         public float MinV = float.MaxValue;

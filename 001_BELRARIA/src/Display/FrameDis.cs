@@ -28,7 +28,7 @@ namespace BELRARIA.Display
 		/// <summary>
 		/// 辅助种类。
 		/// </summary>
-		public AuxStyle AuxStyle = AuxStyle.NULL;
+		public AuxStyle AuxStyle = AuxStyle.None;
 		/// <summary>
 		/// 最后关联到本FrameDis对象的控件。
 		/// </summary>
@@ -257,7 +257,7 @@ namespace BELRARIA.Display
 			int WidthBAV/*V*/			= Convert.ToInt32( szPOt.Height + PP3.Width + markLength );
 			/*左下*/drawZ	      		= false;
 			int WidthBAZ/*Z*/			= Convert.ToInt32( szPOt.Height );
-			if ( AuxStyle != AuxStyle.NULL || InsConfigAuxDis != null )
+			if ( AuxStyle != AuxStyle.None || InsConfigAuxDis != null )
 			{
 				drawZ = disLg.Z > 0;
 				if ( drawZ )

@@ -347,11 +347,16 @@ namespace BELRARIA.Display
                         if (!real_refresh)
                             {
                             //新建
+                            try
+                                {
                             if (hdc!=IntPtr.Zero) ReleaseDC(ctrl.Handle,hdc);
                             hdc=GetDC(ctrl.Handle);
                             IntPtr hpen=CreatePen( 2, 1, ColorTranslator.ToWin32(frmColor) );
                             SetROP2(hdc, 10);
                             SelectObject(hdc, hpen);
+                                }
+                            // Mono: no user32/gdi32, the rectangle is painted as in real-time mode.
+                            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc=IntPtr.Zero; real_refresh=true; }
                             }
                         scaling=true;
                         }

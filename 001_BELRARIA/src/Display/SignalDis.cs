@@ -160,7 +160,7 @@ namespace BELRARIA.Display
 
             if (CurSignal == null)
                 return;
-            if (AuxStyle == SysVI.AuxStyle.none)
+            if (AuxStyle == SysVI.AuxStyle.None)
                 return;
 
             if (opt.auxCurrent)
@@ -177,7 +177,7 @@ namespace BELRARIA.Display
                     signal = signals[i] as Data.Signal;
                     ris = signal.RetStyle(AuxStyle, opt.auxNs);
                     set_color(ris, signal.color);
-                    gg.Append(ref showRIs, ris, true);
+                    BaseClamp.Append(ref showRIs, ris, true);
                 }
             }
 
@@ -190,12 +190,12 @@ namespace BELRARIA.Display
             disLg.zTo = z * 1.1f;
             switch (AuxStyle)
             {
-                case SysVI.AuxStyle.pressure:
+                case SysVI.AuxStyle.Pressure:
                     unitZ = "[psi]";
                     txtZ = Common.Strs.InstruWin.Pressure;
                     break;
-                case SysVI.AuxStyle.temperature:
-                case SysVI.AuxStyle.temperatureB:
+                case SysVI.AuxStyle.ThermostatTemp:
+                case SysVI.AuxStyle.ProgTemp:
                     unitZ = "[℃]";
                     txtZ = Common.Strs.InstruWin.Temp;
                     break;
@@ -604,11 +604,16 @@ namespace BELRARIA.Display
                             // The rubber band is drawn straight on the window DC with ROP code 10
                             // (R2_NOTXORPEN), so drawing the same rectangle twice erases it. Any
                             // earlier DC is released first so only one is held at a time.
+                            try
+                            {
                             if (hdc != IntPtr.Zero) ReleaseDC(this.ctrl.Handle, hdc);
                             hdc = GetDC(ctrl.Handle);
                             IntPtr hp = CreatePen(2, 1, ColorTranslator.ToWin32(frmColor));
                             SetROP2(hdc, 10);
                             SelectObject(hdc, hp);
+                            }
+                            // Mono: no user32/gdi32, the rectangle is painted in draw() as in real-time mode.
+                            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc = IntPtr.Zero; real_refresh = true; }
                         }
                         scaling = true;
                     }
@@ -662,6 +667,8 @@ namespace BELRARIA.Display
                     {
                         if (!gl_moving)
                         {
+                            try
+                            {
                             if (hdc != IntPtr.Zero) ReleaseDC(this.ctrl.Handle, hdc);
                             hdc = GetDC(ctrl.Handle);
                             Data.LbLine L = glTL as Data.LbLine;
@@ -669,6 +676,9 @@ namespace BELRARIA.Display
                                 (int)L.style,L.par1,ColorTranslator.ToWin32(L.color));
                             SetROP2(hdc, 10);
                             SelectObject(hdc, hp);
+                            }
+                            // Mono: no user32/gdi32, the arrow is placed without the XOR preview.
+                            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc = IntPtr.Zero; }
                             gl_moving = true;
                             // int.MinValue marks "no previous line yet", so draw_line skips the
                             // first XOR erase, which would otherwise draw a spurious line.
@@ -890,7 +900,7 @@ namespace BELRARIA.Display
         /// </summary>
         protected override void drawScalingRect()
         {
-            if (rcMsScaling.Width <= 0 || rcMsScaling.Height <= 0)
+            if (rcMsScaling.Width <= 0 || rcMsScaling.Height <= 0 || hdc == IntPtr.Zero)
                 return;
             MoveToEx(hdc, rcMsScaling.X, rcMsScaling.Y, IntPtr.Zero);
             LineTo(hdc, rcMsScaling.Right, rcMsScaling.Top);
@@ -901,7 +911,7 @@ namespace BELRARIA.Display
 
         private void draw_line(Point pt1, Point pt2)
         {
-            if (pt2.X == int.MinValue)
+            if (pt2.X == int.MinValue || hdc == IntPtr.Zero)
                 return;
             MoveToEx(hdc, pt1.X, pt1.Y, IntPtr.Zero);
             LineTo(hdc, pt2.X, pt2.Y);

@@ -7,8 +7,6 @@ using BELRARIA.Data;
 using BELRARIA.Common;
 using BELRARIA.Instrument;
 using BELRARIA.Display;
-using BELRARIA.Display.SpecCtrl;
-using myCtrl;
 using System.Drawing;
 using BELRARIA.Audit;
 using System.IO;
@@ -35,7 +33,7 @@ namespace BELRARIA.Instrument
                 // The sample row is cleared before the list is loaded. If the load fails, or gives
                 // ss_over false, a new list is made instead.
                 OnChooseSampleRow(new Injection());
-                if (instru.iSampler != null && gg.Load(SL_ReadStream, wi.sampleFile, new string[] { Strs.InstruWin.SampleList }) && ss_over)
+                if (instru.iSampler != null && BaseClamp.Load(SL_ReadStream, wi.sampleFile, new string[] { Strs.InstruWin.SampleList }) && ss_over)
                 {
                     AddAudit(Operate.OpenFile, wi.sampleFile);
                     tbSaveDir.Text = save_dir;

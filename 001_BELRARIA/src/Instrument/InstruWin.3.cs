@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using HardCtrl;
 using SysVI;
 using BELRARIA.Audit;
-using BELRARIA.Code;
 using BELRARIA.Common;
 using BELRARIA.Data;
 using BELRARIA.Display;
@@ -66,7 +65,7 @@ namespace BELRARIA.Instrument
 					// SL_ReadStream sets save_dir while loading, so the text box is filled from it
 					// only after a load succeeds. A failed load leaves the window unchanged and
 					// writes no audit entry.
-					if (gg.Load (SL_ReadStream, file, new string[] { Strs.InstruWin.SampleList }))
+					if (BaseClamp.Load (SL_ReadStream, file, new string[] { Strs.InstruWin.SampleList }))
 					{
 						AddAudit (Operate.OpenFile, file);
 						// Setting this text raises tbSaveDir_TextChanged, which writes the same
@@ -92,7 +91,7 @@ namespace BELRARIA.Instrument
 						// The edits must be pulled into the data before writing, or the file would
 						// hold the previous values.
 						ctrlPage.RefData (false);
-						gg.Save (SL_WriteMemory, file);
+						BaseClamp.Save (SL_WriteMemory, file);
 						AddAudit (Operate.SaveFile, file);
 					}
 					break;
@@ -113,7 +112,7 @@ namespace BELRARIA.Instrument
 					file = sfdList.FileName;
 					sfdList.InitialDirectory = Path.GetDirectoryName (file);
 					ctrlPage.RefData (false);
-					gg.Save (SL_WriteMemory, file);
+					BaseClamp.Save (SL_WriteMemory, file);
 					ShowSampleListFileName (file);
 					AddAudit (Operate.SaveFile, file);
 					break;
@@ -222,13 +221,13 @@ namespace BELRARIA.Instrument
 		public void OnGetData (int chnlN)
 		{
 			//get disPanel from "Seperate" or from currently selected tabPage of tcChannel
-			BELRARIA.Code.ChnlPanel disPanel = null;
+			BELRARIA.Instrument.ChnlPanel disPanel = null;
 			// In separate display there is one shared panel. In tabbed display only the selected
 			// tab is rescaled, and data for any other channel is ignored here.
 			if (tsbtnShowStyle.Text == Strs.InstruWin.SeperateShow)
 				disPanel = chnlPanel;
 			else if (chnlN == tcChnl.SelectedIndex)
-				disPanel = tcChnl.SelectedTab.Controls [0] as BELRARIA.Code.ChnlPanel;
+				disPanel = tcChnl.SelectedTab.Controls [0] as BELRARIA.Instrument.ChnlPanel;
 			if (disPanel == null)
 				return;
 			DisChain disChain = disPanel.dis.disChain;
@@ -332,7 +331,7 @@ namespace BELRARIA.Instrument
 			if (instru.signals.Length == 0)
 				return;
 
-			BELRARIA.Code.ChnlPanel disPanel = null;
+			BELRARIA.Instrument.ChnlPanel disPanel = null;
 			// Separate display always uses the shared panel; a tabbed display with no tab or an
 			// empty tab has nothing to show.
 			if (tsbtnShowStyle.Text == Strs.InstruWin.SeperateShow) 
@@ -340,7 +339,7 @@ namespace BELRARIA.Instrument
 			else if (tcChnl.TabPages.Count==0 || tcChnl.SelectedTab.Controls.Count == 0)
 				return;
 			else
-				disPanel = tcChnl.SelectedTab.Controls[0] as BELRARIA.Code.ChnlPanel;
+				disPanel = tcChnl.SelectedTab.Controls[0] as BELRARIA.Instrument.ChnlPanel;
 			if (disPanel == null)
 				return;
 
@@ -348,7 +347,7 @@ namespace BELRARIA.Instrument
 			// unit gets the mV label.
 			Signal signal = tsbtnShowStyle.Text == Strs.InstruWin.SeperateShow ?
 				chnlPanel.dis.CurSignal : instru.signals [tcChnl.SelectedIndex];
-			string suffix = signal.sigUnit == SignalUnit.m_AU ?
+			string suffix = signal.sigUnit == SignalUnit.mAu ?
 				"[mAu]" : "[mV]";
 			lbSignalFrom.Text = Strs.InstruWin.SignalFrom + suffix;
 			lbSignalTo.Text = Strs.InstruWin.SignalTo + suffix;
@@ -362,7 +361,7 @@ namespace BELRARIA.Instrument
 
 		private void cmsChl_Click (object sender, System.EventArgs e)
 		{
-			BELRARIA.Code.ChnlPanel disPanel = cmsChl.SourceControl as BELRARIA.Code.ChnlPanel;
+			BELRARIA.Instrument.ChnlPanel disPanel = cmsChl.SourceControl as BELRARIA.Instrument.ChnlPanel;
 
 			if (sender == michlSetBkChm)
 			{
@@ -419,8 +418,8 @@ namespace BELRARIA.Instrument
 				disLg.yFrom = float.Parse (tbSignalFrom.Text);
 				disLg.yTo = float.Parse (tbSignalTo.Text);
 				
-				BELRARIA.Code.ChnlPanel disPanel = tsbtnShowStyle.Text == Strs.InstruWin.SeperateShow ?
-					chnlPanel : tcChnl.SelectedTab.Controls [0] as BELRARIA.Code.ChnlPanel;
+				BELRARIA.Instrument.ChnlPanel disPanel = tsbtnShowStyle.Text == Strs.InstruWin.SeperateShow ?
+					chnlPanel : tcChnl.SelectedTab.Controls [0] as BELRARIA.Instrument.ChnlPanel;
 				DisChain disChain = disPanel.dis.disChain;
 				// The new range is appended as a new step in the chain, and the chain also keeps
 				// the typed text so it can be shown again later.
@@ -449,18 +448,18 @@ namespace BELRARIA.Instrument
             // HPLC cycles through nothing, pressure and thermostat temperature. GC toggles between
             // nothing and programmed temperature. A value that does not fit the instrument type
             // resets to nothing.
-            if (instru.insStyle == InsStyle.HPLC1)
+            if (instru.insStyle == InsStyle.LC)
             {
                 switch (AuxStyle)
                 {
-                    case SysVI.AuxStyle.Nothing:
+                    case SysVI.AuxStyle.None:
                         AuxStyle = SysVI.AuxStyle.Pressure;
                         break;
                     case SysVI.AuxStyle.Pressure:
                         AuxStyle = SysVI.AuxStyle.ThermostatTemp;
                         break;
                     default:
-                        AuxStyle = SysVI.AuxStyle.Nothing;
+                        AuxStyle = SysVI.AuxStyle.None;
                         break;
                 }
             }
@@ -468,11 +467,11 @@ namespace BELRARIA.Instrument
             {
                 switch (AuxStyle)
                 {
-                    case SysVI.AuxStyle.Nothing:
+                    case SysVI.AuxStyle.None:
                         AuxStyle = SysVI.AuxStyle.ProgTemp;
                         break;
                     default:
-                        AuxStyle = SysVI.AuxStyle.Nothing;
+                        AuxStyle = SysVI.AuxStyle.None;
                         break;
                 }
             }
@@ -486,7 +485,7 @@ namespace BELRARIA.Instrument
                 // Every tab is expected to hold a ChnlPanel as its first control, and all of them
                 // get the same style.
                 for (int i = 0; i < tcChnl.TabCount; i++)
-                    (tcChnl.TabPages[i].Controls[0] as BELRARIA.Code.ChnlPanel).dis.AuxStyle = AuxStyle;
+                    (tcChnl.TabPages[i].Controls[0] as BELRARIA.Instrument.ChnlPanel).dis.AuxStyle = AuxStyle;
             }
             Chnl_ScanRefresh();
         }
@@ -494,7 +493,7 @@ namespace BELRARIA.Instrument
         {
             switch (AuxStyle)
             {
-                case SysVI.AuxStyle.Nothing:
+                case SysVI.AuxStyle.None:
                     lbAuxStyle.Text = "<   >";
                     break;
                 case SysVI.AuxStyle.Pressure:
@@ -548,7 +547,7 @@ namespace BELRARIA.Instrument
             if (o != null && p != null)
                 if (float.TryParse(o.ToString(), out t0) && float.TryParse(p.ToString(), out t1))
                 {
-                    ItgRow row = new ItgRow(ItgOperate.NewMarkBegin);
+                    ItgRow row = new ItgRow(ItgOperate.evlNoise);
                     row.timeA = t0; row.timeB = t1;
                     proc.AddRow(row);
                 }
@@ -557,7 +556,7 @@ namespace BELRARIA.Instrument
             if (o != null && p != null)
                 if (float.TryParse(o.ToString(), out t0) && float.TryParse(p.ToString(), out t1))
                 {
-                    ItgRow row = new ItgRow(ItgOperate.NewMarkEnd);
+                    ItgRow row = new ItgRow(ItgOperate.evlDrift);
                     row.timeA = t0; row.timeB = t1;
                     proc.AddRow(row);
                 }
@@ -630,7 +629,7 @@ namespace BELRARIA.Instrument
 
 					Spectrum spectrum = new Spectrum ();
 					spectrum.fullName = files [i];
-					if (gg.Load (spectrum.Load, files [i], new string[] { }))
+					if (BaseClamp.Load (spectrum.Load, files [i], new string[] { }))
 					{
 						spectrum.name = Path.GetFileNameWithoutExtension (files [i]);
                         spWaveScan.dis.AddSpectrum(spectrum);
@@ -844,7 +843,7 @@ namespace BELRARIA.Instrument
             DtcrMode old = CurDtcrMode;
             // The detector mode defaults to ConstW, and the first page that implements IProgWave
             // sets the mode.
-            CurDtcrMode = DtcrMode.ConstW;
+            CurDtcrMode = DtcrMode.Single;
             for (int i=0; i<icSave.datas.Length; i++)
                 if (icSave.datas[i] is IProgWave)
                 {
@@ -853,7 +852,7 @@ namespace BELRARIA.Instrument
                 }
             // Sampling restarts whenever the mode enters or leaves ViewWvl. The total time stays
             // NaN when no page implements IProgWave.
-            if ((old == DtcrMode.ViewWvl) || (CurDtcrMode == DtcrMode.ViewWvl))
+            if ((old == DtcrMode.Program) || (CurDtcrMode == DtcrMode.Program))
             {
                 instru.BeginSample(false);
                 pwTotalTime = float.NaN;
@@ -924,7 +923,7 @@ namespace BELRARIA.Instrument
 					icCur.datas [i - 1] = ctrlPage.data;
 				}
 			}
-			else if (gg.Load (icCur.Load, file, new string[] { }) == false)
+			else if (BaseClamp.Load (icCur.Load, file, new string[] { }) == false)
 			{
 				set_lbInsConfigStatus (Strs.InstruWin.IcLoadFail);
 				return;
@@ -1040,7 +1039,7 @@ namespace BELRARIA.Instrument
                     btn_siSaveas();
                 else
                 {
-				    gg.Save(CurInsConfig.Save, file);
+				    BaseClamp.Save(CurInsConfig.Save, file);
                     set_cell_ic(file);
                     AddAudit(Operate.SaveFile2, file);
                 }
@@ -1099,7 +1098,7 @@ namespace BELRARIA.Instrument
 
 			// CurInsConfig is set at this point, because every caller has already run
 			// WriteTo_CurInsConfig successfully.
-			gg.Save (CurInsConfig.Save, file);
+			BaseClamp.Save (CurInsConfig.Save, file);
             // The sampler row is linked to the saved file path.
             set_cell_ic(file);
             AddAudit (Operate.SaveFile2, file);

@@ -210,7 +210,7 @@ namespace BELRARIA.Instrument {
             // keyData carries modifier bits, so only a bare F1 to F12 falls in this range; Ctrl+F5
             // and the like skip all three checks. F1 to F12 pass 1 to 12 to showScan, which is
             // called only when a handler is attached.
-            if (showScan != null && 0x70 <= (int)keyData && (int)keyData <= 0x7B) showScan((int)keyData - 0x70 + 1);
+            if (OnPressF != null && 0x70 <= (int)keyData && (int)keyData <= 0x7B) OnPressF((int)keyData - 0x70 + 1);
             // F5 to F8 map to AlyInject(0) to AlyInject(3). These keys also match the showScan
             // range above, so both calls run for one key press.
             if (0x74 <= (int)keyData && (int)keyData <= 0x77) AlyInject((int)keyData - 0x74);
@@ -237,7 +237,7 @@ namespace BELRARIA.Instrument {
                 // The calibration is dropped when there is no process or its calibration file
                 // fails to load, so peak names then come only from the manual name list.
                 if (proc == null
-                    || !SysVI.gg.Load(cGnl.LoadFromFile, proc.rltSet.calibFile, new string[] { Strs.CalGnlWin.Title })
+                    || !SysVI.BaseClamp.Load(cGnl.LoadFromFile, proc.rltSet.calibFile, new string[] { Strs.CalGnlWin.Title })
                     ) cGnl = null;
 
                 // 色谱图文件名

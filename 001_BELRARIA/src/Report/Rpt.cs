@@ -94,8 +94,11 @@ namespace BELRARIA.Report
 			set(sign, title, user, target, insNo, onDocuBegin, onDocuPage);
 			
 			try {
-				if (dlgPrint.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+				if (dlgPrint.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+					// Mono's PrintDialog wraps the document's controller in a status-dialog one; EndPrint needs the preview controller.
+					if (!(prvDocu.PrintController is PreviewPrintController)) prvDocu.PrintController = new PreviewPrintController();
 					prvDocu.Print();
+				}
 			} catch (Exception ex) {
 				MessageBox.Show(ex.Message);
 			}
@@ -156,6 +159,8 @@ namespace BELRARIA.Report
 		Font ftDemo = new Font("Tahoma", 48, FontStyle.Bold | FontStyle.Italic | FontStyle.Underline);
 		
 		void prvDocu_PrintPage(object sender, PrintPageEventArgs e) {
+			// Mono does not move the origin to the margins (OriginAtMargins): it is moved here.
+			if (prvDocu.OriginAtMargins && e.Graphics.Transform.IsIdentity) e.Graphics.TranslateTransform(e.MarginBounds.Left, e.MarginBounds.Top);
 			// On the first page the loop runs twice: a virtual pass that counts pages, then a
 			// reset and a real pass that draws page 0.
 			while(true) {
@@ -250,7 +255,7 @@ namespace BELRARIA.Report
 			// The file name comes from the local date and time with ':' replaced, since ':' is not
 			// allowed in Windows file names; the same text goes to the audit record.
 			string S_pdf = dt.ToShortDateString( ) + " " + dt.ToLongTimeString();
-			S_pdf = S_pdf.Replace(':', '_');
+			S_pdf = S_pdf.Replace(':', '_').Replace('/', '-');
 			string fileName = pdf_file;
 			if (!only_pdf) fileName = G.diDocument.FullName + "\\" + S_pdf;
 			if (!fileName.ToLower().EndsWith(".pdf")) fileName += ".pdf";
@@ -657,7 +662,7 @@ namespace BELRARIA.Report
 					Image image = ((object[])row.values)[c] as Image;
 					// Images whose Flags equal this value are not drawn.
 					if (image.Flags != 0x12010)	// 临界图不显示
-						G.Gv_CellImage(g, rc, image);
+						G.Gv_CellImage(g, Rectangle.Round(rc), image);
 				}
 				else if (((object[])row.values)[c] is bool)
 					g.DrawString((bool)(((object[])row.values)[c]) ? "√" : "", ft, sb, rc, sf);

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using SysVI;
 using HardCtrl;
-using St = BELRARIA.Common.ResourceStrings.RptStyleDlg;
 using AppUtils = BELRARIA.Common.AppUtils;
 
 namespace BELRARIA.Report
@@ -12,6 +11,7 @@ namespace BELRARIA.Report
     public partial class RptStyleDlg : Form
     {
         private RptStyle rptStyle = new RptStyle();
+        static Common.StrsRptStyleDlg St { get { return Common.ResourceStrings.RptStyleDlg; } }
 
         public RptStyleDlg()
         {
