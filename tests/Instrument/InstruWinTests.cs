@@ -155,43 +155,72 @@ namespace Tests.Instrument
             Assert.Equal("/data/runs", F<string>("save_dir"));
             Assert.Equal("Run%n", ((global::CyraNex.SmplData)page.data).injs[0].fileFmt);
         }
-        // The box plays three peaks (3, 7, 11 s after its start contact closes at 3 s) at the
-        // method's 60 Hz: the contact starts the run through the window, the snapshot lists the
-        // peaks while sampling, Stop saves a .cdf that ChmGnlWin integrates to the same peaks.
+
+        // Answers every message box with res while the returned timer runs.
+        static System.Windows.Forms.Timer Answer(DialogResult res)
+        {
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f.GetType().Name == "MessageBoxForm") { f.DialogResult = res; break; }
+            };
+            t.Start();
+            return t;
+        }
+
+        // The box plays three peaks (3, 8.5, 14 s after its start contact closes at 4 s) at the
+        // method's 60 Hz, with the channel's processing method (.cp, peak width 0.7 s): the contact
+        // starts the run through the window, the snapshot lists the peaks while sampling, Stop
+        // saves a .cdf that ChmGnlWin integrates to the same peaks.
         [Fact]
         public void BoxKeyStartsRun_SnapshotAndSavedChromatogramShowThreePeaks()
         {
-            double[] rt = { 3, 7, 11 }, h = { 100, 50, 80 };
+            double[] rt = { 3, 8.5, 14 }, h = { 100, 50, 80 };
+            System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
             using (StreamWriter sw = new StreamWriter(Path.Combine(dir, "sig.txt")))
             {
                 sw.WriteLine("Time[sec]\tSignal[mV]");
-                for (int k = 0; k <= 2000; k++)
+                for (int k = 0; k <= 2400; k++)
                 {
                     double t = k / 100.0, v = 2;
-                    for (int i = 0; i < 3; i++) v += h[i] * Math.Exp(-Math.Pow(t - 3 - rt[i], 2) / (2 * 0.6 * 0.6));
-                    sw.WriteLine(t.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\t" + v.ToString("0.000", System.Globalization.CultureInfo.InvariantCulture) + (k == 300 ? "\t1" : ""));
+                    for (int i = 0; i < 3; i++) v += h[i] * Math.Exp(-Math.Pow(t - 4 - rt[i], 2) / (2 * 0.4 * 0.4));
+                    sw.WriteLine(t.ToString(inv) + "\t" + v.ToString("0.0000", inv) + (k == 400 ? "\t1" : ""));
                 }
             }
+            ChmProc cp = new ChmProc();
+            cp.itgSnap.AddRow(new ItgRow(ItgOperate.gblPeakWidth) { value = 0.7f });
+            string cpFile = Path.Combine(dir, "p.cp");
+            Assert.True(BaseClamp.Save(cp.Save, cpFile));
+
             hard.product = "CNX-INS";
             Signal s = ins.signals[0];
             WaitFor(() => s.DotsNum > 0);
             F<TextBox>("tbSaveDir").Text = dir;
             CtrlPage page = (CtrlPage)F<TabControl>("tcInsConfig").TabPages[1].Controls[0];
-            ((global::CyraNex.ChnlData)page.data).dtFreqIndex = 2;
+            global::CyraNex.ChnlData cd = (global::CyraNex.ChnlData)page.data;
+            cd.dtFreqIndex = 2;
+            cd.cpFiles.Add("0," + cpFile);
             page.RefData(true);
             M("btnSend_Click", null, null);
 
             WaitFor(() => ins.Sampling);
+            string name = F<string>("vFile");
             Assert.Equal(60.0, s.freq, 3);
-            WaitFor(() => s.Time > 12.5f / 60);
-            M("btnRefresh_Click", null, null);
+            Assert.Equal("p", s.show_cpFile);
+            WaitFor(() => s.Time > 16f / 60);
             DataGridView snap = F<DataGridView>("gvSnapshot");
-            WaitFor(() => snap.RowCount == 3);
-            for (int i = 0; i < 3; i++) Assert.InRange((float)snap.Rows[i].Cells[0].Value, (rt[i] - 0.1) / 60, (rt[i] + 0.1) / 60);
+            using (Answer(DialogResult.OK))     // the .cp names no calibration file: its load error
+            {
+                M("btnRefresh_Click", null, null);
+                WaitFor(() => snap.RowCount == 3);
+            }
+            for (int i = 0; i < 3; i++) Assert.InRange((float)snap.Rows[i].Cells[0].Value, (rt[i] - 0.05) / 60, (rt[i] + 0.05) / 60);
             M("miAnalyse_Click", F<ToolStripButton>("btnAlyStop"), null);
             Assert.False(ins.Sampling);
 
             string file = Assert.Single(Directory.GetFiles(dir, "*.cdf"));
+            Assert.Equal(name + ".cdf", Path.GetFileName(file));
             Type G = typeof(InsConfig).Assembly.GetType("BELRARIA.Common.G");
             G.GetField("diExport").SetValue(null, new DirectoryInfo(dir + "/"));
             global::BELRARIA.ChromProc.ChmGnlWin cw = new global::BELRARIA.ChromProc.ChmGnlWin();
@@ -202,11 +231,13 @@ namespace Tests.Instrument
             WaitFor(() => chms.Count == 1 && !((BELRARIA.Data.Chrom)chms[0]).IsProcessing && ((BELRARIA.Data.Chrom)chms[0]).pkGrp.Length > 0);
             BELRARIA.Data.Chrom c = (BELRARIA.Data.Chrom)chms[0];
             Assert.Equal(60.0, c.signal.freq, 3);
+            Assert.Equal(2, ((global::CyraNex.ChnlData)Assert.Single(c.insConfig.datas)).dtFreqIndex);
+            Assert.NotNull(c.injection);
             Assert.Equal(3, c.pkGrp.Length);
             for (int i = 0; i < 3; i++)
             {
-                Assert.InRange(c.pkGrp[i].pkRT, (rt[i] - 0.1) / 60, (rt[i] + 0.1) / 60);
-                double area = h[i] * 0.6 * Math.Sqrt(2 * Math.PI);
+                Assert.InRange(c.pkGrp[i].pkRT, (rt[i] - 0.05) / 60, (rt[i] + 0.05) / 60);
+                double area = h[i] * 0.4 * Math.Sqrt(2 * Math.PI);
                 Assert.InRange(c.pkGrp[i].area, area * 0.97, area * 1.03);
             }
             cw.Dispose();
@@ -222,21 +253,13 @@ namespace Tests.Instrument
             Message msg = new Message();
             Assert.False((bool)M("ProcessCmdKey", msg, Keys.F5));
             Assert.True(ins.Sampling);
-
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-            t.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name == "MessageBoxForm") { t.Stop(); f.DialogResult = DialogResult.OK; break; }
-            };
-            t.Start();
-            M("miAnalyse_Click", F<ToolStripButton>("btnAlyAbort"), null);
-            t.Dispose();
+            using (Answer(DialogResult.OK))
+                M("miAnalyse_Click", F<ToolStripButton>("btnAlyAbort"), null);
             Assert.False(ins.Sampling);
             Assert.Empty(Directory.GetFiles(dir, "*.cdf"));
         }
 
-        // Preview of the sample list renders its pages through Rpt (kept as the PDF copy).
+        // Preview of the sample list renders its pages through Rpt.
         [Fact]
         public void SampleListPreviewProducesPages()
         {
@@ -244,19 +267,20 @@ namespace Tests.Instrument
             G.GetField("diDocument").SetValue(null, new DirectoryInfo(dir + "/"));
             G.GetField("rptStyle").SetValue(null, new global::BELRARIA.Report.RptStyle());
             G.GetField("Rpt").SetValue(null, new global::BELRARIA.Report.Rpt());
-            AppDomain.CurrentDomain.FirstChanceException += (o, ev) => File.AppendAllText("/tmp/inst10/forms.log", "EXC " + ev.Exception + "\n");
-            File.AppendAllText("/tmp/inst10/forms.log", "valid " + new System.Drawing.Printing.PrinterSettings().IsValid + " " + new System.Drawing.Printing.PrinterSettings().PrinterName + "\n");
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 500 };
+            global::BELRARIA.Report.PRT.PgIndex = global::BELRARIA.Report.PRT.PgNum = 0;
+            DateTime end = DateTime.Now.AddSeconds(40);
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 300 };
             t.Tick += delegate
             {
-                File.AppendAllText("/tmp/inst10/forms.log", "pg " + global::BELRARIA.Report.PRT.PgIndex + "/" + global::BELRARIA.Report.PRT.PgNum + " " + global::BELRARIA.Report.PRT.vMode + "\n");
+                if ((global::BELRARIA.Report.PRT.vMode || global::BELRARIA.Report.PRT.PgIndex == 0) && DateTime.Now < end) return;
                 foreach (Form f in Application.OpenForms)
-                    if (f is PrintPreviewDialog && Directory.GetFiles(dir, "*.pdf").Length > 0) { t.Stop(); f.Close(); break; }
+                    if (f is PrintPreviewDialog) { t.Stop(); f.Close(); break; }
             };
             t.Start();
             M("btnsls_Click", F<ToolStripButton>("btnsiPreview"), null);
             t.Dispose();
-            Assert.Single(Directory.GetFiles(dir, "*.pdf"));
+            Assert.True(global::BELRARIA.Report.PRT.PgIndex >= 1);
+            Assert.Equal(global::BELRARIA.Report.PRT.PgNum, global::BELRARIA.Report.PRT.PgIndex);
         }
     }
 

@@ -173,7 +173,7 @@ namespace BELRARIA.ChromProc
 	}
 
 	/// <summary>
-	/// 自定义计算：名称与表达式。双击组分把"{组分名}"插入表达式，"{}"为本组分。
+	/// 自定义计算：名称与表达式（SysVI.Formula）。双击组分把"[组分名]"插入表达式，本组分插入"amount"。
 	/// </summary>
 	public class CusCalcuDlg : ChmSmallDlg
 	{
@@ -190,7 +190,7 @@ namespace BELRARIA.ChromProc
 			lbCmpds.DoubleClick += delegate
 			{
 				if (lbCmpds.SelectedIndex < 0) return;
-				string s = lbCmpds.SelectedIndex == 0 ? "{}" : "{" + lbCmpds.SelectedItem + "}";
+				string s = lbCmpds.SelectedIndex == 0 ? "amount" : "[" + lbCmpds.SelectedItem + "]";
 				int at = tbFormula.SelectionStart;
 				tbFormula.Text = tbFormula.Text.Insert(at, s);
 				tbFormula.SelectionStart = at + s.Length;

@@ -387,6 +387,7 @@ namespace BELRARIA.ChromProc
 					// The metafile takes its reference device context from the bitmap-sized
 					// graphics, so the exported graph matches the display's desktop rectangle.
 					Metafile metafile = new Metafile(s, g.GetHdc());
+					g.ReleaseHdc();	// Mono: an HDC left out makes the Graphics finalizer end the program
 
 					Graphics m = Graphics.FromImage(metafile);
 					disChrom.Draw(m);					
@@ -399,7 +400,9 @@ namespace BELRARIA.ChromProc
 					// The clipboard image is reloaded from the saved file only after the metafile
 					// is disposed; the existing note says the open metafile conflicts with the
 					// image.
-					Image image = new Bitmap(s);	//metafile与image冲突.
+					Image image;
+					try { image = new Bitmap(s); }	//metafile与image冲突.
+					catch (ArgumentException) { disChrom.Draw(g); image = bitmap; }	// Mono: libgdiplus records no metafile, the clipboard gets the drawing
 					Clipboard.SetImage(image);
                 }
                 catch

@@ -74,7 +74,10 @@ namespace BELRARIA.Common {
             Nodes.Clear();
             string[] drives = Environment.GetLogicalDrives();
             for (int i = 0; i < drives.Length; i++) {
-                if (PlatformInvokeKernel32.GetDriveType(drives[i]) == PlatformInvokeKernel32.DRIVE_FIXED) {
+                int type;
+                try { type = PlatformInvokeKernel32.GetDriveType(drives[i]); }
+                catch (DllNotFoundException) { type = (int)new DriveInfo(drives[i]).DriveType; }	// Mono: no kernel32
+                if (type == PlatformInvokeKernel32.DRIVE_FIXED) {
                     DirNode driveNode = new DirNode(drives[i]);
                     driveNode.ImageIndex = driveNode.SelectedImageIndex = Images.IL.idxDriver;
                     Nodes.Add(driveNode);

@@ -431,7 +431,7 @@ namespace BELRARIA.Display
 
             // In real-time mode the zoom rectangle is painted here instead of by XOR, as the track
             // keeps moving.
-            if (CurSignal != null && real_refresh && scaling)//在正常画图过程中，不应该有这个（实时里特殊，所以放这里）
+            if (CurSignal != null && (real_refresh || hdc == IntPtr.Zero) && scaling)//在正常画图过程中，不应该有这个（实时里特殊，所以放这里）
             {
                 this.penScaling.Color = CurSignal.color;
                 g.DrawRectangle(penScaling, rcMsScaling);
@@ -612,8 +612,8 @@ namespace BELRARIA.Display
                             SetROP2(hdc, 10);
                             SelectObject(hdc, hp);
                             }
-                            // Mono: no user32/gdi32, the rectangle is painted in draw() as in real-time mode.
-                            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc = IntPtr.Zero; real_refresh = true; }
+                            // Mono: no user32/gdi32, the rectangle is painted in draw() (no DC) as in real-time mode.
+                            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc = IntPtr.Zero; }
                         }
                         scaling = true;
                     }
@@ -627,7 +627,7 @@ namespace BELRARIA.Display
                         rcMsScaling.Y = Math.Min(ptMsDown.Y, m.Y);
                         rcMsScaling.Width = Math.Abs(ptMsDown.X - m.X);
                         rcMsScaling.Height = Math.Abs(ptMsDown.Y - m.Y);
-                        if (real_refresh)
+                        if (real_refresh || hdc == IntPtr.Zero)
                             ctrl.Invalidate();
                         else
                             drawScalingRect();

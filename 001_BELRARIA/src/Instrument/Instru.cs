@@ -211,6 +211,7 @@ namespace BELRARIA.Instrument
                 string file = win.vFile + (signals.Length > 1 ? "-" + live.name : "");
                 foreach (char c in Path.GetInvalidFileNameChars()) file = file.Replace(c, '_');
                 chrom.fullName = Path.Combine(dir, file + ".cdf");
+                chrom.SaveFinish();
                 G.cdf.TrySave(chrom, chrom.fullName);
             }
         }
