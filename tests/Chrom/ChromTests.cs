@@ -17,12 +17,13 @@ namespace Tests.Chrom
 	public class ChromTests
 	{
 		static string dir;
+		internal static string Dir { get { return dir; } }
 
 		static ChromTests()
 		{
 			dir = Path.Combine(Path.GetTempPath(), "chromtests" + Guid.NewGuid().ToString("N"));
 			// the placeholder images sit beside the program
-			G.DIRECTORY = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+			G.DIRECTORY = Path.GetDirectoryName(typeof(G).Assembly.Location);	// the test host may run without app domains
 			G.diSys = new DirectoryInfo(G.DIRECTORY + "/");
 			G.diData = Directory.CreateDirectory(dir + "/Data/");
 			G.diExport = Directory.CreateDirectory(dir + "/Export/");
@@ -33,7 +34,7 @@ namespace Tests.Chrom
 		}
 
 		// Three gaussian peaks (RT 2, 4, 6 min; height 100, 50, 80 mV; sigma 0.05, 0.06, 0.07 min), 10 Hz, 10 min.
-		static string MakeTxt(string name, float scale)
+		internal static string MakeTxt(string name, float scale)
 		{
 			string f = Path.Combine(G.diData.FullName, name);
 			using (StreamWriter w = new StreamWriter(f))
