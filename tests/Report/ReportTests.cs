@@ -274,7 +274,9 @@ namespace Tests.Report
         }
 
         static Image[] Printed { get { return (Image[])F(AppUtils.Rpt, "imgs_print"); } }
-        static string[] Pdfs { get { return Directory.GetFiles(Path.Combine(Dir, "Document"), "*.pdf"); } }
+        // the PDF copy an audit Print row names (without MONO_IOMAP the '\' stays in the file name)
+        static string Pdf(AuditRow ar) { return Directory.GetFiles(Path.Combine(Dir, "Document"), "*.pdf").Single(p => Path.GetFileName(p).TrimStart('\\') == ar.data + ".pdf"); }
+        static int PdfPages(string file) { using (PdfSharp.Pdf.PdfDocument d = PdfSharp.Pdf.IO.PdfReader.Open(file, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import)) return d.PageCount; }
 
         [Fact]
         public void AuditPreviewAndPrint_PdfCopyLogged_PdfViewOpensIt_DemoWatermarkOnEveryPage()
@@ -293,6 +295,7 @@ namespace Tests.Report
                 string path = Environment.GetEnvironmentVariable("PATH");
                 Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
                 PreviewPageInfo[] pages = null;
+                string pdf = null;
                 try
                 {
                     Start(Shown(), Do(() => AppUtils.rptStyle.pattern = logo),
@@ -307,7 +310,10 @@ namespace Tests.Report
                         },
                         Do(() =>
                         {
+                            // the preview keeps its PDF copy and audit row too
                             Assert.True(pages.Length >= 2);
+                            Assert.Equal(Operate.Print, AuditWin.arCurrent.Last().operate);
+                            Assert.Equal(pages.Length, PdfPages(Pdf(AuditWin.arCurrent.Last())));
                             ((Form)F(AppUtils.Rpt, "dlgPreview")).Close();
                         }),
                         () => Open("PrintPreviewDialog") == null,
@@ -318,11 +324,10 @@ namespace Tests.Report
                             if (d != null) d.AcceptButton.PerformClick();
                             return d != null;
                         },
-                        () => Pdfs.Length == 1 && AuditWin.arCurrent.Last().operate == Operate.Print,
+                        () => AuditWin.arCurrent.Count(a => a.operate == Operate.Print) == 2,
                         Do(() =>
                         {
-                            AuditRow ar = AuditWin.arCurrent.Last();
-                            Assert.Equal(Path.GetFileName(Pdfs[0]).TrimStart('\\'), ar.data + ".pdf");   // without MONO_IOMAP the '\' stays in the name
+                            pdf = Pdf(AuditWin.arCurrent.Last());
                             Assert.Equal(pages.Length, Printed.Length);
                             // without a key (the stand-in reports none, and nothing sets the module around the
                             // check) every page carries the demo word in each third of its height
@@ -333,8 +338,7 @@ namespace Tests.Report
                                     int y0 = AppUtils.rptStyle.mgTop + band * PRT.HEIGHT / 3;
                                     Assert.True(Cyan(p, y0, y0 + PRT.HEIGHT / 3) > 100, "band " + band);
                                 }
-                            using (PdfSharp.Pdf.PdfDocument d = PdfSharp.Pdf.IO.PdfReader.Open(Pdfs[0], PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
-                                Assert.Equal(pages.Length, d.PageCount);
+                            Assert.Equal(pages.Length, PdfPages(pdf));
                             // the logo stands in the header of the page
                             Bitmap p0 = (Bitmap)Printed[0];
                             int green = 0;
@@ -342,11 +346,11 @@ namespace Tests.Report
                                 for (int x = 0; x < p0.Width; x++) { Color c = p0.GetPixel(x, y); if (c.G > 200 && c.R < 80 && c.B < 80) green++; }
                             Assert.True(green > 500, "logo pixels: " + green);
                         }),
-                        Rows(102),
+                        Rows(103),
                         Do(() => { Grid.ClearSelection(); Grid.Rows[0].Selected = true; }),
                         Click(() => Audit, "btnPdfView"),
                         () => File.Exists(opened) && File.ReadAllText(opened).Trim().EndsWith(".pdf"),
-                        Do(() => Assert.Equal(Path.GetFileName(Pdfs[0]).TrimStart('\\'), Path.GetFileName(File.ReadAllText(opened).Trim()).TrimStart('\\'))),
+                        Do(() => Assert.Equal(Path.GetFileName(pdf).TrimStart('\\'), Path.GetFileName(File.ReadAllText(opened).Trim()).TrimStart('\\'))),
                         Do(() => Win.Close()));
                 }
                 finally

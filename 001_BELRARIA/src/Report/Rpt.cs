@@ -83,6 +83,10 @@ namespace BELRARIA.Report
 			set(sign, title, user, target, insNo, onDocuBegin, onDocuPage);
 			
 			try {
+				// The dialog renders through its own controller: a run of prvDocu's preview controller
+				// that does not print makes the PDF copy and its audit row first.
+				only_preview = true;
+				try { prvDocu.Print(); } finally { only_preview = false; }
 				dlgPreview.ShowDialog();
 			} catch (Exception ex) {
 				MessageBox.Show(ex.Message);
@@ -227,7 +231,7 @@ namespace BELRARIA.Report
 			}
 			e.HasMorePages = PRT.PgIndex < PRT.PgNum;
 		}
-		bool only_pdf;
+		bool only_pdf, only_preview;
 		Image[] imgs_print;
 		
 		void prvDocu_EndPrint(object sender, PrintEventArgs e) {
@@ -243,7 +247,7 @@ namespace BELRARIA.Report
 			for (int i = 0; i < imgs_print.Length; i++)
 				imgs_print[i] = ppiArr[i].Image;
 			
-			if (!only_pdf)
+			if (!only_pdf && !only_preview)
 				// 实际打印
 				ActualPrint();
 			
