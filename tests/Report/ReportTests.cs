@@ -1,112 +1,28 @@
 using System;
-using System.Collections.Concurrent;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
-using System.Threading;
 using System.Windows.Forms;
 using BELRARIA.Audit;
 using BELRARIA.Common;
 using BELRARIA.Main;
 using BELRARIA.Report;
 using Xunit;
+using static Tests.Shell.ShellTests;
 
 namespace Tests.Report
 {
     /// <summary>
     /// Audit trail, report style, print/preview with the PDF copy, and the demo watermark, each run
-    /// through Program.Main on one UI thread while a timer script drives the windows (as in
-    /// Tests.Shell). Printing needs a CUPS printer (the code cancels a run without a valid one).
+    /// through Program.Main on the shell tests' UI thread while their timer script drives the windows.
+    /// Printing needs a CUPS printer (the code cancels a run without a valid one).
     /// </summary>
     public class ReportTests
     {
-        static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
-        static ReportTests()
-        {
-            Thread t = new Thread(() => { foreach (Action a in queue.GetConsumingEnumerable()) a(); });
-            t.IsBackground = true;
-            t.SetApartmentState(ApartmentState.STA);
-            t.Start();
-        }
-        // Program.Main keeps its single-instance mutex on the thread that ran it, so every test that
-        // starts the program must use one thread: the shell tests' one where they are built in.
-        static readonly MethodInfo shellUi = typeof(ReportTests).Assembly.GetType("Tests.Shell.ShellTests")?.GetMethod("OnUi", BindingFlags.NonPublic | BindingFlags.Static);
-        static void OnUi(Action a)
-        {
-            if (shellUi != null)
-            {
-                try { shellUi.Invoke(null, new object[] { a }); }
-                catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                return;
-            }
-            Exception err = null;
-            ManualResetEventSlim done = new ManualResetEventSlim();
-            queue.Add(() => { try { a(); } catch (Exception e) { err = e; } finally { done.Set(); } });
-            Assert.True(done.Wait(TimeSpan.FromMinutes(4)), "UI thread timed out");
-            if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
-        }
-        static string Dir { get { return AppDomain.CurrentDomain.BaseDirectory; } }
-        static Type Program { get { return typeof(MainWin).Assembly.GetType("BELRARIA.Program"); } }
-        static MainWin Win { get { return (MainWin)Program.GetProperty("WinMain").GetValue(null); } }
         const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-        static object F(object o, string name) { return o.GetType().GetField(name, All).GetValue(o); }
-        static void Call(object o, string name, params object[] args) { o.GetType().GetMethod(name, All).Invoke(o, args); }
-        static Form Open(string typeName)
-        {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == typeName);
-        }
-        static List<string> Start(params Func<bool>[] steps)
-        {
-            List<string> msgs = new List<string>();
-            Queue<Func<bool>> q = new Queue<Func<bool>>(steps);
-            Exception err = null;
-            bool busy = false;
-            int step = 0;
-            DateTime since = DateTime.Now;
-            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
-            t.Interval = 150;
-            t.Tick += delegate
-            {
-                if (busy) return;
-                busy = true;
-                try
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                        if (f.GetType().Name == "MessageBoxForm")
-                        {
-                            msgs.Add(string.Join("|", f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
-                                .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f))));
-                            f.Close();
-                        }
-                    if (q.Count > 0 && q.Peek()()) { q.Dequeue(); step++; since = DateTime.Now; }
-                    else if (q.Count > 0 && DateTime.Now - since > TimeSpan.FromSeconds(60)) throw new TimeoutException("step " + step + " " + Diag());
-                }
-                catch (Exception e)
-                {
-                    err = err ?? e;
-                    q.Clear();
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToArray())
-                        if (f.Modal) f.DialogResult = DialogResult.Cancel;
-                    if (Win != null) Win.Close();
-                }
-                finally { busy = false; }
-            };
-            t.Start();
-            Program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
-            t.Stop();
-            t.Dispose();
-            if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
-            Assert.Empty(q);
-            return msgs;
-        }
-        static Func<bool> Do(Action a) { return () => { a(); return true; }; }
-        static Func<bool> Later(Action a) { return () => { Win.BeginInvoke(a); return true; }; }
-        static Func<bool> Shown() { return () => Win != null && Win.Visible && !((Form)Program.GetField("splashForm").GetValue(null)).Visible; }
-
         static void Fresh()
         {
             AuditWin.arCurrent = new AuditRow[0];
@@ -135,11 +51,6 @@ namespace Tests.Report
                 ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(d)).PerformClick();
                 return true;
             };
-        }
-        static string Diag()
-        {
-            return string.Join(";", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name))
-                + (Win == null || MainWin.winAudit == null ? "" : " rows=" + Grid.RowCount + " cur=" + string.Join(",", AuditWin.arCurrent.Select(a => a.operate + ":" + a.target + ":" + a.descript)));
         }
         static AuditWin Audit { get { return MainWin.winAudit; } }
         static DataGridView Grid { get { return (DataGridView)F(Audit, "gvAudit"); } }

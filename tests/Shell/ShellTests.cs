@@ -34,7 +34,7 @@ namespace Tests.Shell
             t.Start();
         }
 
-        static void OnUi(Action a)
+        internal static void OnUi(Action a)
         {
             Exception err = null;
             ManualResetEventSlim done = new ManualResetEventSlim();
@@ -43,15 +43,15 @@ namespace Tests.Shell
             if (err != null) ExceptionDispatchInfo.Capture(err).Throw();
         }
 
-        static string Dir { get { return AppDomain.CurrentDomain.BaseDirectory; } }
-        static Type Program { get { return typeof(MainWin).Assembly.GetType("BELRARIA.Program"); } }
-        static MainWin Win { get { return (MainWin)Program.GetProperty("WinMain").GetValue(null); } }
+        internal static string Dir { get { return AppDomain.CurrentDomain.BaseDirectory; } }
+        internal static Type Program { get { return typeof(MainWin).Assembly.GetType("BELRARIA.Program"); } }
+        internal static MainWin Win { get { return (MainWin)Program.GetProperty("WinMain").GetValue(null); } }
 
-        static object F(object o, string name)
+        internal static object F(object o, string name)
         {
             return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
         }
-        static void Call(object o, string name, params object[] args)
+        internal static void Call(object o, string name, params object[] args)
         {
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
@@ -64,7 +64,7 @@ namespace Tests.Shell
         {
             return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
         }
-        static Form Open(string typeName)
+        internal static Form Open(string typeName)
         {
             return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == typeName);
         }
@@ -75,14 +75,17 @@ namespace Tests.Shell
 
         /// <summary>
         /// Runs Program.Main while a timer performs the steps in turn; a step returns false to be
-        /// tried again on the next tick. Message boxes are closed and their texts kept.
+        /// tried again on the next tick, for a minute at most. Message boxes are closed and their texts kept.
+        /// The report tests use these helpers too.
         /// </summary>
-        static List<string> Start(params Func<bool>[] steps)
+        internal static List<string> Start(params Func<bool>[] steps)
         {
             List<string> msgs = new List<string>();
             Queue<Func<bool>> q = new Queue<Func<bool>>(steps);
             Exception err = null;
             bool busy = false;
+            int step = 0;
+            DateTime since = DateTime.Now;
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
             t.Interval = 150;
             t.Tick += delegate
@@ -98,7 +101,9 @@ namespace Tests.Shell
                                 .Where(x => x.FieldType == typeof(string)).Select(x => x.GetValue(f))));
                             f.Close();
                         }
-                    if (q.Count > 0 && q.Peek()()) q.Dequeue();
+                    if (q.Count > 0 && q.Peek()()) { q.Dequeue(); step++; since = DateTime.Now; }
+                    else if (q.Count > 0 && DateTime.Now - since > TimeSpan.FromSeconds(60))
+                        throw new TimeoutException("step " + step + ", open: " + string.Join(";", Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name)));
                 }
                 catch (Exception e)
                 {
@@ -119,9 +124,9 @@ namespace Tests.Shell
             return msgs;
         }
 
-        static Func<bool> Do(Action a) { return () => { a(); return true; }; }
-        static Func<bool> Later(Action a) { return () => { Win.BeginInvoke(a); return true; }; }
-        static Func<bool> Shown() { return () => Win != null && Win.Visible && !((Form)Program.GetField("splashForm").GetValue(null)).Visible; }
+        internal static Func<bool> Do(Action a) { return () => { a(); return true; }; }
+        internal static Func<bool> Later(Action a) { return () => { Win.BeginInvoke(a); return true; }; }
+        internal static Func<bool> Shown() { return () => Win != null && Win.Visible && !((Form)Program.GetField("splashForm").GetValue(null)).Visible; }
         static Func<bool> Close() { return Do(() => Win.Close()); }
 
         static void Fresh()
