@@ -165,8 +165,7 @@ namespace GeneralCtrls
             if (listenThread.ThreadState == ThreadState.WaitSleepJoin)
                 listenThread.Interrupt();
             listenThread.Abort();
-            // The listener was never stopped, so its port stayed taken after close (another TcpCom
-            // on the same port could not listen).
+            // Stopping the listener frees its port for another TcpCom after close.
             tcpListener.Stop();
 
             if (clientThread != null)

@@ -27,9 +27,8 @@ namespace BELRARIA.ChromProc
                 ItgOperate operate;
                 operate = dlgItgConfirm.itgRow.operate;
                 float tempf = 0.0f;
-                // Baseline operations take a plain time span, StdTValue takes the span times 60
-                // (1.5 to 1.52 gives 1.2), and height or area standards take the signal
-                // difference.
+                // The detection delay takes a plain time span, the peak widths take the span times 60
+                // (1.5 to 1.52 gives 1.2), and the thresholds take the signal difference.
                 if (operate == ItgOperate.gblDtecDelay) tempf = Math.Abs(lg1.X - lg2.X);
                 else if (operate == ItgOperate.gblPeakWidth || operate == ItgOperate.pkWidth || operate == ItgOperate.pkHalfWidth) tempf = 60.0f * Math.Abs(lg1.X - lg2.X);
                 else if (operate == ItgOperate.gblThreshold || operate == ItgOperate.pkThreshold) tempf = Math.Abs(lg1.Y - lg2.Y);
@@ -590,7 +589,7 @@ namespace BELRARIA.ChromProc
             if (name == "Amount")
             {
                 // Amount can only be edited on internal standard peaks, and not when calcu is
-                // IsAmt.
+                // Estd.
                 if (e.Cancel = this.CurChrom.tpProc.rltSet.calcu == Calcu.Estd) return;
                 if (e.Cancel = !peak.Istd) return;
             }

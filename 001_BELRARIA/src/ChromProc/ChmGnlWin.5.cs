@@ -545,7 +545,7 @@ namespace BELRARIA.ChromProc
 			        row.Cells[clmitgTimeA.Index].Value   = ir.timeA;
 			        row.Cells[clmitgTimeB.Index].Value   = ir.timeB;
 			        row.Cells[clmitgValue.Index].Value   = ir.value;
-			        // Timebase carries a text value, while every other operation carries a number.
+			        // pkGroupAdd carries a text value, while every other operation carries a number.
 			        row.Cells[clmitgValue.Index].ValueType = ir.operate == ItgOperate.pkGroupAdd ? typeof(String) : typeof(float);
 			        row.Cells[clmitgUnit.Index].Value    = ir.vUnit(sigUnit);
 

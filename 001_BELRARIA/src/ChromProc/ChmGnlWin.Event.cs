@@ -68,8 +68,6 @@ namespace BELRARIA.ChromProc
             }
             if (file1.EndsWith(".txt"))
             {
-                // The lowered path is opened here. This works because Windows file names do not
-                // depend on case.
                 StreamReader sr = new StreamReader(file);	// the real name: Mono file names depend on case
                 float time0 = 0;
                 ArrayList signals = new ArrayList();

@@ -272,7 +272,7 @@ namespace BELRARIA.ChromProc
 		{
 			try
 			{
-				// SetComment keeps its value as text; other enabled values must parse as float.
+				// pkGroupAdd keeps its value as text; other enabled values must parse as float.
 				if (itgRow.operate == ItgOperate.pkGroupAdd)
 					itgRow.value = tbValue.Text;
 				else if (tbValue.Enabled)

@@ -841,7 +841,7 @@ namespace BELRARIA.Instrument
 			
 			CurInsConfig = icSave;
             DtcrMode old = CurDtcrMode;
-            // The detector mode defaults to ConstW, and the first page that implements IProgWave
+            // The detector mode defaults to Single, and the first page that implements IProgWave
             // sets the mode.
             CurDtcrMode = DtcrMode.Single;
             for (int i=0; i<icSave.datas.Length; i++)
@@ -850,7 +850,7 @@ namespace BELRARIA.Instrument
                     CurDtcrMode = (icSave.datas[i] as IProgWave).DtcrMode;
                     break;
                 }
-            // Sampling restarts whenever the mode enters or leaves ViewWvl. The total time stays
+            // Sampling restarts whenever the mode enters or leaves Program. The total time stays
             // NaN when no page implements IProgWave.
             if ((old == DtcrMode.Program) || (CurDtcrMode == DtcrMode.Program))
             {

@@ -208,13 +208,13 @@ namespace BELRARIA.Instrument {
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
             // keyData carries modifier bits, so only a bare F1 to F12 falls in this range; Ctrl+F5
-            // and the like skip all three checks. F1 to F12 pass 1 to 12 to showScan, which is
+            // and the like skip all three checks. F1 to F12 pass 1 to 12 to OnPressF, which is
             // called only when a handler is attached.
             if (OnPressF != null && 0x70 <= (int)keyData && (int)keyData <= 0x7B) OnPressF((int)keyData - 0x70 + 1);
-            // F5 to F8 map to AlyInject(0) to AlyInject(3). These keys also match the showScan
+            // F5 to F8 map to AlyInject(0) to AlyInject(3). These keys also match the OnPressF
             // range above, so both calls run for one key press.
             if (0x74 <= (int)keyData && (int)keyData <= 0x77) AlyInject((int)keyData - 0x74);
-            // F9 to F12 map to AlyStop(0) to AlyStop(3), and these keys likewise trigger showScan
+            // F9 to F12 map to AlyStop(0) to AlyStop(3), and these keys likewise trigger OnPressF
             // as well.
             if (0x78 <= (int)keyData && (int)keyData <= 0x7B) AlyStop((int)keyData - 0x78);
             // The key is always passed on to the base class, so menu shortcuts still fire after
