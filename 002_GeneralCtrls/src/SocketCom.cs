@@ -118,9 +118,14 @@ namespace GeneralCtrls
                         }
                     }
                 }
+                catch (IOException e) when (e.InnerException is ThreadAbortException)
+                {
+                    // close() aborts this thread; under Mono the Read it interrupts throws this instead.
+                    return;
+                }
                 catch (SocketException e)
                 {
-                    // Only SocketException is caught here; any other exception ends this thread.
+                    // Other exceptions end this thread.
                     log.Error(e.Message);
                     log.Error(e.StackTrace);   
                 }

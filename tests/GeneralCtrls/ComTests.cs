@@ -135,5 +135,30 @@ namespace Tests.GeneralCtrls
                 com.close();
             }
         }
+
+        [Fact]
+        public void SocketCom_ClosesWithAClientOn()
+        {
+            int port = FreePort();
+            var com = new SocketCom("127.0.0.1", port);
+            var received = new ManualResetEvent(false);
+            com.onDataReceived = c => { received.Set(); return true; };
+            object unhandled = null;
+            UnhandledExceptionEventHandler h = (s, e) => unhandled = e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += h;
+            Assert.True(com.open());
+            var listener = (Thread)typeof(SocketCom).GetField("mythread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(com);
+            using (var client = new TcpClient())
+            {
+                client.Connect(IPAddress.Loopback, port);
+                client.GetStream().Write(new byte[] { 1 }, 0, 1);
+                Assert.True(received.WaitOne(Wait));   // the listener now waits in Read
+                Assert.True(com.close());
+                Assert.True(listener.Join(Wait));      // its thread ends, and quietly: the test host lives on
+                Assert.False(com.IsOpen);
+            }
+            AppDomain.CurrentDomain.UnhandledException -= h;
+            Assert.Null(unhandled);
+        }
     }
 }
