@@ -86,6 +86,7 @@ namespace GeneralCtrls
         {
             this.Name = name;
             this.sendSleepMil = sendSleepMil;
+            this.opStyle = OutputStyle.Hard_UsbLink1;
         }
 
 
@@ -160,6 +161,7 @@ namespace GeneralCtrls
                 int status = UsbCom.SI_Write(hUsbDevice, ref val[0], val.Length, ref length, 0);
                 if (length != val.Length || status != UsbCom.SI_SUCCESS)
                     log.Error("发送失败 状态" + status + " " + CommUtil.getBytesToX2Str(val, true));
+                formSend(val);
             }
         }
 
@@ -240,6 +242,7 @@ namespace GeneralCtrls
                                     continue;
                                 }
 
+                                formReceive(lpBuffer2);
                                 Cmd cmd = new Cmd();
                                 cmd.cmd = lpBuffer2;
                                 // The handler gets the whole buffer of readByte bytes, and its

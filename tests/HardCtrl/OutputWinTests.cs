@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using HardCtrl;
@@ -29,6 +31,33 @@ namespace Tests.HardCtrl {
 				win.Close();                    // closing only hides it
 				Assert.False(win.IsDisposed);
 			});
+			g.opStyles = saved;
+		}
+
+		[Fact]
+		public void OutputWindow_ShowsTheUsbBoxFrames() {
+			OutputStyle[] saved = g.opStyles;
+			string file = Path.GetTempFileName();
+			File.WriteAllText(file, "Time[sec]\tSignal[mV]\n0\t1\n0.1\t2\n0.2\t3\n");
+			Environment.SetEnvironmentVariable("SIUSBXP_SIGNAL", file);     // the box plugged in
+			FilterTests.RunUi(() => {
+				typeof(g).GetField("winOutput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+				g.opStyles = new OutputStyle[0];
+				g.Append(ref g.opStyles, OutputStyle.Hard_UsbLink1, true);     // as -hard:usblink1 does
+				g.ShowOutputWin();
+				RichTextBox rtb = Application.OpenForms.OfType<OutputWin>().Last().Controls.OfType<RichTextBox>().Single();
+				var hard = new global::CyraNex.CyraNexHard(0);
+				try {
+					hard.product = "CNX-0001";      // linked, as in its setup dialog: range and frequency go out
+					for (DateTime end = DateTime.Now.AddSeconds(20); !rtb.Text.Contains("[VI2010] A5 ") && DateTime.Now < end; System.Threading.Thread.Sleep(20))
+						Application.DoEvents();
+					Assert.Contains("[VI2010] 53 C4 09 1E 00 00 00 00 00 00 ", rtb.Lines[0]);
+					Assert.Contains("[VI2010] A5 1E ", rtb.Text);
+				}
+				finally { hard.product = ""; }
+			});
+			Environment.SetEnvironmentVariable("SIUSBXP_SIGNAL", null);
+			File.Delete(file);
 			g.opStyles = saved;
 		}
 	}
