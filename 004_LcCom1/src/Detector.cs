@@ -155,7 +155,8 @@ namespace LcCom1
 
             #region < other: '&' >
             string hexs = Encoding.ASCII.GetString(data, 6, 6);
-            switch (this.cmd_pfc)
+            // 信号帧 (pfc "90") 由检测器自行发出, 按帧中的 pfc 读; 其余按最后写出的命令读
+            switch (data[4] == '9' && data[5] == '0' ? "90" : this.cmd_pfc)
             {
                 case "01":
                     this.dtcrD.id = hexs;
@@ -226,7 +227,7 @@ namespace LcCom1
                     value = value32 * 0.001f;
                     // data[3] is an ASCII digit that is turned into the channel number.
                     hard.GetData(data[3] - '0', value);
-                    break;
+                    return;  // 信号只送通道, 不刷新页面
                 case "91":
                     this.dtcrD.cEvent = hexs.TrimStart(new char[] { '0', ' ' });
                     break;

@@ -21,7 +21,7 @@ namespace LcCom1
         public Ctrl command;
 
         private LcCom1Strs strs = new LcCom1Strs();
-        private Queue<byte[]> cmds = new Queue<byte[]>();
+        private Queue<KeyValuePair<LcCom1Ctrl, byte[]>> cmds = new Queue<KeyValuePair<LcCom1Ctrl, byte[]>>();
         private int lstTick = Environment.TickCount;
         private Timer tmrSend = new Timer();
         public bool listening = false, closing = false;
@@ -131,8 +131,8 @@ namespace LcCom1
         }
 
         /* 命令列表管理 */
-        public void SendCmd(byte[] cmd)
-        { cmds.Enqueue(cmd); tmrSend_Tick(null, null); }
+        public void SendCmd(LcCom1Ctrl ctrl, byte[] cmd)
+        { cmds.Enqueue(new KeyValuePair<LcCom1Ctrl, byte[]>(ctrl, cmd)); tmrSend_Tick(null, null); }
 
         //--- 序列发送 ---
         void tmrSend_Tick(object sender, EventArgs e)
@@ -146,7 +146,11 @@ namespace LcCom1
             // can wait up to about two ticks when no reply arrives to trigger the next send.
             if (now - lstTick < 1000) return;
 
-            byte[] cmd = cmds.Dequeue();
+            KeyValuePair<LcCom1Ctrl, byte[]> next = cmds.Dequeue();
+            byte[] cmd = next.Value;
+            //--- 回答属于写出的命令 ---
+            command = next.Key;
+            next.Key.cmd_pfc = "" + (char)cmd[4] + (char)cmd[5];
             sp.Write(cmd, 0, cmd.Length);
             // lstTick is set one past now, so the next send needs a full 1001 ms gap. The
             // subtraction stays correct across TickCount wrap-around because int arithmetic is

@@ -10,7 +10,7 @@ namespace LcCom1
     public class LcCom1Ctrl : Ctrl
     {
         #region 
-        protected string cmd_pfc; // 控制命令的关键字
+        protected internal string cmd_pfc; // 控制命令的关键字, 命令写出时由 LcCom1Hard 设定
         #endregion
 
         #region 
@@ -68,10 +68,7 @@ namespace LcCom1
 
             try
             {
-                (this.Hard as LcCom1Hard).SendCmd(this.cmd);
-
-                (this.Hard as LcCom1Hard).command = this;
-                this.cmd_pfc = pfc;
+                (this.Hard as LcCom1Hard).SendCmd(this, (byte[])this.cmd.Clone());
             }
             catch (Exception e)
             {

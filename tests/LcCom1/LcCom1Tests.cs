@@ -180,6 +180,47 @@ namespace Tests.LcCom1
             }
         }
 
+        // EXAMPLE.md's steps: pump and detector on their pages, quick commands, the detector's output on.
+        [Fact]
+        public void Example_PumpSetFromReplies_DetectorSignalInChannel()
+        {
+            if (!PtyPair.Preloaded) throw new Exception("run the tests with LD_PRELOAD=" + PtyPair.SoPath);
+            using (var pty = new PtyPair())
+            using (var dev = new LcCom1Device(pty.B))
+            using (var form = new Form())
+            {
+                dev.signal = new float[] { 0.5f, 1.25f, 2f };
+                var hard = new LcCom1Hard();
+                hard.PortName = pty.A;
+                var pump = (Pump)hard.ctrls[0];
+                var dtcr = (Detector)hard.ctrls[2];
+                var chnl = (global::LcCom1.Channel)hard.ctrls[3];
+                var got = new List<float>();
+                try
+                {
+                    Open(form, pump);
+                    Open(form, dtcr);
+                    chnl.Set(0, delegate { }, (n, v) => { lock (got) got.AddRange(v); }, null, null, null, null);
+                    chnl.InstruWin(true);
+                    pump.wFlow(1.0f);
+                    pump.wPressure(true, 20f);
+                    pump.wControl(true);
+                    dtcr.wAu(1);
+                    Assert.Equal(LcCom1Device.Frame('!', "10", '0', "10", "1000"), Sent(dev, 0));
+                    Assert.Equal(LcCom1Device.Frame('!', "10", '0', "13", "2000"), Sent(dev, 1));
+                    Assert.Equal(LcCom1Device.Frame('!', "10", '0', "15", "0"), Sent(dev, 2));
+                    Assert.Equal(LcCom1Device.Frame('!', "51", '0', "18", "1"), Sent(dev, 3));
+                    Assert.True(Until(() => { lock (got) return got.Count >= 10; }));
+                    Assert.Equal(1.0f, pump.FlowRate);                  // '#' to "10"
+                    Assert.True(pump.working && pump.pumpD.running);    // '#' to "15"
+                    Assert.Equal(2000, dev.pumps["10"].pressMax);
+                    lock (got) Assert.All(got, v => Assert.Contains(v, dev.signal));
+                }
+                finally { pump.InstruWin(false); dtcr.InstruWin(false); chnl.InstruWin(false); }
+                Assert.False(hard.sp.IsOpen);
+            }
+        }
+
         [Fact]
         public void DetectorSignal_ReachesChannel_InBatchesOfTen()
         {
