@@ -112,10 +112,22 @@ namespace BELRARIA
                 WinMain = new MainWin();
                 // The output button only appears when at least one hard: switch was given.
                 WinMain.btnOutput.Visible = (HardCtrl.g.opStyles.Length != 0);
+                Application.ThreadException -= ShowThreadException;
+                Application.ThreadException += ShowThreadException;
                 Application.Run(WinMain);
+                // The windows kept hidden (splash, chromatogram, audit, ...) are disposed here, not
+                // left to the finalizers at exit, which Mono runs on controls in any order.
+                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) f.Dispose();
                 
             }
 
+        }
+
+        /// <summary>What .NET does by default for an exception in an event handler: the exception
+        /// dialog, and the program goes on unless the user quits.</summary>
+        static void ShowThreadException(object sender, ThreadExceptionEventArgs e)
+        {
+            if (new ThreadExceptionDialog(e.Exception).ShowDialog() == DialogResult.Abort) Application.Exit();
         }
     }
 }

@@ -26,6 +26,7 @@ namespace Tests.Report
         static void Fresh()
         {
             AuditWin.arCurrent = new AuditRow[0];
+            if (Win != null) NewAuditWin();
             foreach (string d in new[] { "Data", "Audit", "Document" })
                 if (Directory.Exists(Path.Combine(Dir, d))) Directory.Delete(Path.Combine(Dir, d), true);
         }
@@ -112,6 +113,7 @@ namespace Tests.Report
                 string bad = Path.Combine(Path.GetDirectoryName(log), "2000_1_1.log");
                 File.WriteAllBytes(bad, b);
                 AuditWin.arCurrent = new AuditRow[0];   // a new process starts with an empty session
+                NewAuditWin();
 
                 Start(Shown(), Click(() => Win, "btnAudit"), LoginTo("btnAudit", "AuditWin"), Rows(1),
                     Click(() => Audit, "btnFiOpen"),

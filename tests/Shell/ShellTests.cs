@@ -129,8 +129,17 @@ namespace Tests.Shell
         internal static Func<bool> Shown() { return () => Win != null && Win.Visible && !((Form)Program.GetField("splashForm").GetValue(null)).Visible; }
         static Func<bool> Close() { return Do(() => Win.Close()); }
 
+        /// <summary>A new run of the program has a new audit window (the last run's exit disposed it).
+        /// Only called once Main has run: touching MainWin first would build it before G.Initialize.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        internal static void NewAuditWin()
+        {
+            if (MainWin.winAudit.IsDisposed) MainWin.winAudit = new AuditWin();
+        }
+
         static void Fresh()
         {
+            if (Win != null) NewAuditWin();
             foreach (string d in new[] { "Data", "Audit" })
                 if (Directory.Exists(Path.Combine(Dir, d))) Directory.Delete(Path.Combine(Dir, d), true);
         }
@@ -408,6 +417,61 @@ namespace Tests.Shell
                     about.Close();
                 }),
                 Close());
+            });
+        }
+
+        /// <summary>A mouse click on a menu item as the window system delivers it (through the window procedure).</summary>
+        static void Click(ToolStripItem item)
+        {
+            Type xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI"), msg = typeof(Form).Assembly.GetType("System.Windows.Forms.Msg");
+            MethodInfo send = xplat.GetMethod("SendMessage", BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+            IntPtr at = (IntPtr)((item.Bounds.Top + item.Height / 2) << 16 | (item.Bounds.Left + item.Width / 2));
+            foreach (int m in new[] { 0x200, 0x201 }) send.Invoke(null, new object[] { item.Owner.Handle, Enum.ToObject(msg, m), (IntPtr)(m - 0x200), at });
+            send.Invoke(null, new object[] { item.Owner.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, at });
+        }
+
+        static Func<bool> LoginShows(string form)
+        {
+            return () => { Form l = Open("LoginDlg"); if (l != null) ((Button)F(l, "btnOK")).PerformClick(); return Open(form) != null; };
+        }
+
+        [Fact]
+        public void ExceptionInAHandler_ShowsTheExceptionDialog_AndTheProgramGoesOn()
+        {
+            OnUi(() =>
+            {
+                Fresh();
+                bool shown = false;
+                Start(Shown(), Later(() => Win.btnChmGnlProc_Click(null, null)), LoginShows("ChmGnlWin"),
+                    // File > Export > CDF clicked with no chromatogram open: NullReferenceException in ChmGnlWin.miFile_Click
+                    Do(() => { ((ToolStripMenuItem)F(Open("ChmGnlWin"), "miFile")).ShowDropDown(); ((ToolStripMenuItem)F(Open("ChmGnlWin"), "miFiExport")).ShowDropDown(); }),
+                    Later(() => Click((ToolStripItem)F(Open("ChmGnlWin"), "miFiCDF"))),
+                    () => { ThreadExceptionDialog d = Open<ThreadExceptionDialog>(); if (d != null) d.Close(); return shown = d != null; },
+                    Do(() => Assert.True(Win.Visible && Open("ChmGnlWin") != null)),
+                    Do(() => Open("ChmGnlWin").Close()), () => Open("ChmGnlWin") == null, Close());
+                Assert.True(shown);
+            });
+        }
+
+        [Fact]
+        public void AuditWindow_ClosedAndShownAgain_PreviewThenExitLeavesNoWindowToTheFinalizers()
+        {
+            OnUi(() =>
+            {
+                Fresh();
+                Assert.True(new System.Drawing.Printing.PrinterSettings().IsValid, "the preview needs a CUPS printer (see .ci/run)");
+                Start(Shown(), Later(() => Win.LEFT(0, null)), LoginShows("AuditWin"),
+                    Later(() => ((ToolStripItem)F(MainWin.winAudit, "miFiExit")).PerformClick()),
+                    () => Open("AuditWin") == null,
+                    Later(() => Win.LEFT(0, null)), LoginShows("AuditWin"),
+                    Later(() => ((ToolStripItem)F(MainWin.winAudit, "btnFiPreview")).PerformClick()),
+                    () => { Form p = Open("PrintPreviewDialog"); if (p != null) p.Close(); return p != null; },
+                    () => Open("PrintPreviewDialog") == null,
+                    Do(() => MainWin.winAudit.Close()), () => Open("AuditWin") == null, Close());
+                // every window of the run is disposed at exit, none left for Mono's finalizers to crash on
+                Assert.Empty(Application.OpenForms);
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
             });
         }
     }

@@ -592,6 +592,8 @@ namespace BELRARIA.Audit
 
         private void AuditWin_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A user's close only hides the one audit window, so it can be shown again.
+            if (e.CloseReason == CloseReason.UserClosing) e.Cancel = true;
             Visible = false;  //逻辑上可不用隐藏，但刷新界面时显示闪烁
         }
     }
