@@ -186,6 +186,38 @@ namespace Tests.Report
             });
         }
 
+        [Fact]
+        public void TwoPreviewsInARow_EachKeepsItsPdfAndAuditRow_PageAreaIsThePaperLessTheMargins()
+        {
+            OnUi(() =>
+            {
+                Fresh();
+                Assert.True(new PrinterSettings().IsValid, "the preview needs a CUPS printer (see .ci/run)");
+                DateTime shown = DateTime.MinValue;
+                Func<bool> preview = () =>
+                {
+                    // closed once it shows the pages, as a user would
+                    PrintPreviewDialog p = (PrintPreviewDialog)Open("PrintPreviewDialog");
+                    if (p == null || F(p.PrintPreviewControl, "page_infos") == null) return false;
+                    p.Close();
+                    shown = DateTime.Now;
+                    return true;
+                };
+                Start(Shown(), Do(() => { RptStyle rs = AppUtils.rptStyle; rs.mgLeft = 150; rs.mgRight = 50; rs.mgTop = 200; rs.mgBottom = 100; }),
+                    Click(() => Win, "btnAudit"), LoginTo("btnAudit", "AuditWin"), Rows(1),
+                    Click(() => Audit, "btnFiPreview"), preview, () => Open("PrintPreviewDialog") == null,
+                    // the copy is named by the second
+                    () => DateTime.Now - shown > TimeSpan.FromSeconds(1.2),
+                    Click(() => Audit, "btnFiPreview"), preview, () => Open("PrintPreviewDialog") == null,
+                    Do(() => Win.Close()));
+                Assert.Equal(2, AuditWin.arCurrent.Count(a => a.operate == Operate.Print));
+                Assert.Equal(2, Directory.GetFiles(Path.Combine(Dir, "Document"), "*.pdf").Length);
+                PaperSize paper = ((PrintDocument)F(AppUtils.Rpt, "prvDocu")).DefaultPageSettings.PaperSize;
+                Assert.Equal(paper.Width - 150 - 50, PRT.WIDTH);
+                Assert.Equal(paper.Height - 200 - 100, PRT.HEIGHT);
+            });
+        }
+
         static Image[] Printed { get { return (Image[])F(AppUtils.Rpt, "imgs_print"); } }
         // the PDF copy an audit Print row names (without MONO_IOMAP the '\' stays in the file name)
         static string Pdf(AuditRow ar) { return Directory.GetFiles(Path.Combine(Dir, "Document"), "*.pdf").Single(p => Path.GetFileName(p).TrimStart('\\') == ar.data + ".pdf"); }

@@ -86,6 +86,8 @@ namespace BELRARIA.Report
 				// The dialog renders through its own controller: a run of prvDocu's preview controller
 				// that does not print makes the PDF copy and its audit row first.
 				only_preview = true;
+				// Mono's preview dialog leaves the document's controller changed, as its PrintDialog does.
+				if (!(prvDocu.PrintController is PreviewPrintController)) prvDocu.PrintController = new PreviewPrintController();
 				try { prvDocu.Print(); } finally { only_preview = false; }
 				dlgPreview.ShowDialog();
 			} catch (Exception ex) {
@@ -149,9 +151,11 @@ namespace BELRARIA.Report
 			RptStyle rs = G.rptStyle;
 			old.Margins = new Margins(rs.mgLeft, rs.mgRight, rs.mgTop, rs.mgBottom);
 			// Width and height exclude the margins because OriginAtMargins puts (0,0) at the
-			// top-left margin corner; PgWidth is kept in step so graphs can be centred.
-			PRT.WIDTH = rs.PgWidth = old.Bounds.Width - rs.mgLeft - rs.mgRight;
-			PRT.HEIGHT = old.Bounds.Height - rs.mgTop - rs.mgBottom;
+			// top-left margin corner; PgWidth is kept in step so graphs can be centred. They come
+			// from the paper, since Mono's Bounds already leaves out the margins (.NET's is the paper).
+			Size paper = old.Landscape ? new Size(old.PaperSize.Height, old.PaperSize.Width) : new Size(old.PaperSize.Width, old.PaperSize.Height);
+			PRT.WIDTH = rs.PgWidth = paper.Width - rs.mgLeft - rs.mgRight;
+			PRT.HEIGHT = paper.Height - rs.mgTop - rs.mgBottom;
 			
 			// 重设打印状态值
 			PRT.BeginPrint(true);
