@@ -217,6 +217,7 @@ namespace CyraNex
             {
                 if (set)
                 {
+                    ref_data(false);    // what the page shows goes into data first
                     for (int i = 0; i < lbChnls.Items.Count; i++)
                     {
                         Channel chnl = lbChnls.Items[i] as Channel;

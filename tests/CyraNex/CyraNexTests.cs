@@ -182,6 +182,7 @@ namespace Tests.CyraNex
             WaitFor(() => { lock (freqs) return freqs.Count > 0; });
 
             (page.data as ChnlData).dtFreqIndex = 2;
+            page.RefData(true);     // the page shows 60 Hz; Send sends what it shows
             Assert.Equal("", page.BatchCommand(true));
             WaitFor(() => { lock (freqs) return freqs.Count > 1; });
             Thread.Sleep(300);

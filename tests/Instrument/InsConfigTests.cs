@@ -7,18 +7,14 @@ namespace Tests.Instrument
 {
     public class InsConfigTests
     {
-        // The program finds plug-in types through G.ass (or loads <namespace>.dll from its start
-        // folder, which under the test host is not the output folder): register CyraNex as loaded.
+        // The program finds plug-in types through G.ass, which its start fills.
         public InsConfigTests()
         {
-            System.Reflection.FieldInfo fi = typeof(InsConfig).Assembly.GetType("BELRARIA.Common.G").GetField("ass");
-            System.Reflection.Assembly[] ass = (System.Reflection.Assembly[])fi.GetValue(null);
-            g.Append(ref ass, typeof(global::CyraNex.ChnlData).Assembly, true);
-            fi.SetValue(null, ass);
+            BELRARIA.Common.G.Initialize();
         }
 
         // An .ic method keeps the info fields and each device page's data, stored by type name;
-        // loading finds the plug-in type again (CyraNex.dll beside the program) and reads it back.
+        // loading finds the plug-in type again (the CyraNex the program loaded) and reads it back.
         [Fact]
         public void MethodSavedAndLoadedBackThroughPluginType()
         {

@@ -25,17 +25,10 @@ namespace Tests.Instrument
 
         public InstruWinTests()
         {
-            // What G.Initialize sets up, with the data folder in a temporary folder (the test
-            // host's start folder is not the output folder).
+            // The program's start (G.Initialize), with the data folder in a temporary folder
             Directory.CreateDirectory(dir);
-            Type G = typeof(InsConfig).Assembly.GetType("BELRARIA.Common.G");
-            string bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
-            G.GetField("DIRECTORY").SetValue(null, bin);
-            G.GetField("diSys").SetValue(null, new DirectoryInfo(bin));
-            G.GetField("diData").SetValue(null, new DirectoryInfo(dir + "/"));
-            Assembly[] ass = (Assembly[])G.GetField("ass").GetValue(null);
-            g.Append(ref ass, typeof(global::CyraNex.ChnlData).Assembly, true);
-            G.GetField("ass").SetValue(null, ass);
+            global::BELRARIA.Common.G.Initialize();
+            global::BELRARIA.Common.G.diData = new DirectoryInfo(dir + "/");
 
             // the box stand-in (stubs/siusbxp) plays a 20 mV + ramp signal at 30 Hz once linked
             string sig = Path.Combine(dir, "sig.txt");
@@ -83,6 +76,11 @@ namespace Tests.Instrument
             global::CyraNex.ChnlPage page = Assert.IsType<global::CyraNex.ChnlPage>(tc.TabPages[1].Controls[0]);
             Assert.Equal(2, Array.FindAll(F<Panel>("pnlInstruWin").Controls.Cast(), c => c is CtrlPanel).Length);
 
+            // the channel page as the user sets it: 60 Hz, external start off, start-only
+            Func<string, object> P = n => typeof(global::CyraNex.ChnlPage).GetField(n, All).GetValue(page);
+            ((ComboBox)P("cbdtFreq")).SelectedIndex = 2;
+            ((CheckBox)P("cbextUse")).Checked = false;
+            ((RadioButton)P("rbextStartOnly")).Checked = true;
             string file = Path.Combine(dir, "m.ic");
             F<TextBox>("tbDescript").Text = "assay 7";
             F<Label>("lbInsConfigFile").Text = file;
@@ -91,10 +89,14 @@ namespace Tests.Instrument
 
             M("btnics_Click", F<ToolStripButton>("btnsiNew"), null);
             Assert.Equal("", F<TextBox>("tbDescript").Text);
+            Assert.Equal(1, ((ComboBox)P("cbdtFreq")).SelectedIndex);
 
             M("OpenInsConfigFile", file, true);
             Assert.Equal("assay 7", F<TextBox>("tbDescript").Text);
             Assert.Equal("", F<Label>("lbInsConfigStatus").Text);
+            Assert.Equal(2, ((ComboBox)P("cbdtFreq")).SelectedIndex);
+            Assert.False(((CheckBox)P("cbextUse")).Checked);
+            Assert.True(((RadioButton)P("rbextStartOnly")).Checked);
             Assert.NotNull(win.CurInsConfig);
             Assert.IsType<global::CyraNex.ChnlData>(Assert.Single(win.CurInsConfig.datas));
         }
@@ -106,8 +108,9 @@ namespace Tests.Instrument
             Assert.True(done(), "timed out");
         }
 
-        // The box's data reaches the channel's signal through the window (baseline), Inject
-        // restarts it as a run, Stop saves the run as .cdf in the save folder and ends sampling.
+        // The box's data reaches the channel's signal through the window (baseline), 60 Hz chosen
+        // on the channel page goes to the box with Send, Inject restarts the signal as a run, Stop
+        // saves the run as .cdf in the save folder and ends sampling.
         [Fact]
         public void InjectAcquiresAndStopSavesChromatogram()
         {
@@ -115,6 +118,10 @@ namespace Tests.Instrument
             Signal s = ins.signals[0];
             WaitFor(() => s.DotsNum > 0);
             F<TextBox>("tbSaveDir").Text = dir;
+            CtrlPage page = (CtrlPage)F<TabControl>("tcInsConfig").TabPages[1].Controls[0];
+            ((ComboBox)typeof(global::CyraNex.ChnlPage).GetField("cbdtFreq", All).GetValue(page)).SelectedIndex = 2;
+            M("btnSend_Click", null, null);
+            WaitFor(() => s.freq == 60);
 
             Assert.True(win.AlyInject(0));
             Assert.True(ins.Sampling);
@@ -126,7 +133,7 @@ namespace Tests.Instrument
             string file = Assert.Single(Directory.GetFiles(dir, "*.cdf"));
             object cdf = typeof(InsConfig).Assembly.GetType("BELRARIA.Common.G").GetField("cdf").GetValue(null);
             BELRARIA.Data.Chrom chrom = (BELRARIA.Data.Chrom)cdf.GetType().GetMethod("Load").Invoke(cdf, new object[] { "tester", file, false });
-            Assert.Equal(30.0, chrom.signal.freq, 3);
+            Assert.Equal(60.0, chrom.signal.freq, 3);
             Assert.True(chrom.signal.DotsNum >= 60);
             Assert.Equal("LC", chrom.info.instru);
             Assert.InRange(chrom.signal.MinV, 19.9f, 120.1f);
@@ -241,6 +248,29 @@ namespace Tests.Instrument
                 Assert.InRange(c.pkGrp[i].area, area * 0.97, area * 1.03);
             }
             cw.Dispose();
+        }
+
+        // A file name typed in the current row and injected straight away (the cell still being
+        // edited) names the saved run.
+        [Fact]
+        public void TypedFileNameNamesTheRunInjectedStraightAway()
+        {
+            hard.product = "CNX-INS";
+            Signal s = ins.signals[0];
+            WaitFor(() => s.DotsNum > 0 && F<string>("vFile") != "");     // the row's old name
+            F<TextBox>("tbSaveDir").Text = dir;
+            CtrlPage page = (ins.iSampler as Ctrl).CtrlPage;
+            DataGridView gv = (DataGridView)typeof(global::CyraNex.SamplerPage).GetField("gvSL", All).GetValue(page);
+            DataGridViewColumn clm = (DataGridViewColumn)typeof(global::CyraNex.SamplerPage).GetField("clmFileFmt", All).GetValue(page);
+            gv.CurrentCell = gv.Rows[0].Cells[clm.Index];
+            Assert.True(gv.BeginEdit(true));
+            gv.EditingControl.Text = "runB%3n";
+
+            M("miAnalyse_Click", F<ToolStripButton>("btnAlyInject"), null);
+            Assert.True(ins.Sampling);
+            WaitFor(() => s.DotsNum >= 30);
+            M("miAnalyse_Click", F<ToolStripButton>("btnAlyStop"), null);
+            Assert.Matches(@"^runB\d{3}\.cdf$", Path.GetFileName(Assert.Single(Directory.GetFiles(dir, "*.cdf"))));
         }
 
         // F5 injects channel 1; Abort (confirmed) ends the run and saves nothing.

@@ -36,7 +36,7 @@ namespace BELRARIA.Common
         public static DirectoryInfo diSys, diData, diExport, diAudit, diDocument;
 
         /// <summary>
-        /// InsConfig.Load 在这里查找保存的 CtrlData 类型；第一项是主程序集。
+        /// InsConfig.Load 在这里查找保存的 CtrlData 类型；第一项是主程序集，其后是程序自己加载的硬件插件（CyraNex、DalroLor）。
         /// </summary>
         public static Assembly[] ass = new Assembly[0];
 
@@ -76,6 +76,8 @@ namespace BELRARIA.Common
             diDocument = Directory.CreateDirectory(DIRECTORY + "/Document/");
 
             g.Append(ref ass, Assembly.GetExecutingAssembly(), true);
+            g.Append(ref ass, typeof(CyraNex.CyraNexHard).Assembly, true);
+            g.Append(ref ass, typeof(DalroLor.DalroLorHard).Assembly, true);
             Title = StrsMainWin.Name + Assembly.GetExecutingAssembly().GetName().Version.ToString(2);
             company = Strs.MainWin.Company;
 

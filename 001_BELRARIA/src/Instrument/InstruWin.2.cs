@@ -326,6 +326,13 @@ namespace BELRARIA.Instrument
             // keep the first injection's data.
             if (!instru.Sampling)
             {
+                // The file and sample ID are formatted again from the row as edited (the timer
+                // does it only on its next tick).
+                if (instru.iSampler != null)
+                {
+                    vFile = instru.iSampler.Fmt_STR(CurInj.fileFmt, instru.No, instru.Name, instru.User.name);
+                    vSampleID = instru.iSampler.Fmt_STR(CurInj.sampleIdFmt, instru.No, instru.Name, instru.User.name);
+                }
                 CurInj.SampleId = vSampleID;
                 CurInj.InjVolumn = CurInj.volumn + " uL";
                 CurInj.InjDateTime = G.NowDT;
