@@ -61,14 +61,17 @@ namespace GeneralCtrls
         {
             try
             {
+                // Set first: the listener thread ends on any exception once the link is closed.
+                isOpen = false;
                 if (this.socket != null && this.socket.Connected)
                 {
                     socket.Shutdown(SocketShutdown.Both);
                     socket.Close();
                 }
+                // A listening socket is never Connected: closing it ends a blocked Accept and frees the port.
+                else if (this.socket != null) socket.Close();
                 mythread.Abort();
                 this.socket = null;
-                isOpen = false;
                 return true;
             }
             catch (Exception e)
@@ -118,9 +121,10 @@ namespace GeneralCtrls
                         }
                     }
                 }
-                catch (IOException e) when (e.InnerException is ThreadAbortException)
+                catch (Exception) when (!isOpen)
                 {
-                    // close() aborts this thread; under Mono the Read it interrupts throws this instead.
+                    // close() aborts this thread; under Mono the Accept or Read it interrupts throws a
+                    // SocketException or IOException instead, and the abort does not go on after the catch.
                     return;
                 }
                 catch (SocketException e)

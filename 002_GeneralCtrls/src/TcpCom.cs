@@ -162,7 +162,9 @@ namespace GeneralCtrls
         {
             log.Debug("Tcp关闭监听，关闭监听线程");
             isListening = false;
-            if (listenThread.ThreadState == ThreadState.WaitSleepJoin)
+            // Not under Mono: an Interrupt right before the Abort can leave the ended thread's lock
+            // held there, and the runtime aborts the process when it frees that thread.
+            if (listenThread.ThreadState == ThreadState.WaitSleepJoin && Type.GetType("Mono.Runtime") == null)
                 listenThread.Interrupt();
             listenThread.Abort();
             // Stopping the listener frees its port for another TcpCom after close.
