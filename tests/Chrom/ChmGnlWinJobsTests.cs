@@ -177,6 +177,17 @@ namespace Tests.Chrom
 		}
 
 		[Fact]
+		public void Zoom_BelowThePeaksKeepsTheSignalInsideTheFrame()
+		{
+			Open(ChromTests.MakeTxt("frame.txt", 1));
+			Drag(MouseButtons.Left, 1, 57, 7, 6);	// the 100 and 80 mV peaks run above the view
+			Assert.InRange(Dis.disChain.Current.yTo, 50, 60);
+			Rectangle rc = Dis.frmRC;
+			Assert.All(Dis.CurSignal.play.Cast<PointF>(), p => Assert.True(p.Y >= rc.Top && p.Y <= rc.Bottom && p.X >= rc.Left && p.X <= rc.Right, p + " outside " + rc));
+			Done();
+		}
+
+		[Fact]
 		public void Labels_TextAndArrowAfterZoom()
 		{
 			Open(ChromTests.MakeTxt("labels.txt", 1));

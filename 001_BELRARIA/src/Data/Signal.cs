@@ -67,7 +67,7 @@ namespace BELRARIA.Data
 		}
 
 		/// <summary>
-		/// 按显示器当前的逻辑范围求出屏幕点：点数多于像素列数的4倍时，每列只取最小与最大两点。
+		/// 按显示器当前的逻辑范围求出屏幕点（限在frmRC内）：点数多于像素列数的4倍时，每列只取最小与最大两点。
 		/// 辅助曲线（CurRIs）按Z轴写屏幕点。
 		/// </summary>
 		public void WritePlay(SignalDis dis)
@@ -81,7 +81,7 @@ namespace BELRARIA.Data
 			if (endN - begN + 1 <= 4 * w)
 			{
 				for (int i = begN; i <= endN; i++)
-					play.Add(dis.lgToScr(new PointF(RetX(i), RetY(i)), true));
+					play.Add(dis.lgToScr2(new PointF(RetX(i), RetY(i)), true));
 			}
 			else
 			{
@@ -97,8 +97,8 @@ namespace BELRARIA.Data
 						if (y > RetY(iMax)) iMax = i;
 					}
 					int a = Math.Min(iMin, iMax), b = Math.Max(iMin, iMax);
-					play.Add(dis.lgToScr(new PointF(RetX(a), RetY(a)), true));
-					if (b != a) play.Add(dis.lgToScr(new PointF(RetX(b), RetY(b)), true));
+					play.Add(dis.lgToScr2(new PointF(RetX(a), RetY(a)), true));
+					if (b != a) play.Add(dis.lgToScr2(new PointF(RetX(b), RetY(b)), true));
 				}
 			}
 
@@ -108,7 +108,7 @@ namespace BELRARIA.Data
 				RealInfo ri = CurRIs[k];
 				ri.play.Clear();
 				for (int i = 0; i < ri.dots.Count; i++)
-					ri.play.Add(dis.lgToScr(ri.dots[i], false));
+					ri.play.Add(dis.lgToScr2(ri.dots[i], false));
 			}
 		}
 	}
