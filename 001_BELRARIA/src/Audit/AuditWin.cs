@@ -163,7 +163,8 @@ namespace BELRARIA.Audit
 
         private void ShowAuditRows()
         {
-            if (!Visible || bgwShow.IsBusy) return;
+            if (!Visible) return;
+            if (bgwShow.IsBusy) { has_new = true; return; }
 
             gvAudit.RowCount = progress.Value = 0;
             bgwShow.RunWorkerAsync(tcAudit.SelectedTab == tpCurrent ? arCurrent : arFile);
