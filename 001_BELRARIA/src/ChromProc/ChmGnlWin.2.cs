@@ -73,6 +73,9 @@ namespace BELRARIA.ChromProc
 				// mode the new files are added to the existing ones.
 				if (!miFiOverlayMode.Checked)
 				{
+					for (int i=0;i<chms.Count;i++)
+						(chms[i] as Chrom).CancelProcess();
+
 					chms.Clear();
 					CurChrom = null;
 				}
@@ -404,6 +407,7 @@ namespace BELRARIA.ChromProc
 					try { image = new Bitmap(s); }	//metafile与image冲突.
 					catch (ArgumentException) { disChrom.Draw(g); image = bitmap; }	// Mono: libgdiplus records no metafile, the clipboard gets the drawing
 					Clipboard.SetImage(image);
+					if (image != bitmap) image.Dispose();
                 }
                 catch
                 {

@@ -198,6 +198,8 @@ namespace BELRARIA.ChromProc
 			if (e.RowIndex < 0) return;
 			if (!miFiOverlayMode.Checked)
 			{
+				for (int i = 0; i < chms.Count; i++)
+					(chms[i] as Chrom).CancelProcess();
 				chms.Clear();
 				CurChrom = null;
 			}
