@@ -27,6 +27,8 @@ namespace BELRARIA.ChromProc
             // completion handler always gets it, and p.chrom stays as passed in when nothing is
             // loaded.
             e.Result = p;
+            try
+            {
             if (!File.Exists(file)) return;
             ResetIntegState();
 
@@ -76,6 +78,7 @@ namespace BELRARIA.ChromProc
                 float sig1 = 1;
                 bool auSig = true;
                 string[] tokens = new string[] { "1", "2" };
+                using (sr)
                 while (!sr.EndOfStream)
                 {
                     string s1 = sr.ReadLine();
@@ -91,10 +94,9 @@ namespace BELRARIA.ChromProc
                         if (i0 < tokens.Length) tokens[i0] = ss[i];
                         i0++;
                     }
-                    // Only two-column rows are read. A one-token row still goes on, but tokens[1]
-                    // then holds the value left from an earlier row. The "1"/"2" start values only
-                    // matter if such a row comes first.
-                    if (i0 >= 3) continue;
+                    // Only two-column rows are read; blank, one-token and wider rows are skipped,
+                    // so no token is left over from an earlier row.
+                    if (i0 != 2) continue;
                     // The header is looked for only until one is found. After that b1 stays false
                     // and later text rows are dropped by the parse checks below.
                     if (b1)
@@ -167,6 +169,11 @@ namespace BELRARIA.ChromProc
             // CDF files are loaded by the shared loader, which also supplies the chromatogram for
             // this path.
             if (file1.EndsWith(".cdf")) p.chrom = G.cdf.Load(User.name, file, false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Strs.Common.Open + ": " + file);
+            }
         }
 
         private void bgwOF_ProgressChanged(object sender,
