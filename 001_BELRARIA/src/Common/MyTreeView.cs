@@ -174,11 +174,11 @@ namespace BELRARIA.Common
 		}
 
 		private void tv_BeforeExpand(object sender, TreeViewCancelEventArgs e) {
-			if (mouse_clicks > 1) e.Cancel = true;
+			if (mouse_clicks > 1) { e.Cancel = true; mouse_clicks = 0; }
 		}
 
 		private void tv_BeforeCollapse(object sender, TreeViewCancelEventArgs e) {
-			if (mouse_clicks > 1) e.Cancel = true;
+			if (mouse_clicks > 1) { e.Cancel = true; mouse_clicks = 0; }
 		}
 
 		private void tv_MouseDown(object sender, MouseEventArgs e) {
@@ -192,6 +192,7 @@ namespace BELRARIA.Common
 		public event TreeNodeMouseClickEventHandler NodeMouseDoubleClick;
 
 		private void tv_NodeMouseDoubleClick(object sender, TreeNodeMouseClickEventArgs e) {
+			mouse_clicks = 0;
 			if (NodeMouseDoubleClick != null)
 				NodeMouseDoubleClick(sender, e);
 		}
