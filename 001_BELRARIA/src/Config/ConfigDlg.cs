@@ -190,7 +190,7 @@ namespace BELRARIA.Config
 
         private void dgvIns_SelectionChanged(object sender, EventArgs e)
         {
-            if (gvIns.SelectedRows.Count != 1) { ins = null; return; }
+            if (gvIns.SelectedRows.Count != 1) { ins = null; gbIns.Enabled = tvCtrl.Enabled = false; TvCtrl_Refresh(); return; }
 
             ins = gvIns.SelectedRows[0].Tag as Instrument.Instru;
             gbIns.Text = gvIns.SelectedRows[0].Cells[clmIns.Index].Value.ToString();
@@ -620,6 +620,7 @@ namespace BELRARIA.Config
                     initialize(false, null);
                     Main.MainWin.winAudit.AddAudit(Audit.Operate.Config, "", Audit.Target.System, -1, str, "");
                 }
+            }
 
                 // Numbers hardware of the same runtime type in list order, the same way ResetHardN
                 // does for the dialog tree. For types A, B, A, A the N values become 1, 1, 2, 3.
@@ -638,7 +639,6 @@ namespace BELRARIA.Config
                         if (hardj.GetType() == hardi.GetType()) hardj.N = n++;
                     }
                 }
-            }
 
         }
 
