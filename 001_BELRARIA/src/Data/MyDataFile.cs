@@ -271,7 +271,7 @@ namespace BELRARIA.Data
 			text = lbText.text;
 		}
 
-		private static BinaryFormatter bf = new BinaryFormatter();
+		private static BinaryFormatter bf = new BinaryFormatter() { Binder = new Report.RptStyle.FontOnlyBinder() };
 
 		public override void SaveToFile(BinaryWriter bw) {
 			base.SaveToFile(bw);

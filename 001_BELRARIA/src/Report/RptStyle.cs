@@ -255,7 +255,7 @@ namespace BELRARIA.Report
             }
         }
 
-        private sealed class FontOnlyBinder : System.Runtime.Serialization.SerializationBinder
+        internal sealed class FontOnlyBinder : System.Runtime.Serialization.SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
