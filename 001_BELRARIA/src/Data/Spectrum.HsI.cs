@@ -94,14 +94,17 @@ namespace BELRARIA.Data
             //峰顶由若干个本身连续（不一定是数学上的连续，可以等值）且邻着的数据点组成      
 
             al.Clear();
+            int last = -1;
             for (int i = 0; i < vs.Count; i++)
                 if (isGeneralP(i, itv))
                 {                    
                     PointF pt = (PointF)vs[i];
+                    bool adj = last == i - 1;
+                    last = i;
                     if (al.Count != 0)
                     {
                         float f = ((PointF)al[0]).Y;
-                        if (pt.Y != f)
+                        if (pt.Y != f || !adj)
                         {
                             g.Append<PointF>(ref pkus, (PointF)al[al.Count / 2]);
 
@@ -117,14 +120,17 @@ namespace BELRARIA.Data
 
             //谷底
 
+            last = -1;
             for (int i = 0; i < vs.Count; i++)
                 if (isGeneralN(i, itv))
                 {
                     PointF pt = (PointF)vs[i];
+                    bool adj = last == i - 1;
+                    last = i;
                     if (al.Count != 0)
                     {
                         float f = ((PointF)al[0]).Y;
-                        if (pt.Y != f)
+                        if (pt.Y != f || !adj)
                         {
                             g.Append<PointF>(ref pkds, (PointF)al[al.Count / 2]);
 
