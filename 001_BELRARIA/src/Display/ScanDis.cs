@@ -47,6 +47,8 @@ namespace BELRARIA.Display
             int color 	// pen color  
             );
         [DllImport("Gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr obj);
+        [DllImport("Gdi32.dll")]
         private static extern IntPtr SelectObject(
             IntPtr hdc,	// handle of device context  
             IntPtr obj 	// handle of graphics object
@@ -77,6 +79,18 @@ namespace BELRARIA.Display
         Pen penScaling=new Pen(Color.Red);
 
         IntPtr hdc=IntPtr.Zero;
+        IntPtr hpenScaling=IntPtr.Zero;
+        IntPtr hpenOld=IntPtr.Zero;
+
+        /// <summary>释放缩放画笔</summary>
+        private void releaseScalingPen()
+            {
+            if (hpenScaling==IntPtr.Zero) return;
+            if (hdc!=IntPtr.Zero) SelectObject(hdc,hpenOld);
+            DeleteObject(hpenScaling);
+            hpenScaling=IntPtr.Zero;
+            hpenOld=IntPtr.Zero;
+            }
         
         /// <summary>采谱界面的设置</summary>
         public ScanDis() 
@@ -349,11 +363,13 @@ namespace BELRARIA.Display
                             //新建
                             try
                                 {
+                            releaseScalingPen();
                             if (hdc!=IntPtr.Zero) ReleaseDC(ctrl.Handle,hdc);
                             hdc=GetDC(ctrl.Handle);
                             IntPtr hpen=CreatePen( 2, 1, ColorTranslator.ToWin32(frmColor) );
                             SetROP2(hdc, 10);
-                            SelectObject(hdc, hpen);
+                            hpenOld=SelectObject(hdc, hpen);
+                            hpenScaling=hpen;
                                 }
                             // Mono: no user32/gdi32, the rectangle is painted as in real-time mode.
                             catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc=IntPtr.Zero; real_refresh=true; }
@@ -423,6 +439,7 @@ namespace BELRARIA.Display
                 // The last XOR outline is drawn once more to remove it from the screen.
                 if (!real_refresh)
                     drawScalingRect();//清理
+                releaseScalingPen();
                 //则试图右缩放,完成提前,switching wave
                 if (e.X<ptMsDown.X)
                     {

@@ -606,11 +606,11 @@ namespace BELRARIA.Display
                             // earlier DC is released first so only one is held at a time.
                             try
                             {
-                            if (hdc != IntPtr.Zero) ReleaseDC(this.ctrl.Handle, hdc);
+                            releaseDC();
                             hdc = GetDC(ctrl.Handle);
-                            IntPtr hp = CreatePen(2, 1, ColorTranslator.ToWin32(frmColor));
+                            hpen = CreatePen(2, 1, ColorTranslator.ToWin32(frmColor));
                             SetROP2(hdc, 10);
-                            SelectObject(hdc, hp);
+                            hpenOld = SelectObject(hdc, hpen);
                             }
                             // Mono: no user32/gdi32, the rectangle is painted in draw() (no DC) as in real-time mode.
                             catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc = IntPtr.Zero; }
@@ -669,13 +669,13 @@ namespace BELRARIA.Display
                         {
                             try
                             {
-                            if (hdc != IntPtr.Zero) ReleaseDC(this.ctrl.Handle, hdc);
+                            releaseDC();
                             hdc = GetDC(ctrl.Handle);
                             Data.LbLine L = glTL as Data.LbLine;
-                            IntPtr hp = CreatePen(
+                            hpen = CreatePen(
                                 (int)L.style,L.par1,ColorTranslator.ToWin32(L.color));
                             SetROP2(hdc, 10);
-                            SelectObject(hdc, hp);
+                            hpenOld = SelectObject(hdc, hpen);
                             }
                             // Mono: no user32/gdi32, the arrow is placed without the XOR preview.
                             catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException) { hdc = IntPtr.Zero; }
@@ -893,6 +893,18 @@ namespace BELRARIA.Display
         static extern IntPtr CreatePen(int fnPenStyle, int width, int color);
         [System.Runtime.InteropServices.DllImport("Gdi32.dll")]
         static extern IntPtr SelectObject(IntPtr hdc, IntPtr obj);
+        [System.Runtime.InteropServices.DllImport("Gdi32.dll")]
+        static extern bool DeleteObject(IntPtr obj);
+        IntPtr hpen = IntPtr.Zero, hpenOld = IntPtr.Zero;
+
+        /// <summary>释放上次拖动的DC和画笔</summary>
+        void releaseDC()
+        {
+            if (hdc == IntPtr.Zero) return;
+            SelectObject(hdc, hpenOld);
+            DeleteObject(hpen);
+            ReleaseDC(this.ctrl.Handle, hdc);
+        }
 
         /// <summary>
         /// Traces the rectangle with XOR line drawing on the DC taken in MouseMove; an empty or
