@@ -115,6 +115,7 @@ namespace BELRARIA
                 Application.ThreadException -= ShowThreadException;
                 Application.ThreadException += ShowThreadException;
                 Application.Run(WinMain);
+                GC.KeepAlive(mutex);
                 // The windows kept hidden (splash, chromatogram, audit, ...) are disposed here, not
                 // left to the finalizers at exit, which Mono runs on controls in any order.
                 foreach (Form f in new System.Collections.ArrayList(Application.OpenForms)) f.Dispose();
