@@ -232,6 +232,7 @@ namespace GeneralCtrls
                             if ((retVal == UsbCom.SI_SUCCESS) && (lpdwNumBytesInQueue > 0) && (lpdwQueueStatus != UsbCom.SI_RX_OVERRUN))
                             {
                                 byte[] lpBuffer2 = new Byte[readByte];
+                                lpdwBytesReturned = 0;
                                 retVal = UsbCom.SI_Read(hUsbDevice, ref lpBuffer2[0], lpBuffer2.Length, ref lpdwBytesReturned, 0);
 
                                 // Example: after open readByte is 200, so the first 200-byte read
@@ -242,12 +243,16 @@ namespace GeneralCtrls
                                     continue;
                                 }
 
-                                formReceive(lpBuffer2);
-                                Cmd cmd = new Cmd();
-                                cmd.cmd = lpBuffer2;
-                                // The handler gets the whole buffer of readByte bytes, and its
-                                // return value is ignored.
-                                onDataReceived(cmd);
+                                if ((retVal == UsbCom.SI_SUCCESS || retVal == UsbCom.SI_READ_TIMED_OUT) && lpdwBytesReturned > 0)
+                                {
+                                    if (lpdwBytesReturned < lpBuffer2.Length) Array.Resize(ref lpBuffer2, lpdwBytesReturned);
+                                    formReceive(lpBuffer2);
+                                    Cmd cmd = new Cmd();
+                                    cmd.cmd = lpBuffer2;
+                                    // The handler gets only the bytes the read returned, and its
+                                    // return value is ignored.
+                                    onDataReceived(cmd);
+                                }
                             }
                         }
                     }
