@@ -328,11 +328,11 @@ namespace LcCom1
                     else if (hexs[0] == '0')
                         this.pumpD.running = false;
                     else throw new Exception("命令04异常！");
-                    string flow = hexs.TrimStart(new char[] { });
+                    string flow = hexs.Substring(1).TrimStart(new char[] { });
                     float f;
                     if (!string.IsNullOrEmpty(flow) && Single.TryParse(flow, out f))
                     {
-                        // Undoes the wFlow scaling, so 001500 on index 0 gives 1.5.
+                        // Undoes the wFlow scaling, so payload 101500 (running, 01500) on index 0 gives 1.5.
                         if (this.Index == 0) f /= 1000;
                         else f /= 100;
                         this.pumpD.cFlow = f;
