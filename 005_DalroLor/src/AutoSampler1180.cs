@@ -399,7 +399,7 @@ namespace DalroLor
                     ParseStartInject();
                 }
             }
-            this.programStatus.status = msg;
+            programStatus.status = msg;
             this.programStatus = programStatus;
             
         }
