@@ -12,10 +12,10 @@ namespace DalroLor
         static DalroLorStrs strs = new DalroLorStrs();
         public List<String> logList = new List<string>();
         /// <summary>
-        /// Both counters are static, so every open log window shares them. Clearing in one window
+        /// startCount is static, so every open log window shares it. Clearing in one window
         /// changes where any window starts after loading.
         /// </summary>
-        static int currCount = 0;
+        int currCount = 0;
         static int startCount = 0;
         Timer tmr = new Timer();
         public AutoSamplerLog()
