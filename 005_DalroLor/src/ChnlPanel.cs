@@ -153,7 +153,8 @@ namespace DalroLor
                     if (data.shChnlSignal)
                         txt += (txt != "" ? "\n" : "") + value.ToString("0.000 ") + unit;
                     
-                    color = (this.ctrls[i] as Channel).sampler.Sampling ? Color.Red : Color.Black;
+                    SamplerP sampler = (this.ctrls[i] as Channel).sampler;
+                    color = (sampler != null && sampler.Sampling) ? Color.Red : Color.Black;
                     // txtStr holds the last r/s text set by any channel, so the same line appears
                     // under every row.
                     CtrlPanel.DrawTxt(g, txt + "\n" + txtStr, rcs.Right + 2, rcs.Top, StringAlignment.Near, color);
