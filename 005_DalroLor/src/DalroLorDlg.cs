@@ -130,13 +130,18 @@ namespace DalroLor
             try
             {
                 Com c = tbLink.Tag as Com;
+                DataGridViewRow row = gvHardList.CurrentRow;
                 if (c != null)
                 {
                     c.close();
+                    foreach (DataGridViewRow r in gvHardList.Rows)
+                        if (r.Tag == c) row = r;
+                    tbLink.Text = "";
+                    tbLink.Tag = null;
                 }
-                // The current row is cleared even when no link was held, so Disconnect always
-                // blanks the selected row's status.
-                gvHardList.CurrentRow.Cells[this.clmStatus.Index].Value = "";
+                // The linked row is cleared, or the current row when no link was held, so
+                // Disconnect always blanks a row's status.
+                row.Cells[this.clmStatus.Index].Value = "";
             }
             catch (Exception expt)
             {
