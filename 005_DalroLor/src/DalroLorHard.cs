@@ -552,8 +552,8 @@ namespace DalroLor
                     //23详细中，通道分别绑定到相同进样泵
                     if (cp is Channel)
                     {
-                        bgwRun(false);
                         insUseChannels.Remove((cp as Channel));
+                        if (insUseChannels.Count == 0) bgwRun(false);
                     }
                     // Any close clears the current sampler, so the next channel opened attaches to
                     // nothing until a sampler is opened again.
