@@ -89,15 +89,11 @@ namespace DalroLor
         public string Pump_Readying = SS.ps("准备中" + '\0' + "Readying");
         public string Pump_Ready = SS.ps("准备好" + '\0' + "Ready");
         /// <summary>
-        /// The English half is the same as Pump_Ready's, so in English a running pump and a ready
-        /// pump show the same word.
+        /// The English half differs from Pump_Ready's, so in English a running pump and a ready
+        /// pump show different words.
         /// </summary>
-        public string Pump_Run = SS.ps("运行中" + '\0' + "Ready");
-        /// <summary>
-        /// The English half does not match AutoSmpl_Wash, which uses "Wash" for the same Chinese
-        /// word.
-        /// </summary>
-        public string Wash = SS.ps("清洗" + '\0' + "Water");
+        public string Pump_Run = SS.ps("运行中" + '\0' + "Running");
+        public string Wash = SS.ps("清洗" + '\0' + "Wash");
         public string Pump_Prog = SS.ps("程序" + '\0' + "Prog");
         public string Pump_Adjust = SS.ps("调整中" + '\0' + "Adjust");
         public string Pump_Over = SS.ps("泵过压" + '\0' + "Over");
