@@ -309,7 +309,7 @@ namespace DalroLor
             else if (status == (byte)StatusType.ScanBlank)//扫描空白
             {
                 // Blank points beyond the expected count are ignored.
-                if (scanBlanks.Length + 1 > scanNum) return;
+                if (wave != scanStartWave && scanBlanks.Length + 1 > scanNum) return;
                 // A point at the start wavelength starts the blank list again, so a repeated scan
                 // replaces the old blank.
                 if (wave == scanStartWave)
@@ -369,7 +369,6 @@ namespace DalroLor
             {
                 scanBlanks[currScanNum].value = value;
                 (CtrlPage as DtcrPage).updateScanBlank(scanBlanks);
-                currScanNum++;
                 for (int i = 0; i < channels.Length; i++)
                 {
                     DoOnGetScan(channels[i].N, wave, value, "mAu", true);
@@ -523,10 +522,11 @@ namespace DalroLor
                     this.onGetScan(insCtrlN, wave, value, (byte)2, unit);
                     (CtrlPage as DtcrPage).updateBlankOrScanButton(blank);
                 }
-                // Advances once per call, so with several channels one reading moves the counter
-                // once per channel.
-                currScanNum++;
             }
+            // Advances once per reading, on the last channel's call, so every channel sees the
+            // same point.
+            if (channels == null || channels.Length == 0 || insCtrlN == channels[channels.Length - 1].N)
+                currScanNum++;
         }
         public void ProgWave(float wave)
         {
