@@ -215,7 +215,7 @@ namespace DalroLor
         /// <param name="freq"></param>
         public override void SetFreq(int freq)
         {
-            send.SendCmd((resolve as Protocol1180).SetDtcrFreq(4), "设置采样频率" + freq);
+            send.SendCmd((resolve as Protocol1180).SetDtcrFreq(freq), "设置采样频率" + freq);
             this.freq = freq;
             // Only channel 0 follows the new rate.
             channels[0].SetFreq(freq);  
