@@ -394,7 +394,10 @@ namespace DalroLor
 		{
 			base.OnMouseDown (e);
 
-			// Any click on the panel zeroes every detector, not only a click inside the button.
+			// Only a click inside the shown zero button zeroes every detector.
+			DtcrData data=this.data as DtcrData;
+			if(!data.shCtrlBtnZero || !(e.X>zeroRF.X && e.X<zeroRF.X+zeroRF.Size.Width
+				&& e.Y>zeroRF.Y && e.Y<zeroRF.Y+zeroRF.Size.Height))return;
 			for(int i=0;i<ctrls.Length;i++)
 				if(ctrls[i] is Detector)
 					(ctrls[i] as Detector).Zero();
