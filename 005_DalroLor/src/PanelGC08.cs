@@ -47,12 +47,15 @@ namespace DalroLor
             // folder, or the constructor throws.
             Bitmap bmp = new Bitmap(Application.StartupPath + @"\SysApply\Images\Ctrls\worksite.gif");
             // Only the first bitmap goes to the picture box; later ones are used only for sizing.
+            bool bmpOwnedByPB = gc08PB == null;
             if (gc08PB == null)
                 gc08PB = new GC08PB(bmp, new GC08PB.FrameChanged(OnFrameChanged));
 
             // Integer division: a 300x100 image gives ratio 3, so an 600-wide panel gets 200 high;
             // an image taller than wide gives ratio 0 and throws.
             int width = this.Width / (bmp.Width / bmp.Height);
+            if (!bmpOwnedByPB)
+                bmp.Dispose();
             // Height is capped at half the panel so the picture fits below its top offset of one
             // third.
             if (width > this.Height / 2)
