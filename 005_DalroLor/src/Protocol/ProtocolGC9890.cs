@@ -130,7 +130,7 @@ namespace DalroLor.Protocol
             else if (res.StartsWith("CIF"))
             {
                 List<string> faults = RespFaultInfo(data);
-                for (int i = 1; i < faults.Count; i++)
+                for (int i = 0; i < faults.Count; i++)
                 {
                     content += faults[i] + ",";
                 }
@@ -492,21 +492,21 @@ namespace DalroLor.Protocol
         public RunInfo RespRunInfo(byte[] data)
         {
             string res = Encoding.ASCII.GetString(data);
-            string runInfo = res.Substring(6, res.Length - 5);
+            string runInfo = res.Substring(6, res.Length - 7);
             return new RunInfo()
             {
-                hostBusy = runInfo[14].Equals("1"),
-                detBReady = runInfo[13].Equals("0"),
-                remoteReady = runInfo[12].Equals("0"),
-                ovenReady = runInfo[11].Equals("0"),
-                detAReady = runInfo[10].Equals("0"),
-                injAReady = runInfo[9].Equals("0"),
-                injBReady = runInfo[8].Equals("0"),
-                chnl0UseDetA = runInfo[7].Equals("1"),
-                chnl0UseDetB = runInfo[6].Equals("1"),
-                chnl1UseDetA = runInfo[5].Equals("1"),
-                chnl1UseDetB = runInfo[4].Equals("1"),
-                ovenDoorOpen = runInfo[3].Equals("1")
+                hostBusy = runInfo[14].Equals('1'),
+                detBReady = runInfo[13].Equals('0'),
+                remoteReady = runInfo[12].Equals('0'),
+                ovenReady = runInfo[11].Equals('0'),
+                detAReady = runInfo[10].Equals('0'),
+                injAReady = runInfo[9].Equals('0'),
+                injBReady = runInfo[8].Equals('0'),
+                chnl0UseDetA = runInfo[7].Equals('1'),
+                chnl0UseDetB = runInfo[6].Equals('1'),
+                chnl1UseDetA = runInfo[5].Equals('1'),
+                chnl1UseDetB = runInfo[4].Equals('1'),
+                ovenDoorOpen = runInfo[3].Equals('1')
             };
         }
 
