@@ -155,11 +155,11 @@ namespace DalroLor
                             Array.Resize(ref validBytes, validBytes.Length - 1);
                         }
                         // is10 is cleared after any byte that follows a DLE. In the doubled case,
-                        // the next check sets it again because temp is 0x10.
+                        // it stays cleared so the following byte is treated as data.
                         is10 = false;
                     }
                     //是DLE
-                    if (temp == 0x10) is10 = true;
+                    else if (temp == 0x10) is10 = true;
                     //添加字符
                     Array.Resize(ref validBytes, validBytes.Length + 1);
                     validBytes[validBytes.Length - 1] = temp;
@@ -1993,6 +1993,18 @@ namespace DalroLor
                     list.Add((byte)0xff);
                 }
             }
+            int sum = 0;
+
+            // The checksum is summed over the unstuffed 16 bytes with its slot still zero, as
+            // checkS does on the receiving side, and is stored before the stuffing, so a checksum
+            // of 0x10 is doubled too.
+            for (int i = 0; i < list.Count; i++) sum = sum + (byte)list[i];
+            // XOR with 0xFF inverts the low byte of the sum. For example, a sum of 0x1A3 gives
+            // 0x15C, and the byte stored is 0x5C.
+            sum = sum ^ 0xff;
+            //添加和校验
+            list[3] = (byte)sum;
+
             //遇到dle插入一dle
             for (int i = 0; i < list.Count; i++)
             {
@@ -2012,22 +2024,10 @@ namespace DalroLor
             sendBytes[list.Count + 2] = 0x10;
             sendBytes[list.Count + 3] = 0x03;
 
-            int sum = 0;
-
-            // The checksum is summed over the stuffed list with the checksum slot still zero. A
-            // doubled 0x10 therefore adds 0x10 twice, which differs from checkS, where the
-            // receiver sums the unstuffed 16 bytes.
-            for (int i = 0; i < list.Count; i++) sum = sum + (byte)list[i];
-            // XOR with 0xFF inverts the low byte of the sum. For example, a sum of 0x1A3 gives
-            // 0x15C, and the byte stored is 0x5C.
-            sum = sum ^ 0xff;
-
             for (int i = 0; i < list.Count; i++)
             {
                 sendBytes[i + 2] = (byte)list[i];
             }
-            //添加和校验
-            sendBytes[5] = (byte)sum;
 
             return sendBytes;
 
