@@ -175,8 +175,8 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpRunCommands(int hwc, PumpFlowMode mode, bool start)
         {
-            // For example, hwc 1, Program, start gives "P1,G1,1CRLF".
-            return "P" + hwc + ",G" + (int)mode + "," + (start? 1:0) + "CRLF"; 
+            // For example, hwc 1, Program, start gives "P1,G1,1"; SendAISer.SendCmd adds CR LF.
+            return "P" + hwc + ",G" + (int)mode + "," + (start? 1:0); 
         }
 
         public enum PumpAutoLearn
@@ -269,7 +269,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpModelName(int hwc)
         {
-            return "P" + hwc + ",Q1CRLF";
+            return "P" + hwc + ",Q1";
         }
         /// <summary>
         /// 【AISER应答】泵型号 
@@ -290,7 +290,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpReqStatus(int hwc)
         {
-            return "P" + hwc + ",Q2CRLF";
+            return "P" + hwc + ",Q2";
         }
 
         public enum PumpOperateCode
@@ -349,7 +349,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpReqSetValue(int hwc)
         {
-            return "P" + hwc + ",Q3CRLF";
+            return "P" + hwc + ",Q3";
         }
         /// <summary>
         /// 【AISER应答】泵设置值数据 请求当前设置值
@@ -386,8 +386,8 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpFileData(int hwc, int step)
         {
-            // For example, hwc 1 and step 5 give "P1,Q4,05CRLF".
-            return "P" + hwc + ",Q4," + step.ToString().PadLeft(2, '0') + "CRLF";
+            // For example, hwc 1 and step 5 give "P1,Q4,05".
+            return "P" + hwc + ",Q4," + step.ToString().PadLeft(2, '0');
         } 
 
         /// <summary>
@@ -424,7 +424,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpCumCircuCount(int hwc)
         {
-            return "P" + hwc + ",Q5CRLF";
+            return "P" + hwc + ",Q5";
         }
         /// <summary>
         /// 【AISER询问】循环计数
@@ -452,8 +452,8 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpReset(int hwc, PumpResetMode mode)
         {
-            // For example, ClearError on hwc 1 gives "P1,R,2CRLF".
-            return "P" + hwc + ",R,"  + (int)mode +"CRLF";
+            // For example, ClearError on hwc 1 gives "P1,R,2".
+            return "P" + hwc + ",R,"  + (int)mode;
         }
 
         /// <summary>
@@ -463,7 +463,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpProgTerminate(int hwc)
         {
-            return "P" + hwc + ",F1CRLF";
+            return "P" + hwc + ",F1";
         }
 
 
@@ -484,8 +484,8 @@ namespace DalroLor
         public string PumpTerminateByError(int hwc, PumpErrorDescript error)
         {
             // Error codes start at 61: ErrorAfterMaxPress gives 61 and IrregularRotationError
-            // gives 64, as in "P1,E,64CRLF".
-            return "P" + hwc + ",E," + (61 + (int)error) + "CRLF";
+            // gives 64, as in "P1,E,64".
+            return "P" + hwc + ",E," + (61 + (int)error);
         }
 
         /// <summary>
@@ -496,7 +496,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpRunConstFlow(int hwc, bool start)
         {
-            return "P" + hwc + ",G1," + (start ? "1" : "0") + "CRLF";
+            return "P" + hwc + ",G1," + (start ? "1" : "0");
         }
 
         /// <summary>
@@ -506,7 +506,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpStartProgFlowStep0(int hwc)
         {
-            return "P" + hwc + ",G4,1CRLF";
+            return "P" + hwc + ",G4,1";
         }
         /// <summary>
         /// 【AISER应答】 设置流速从step 1开始
@@ -515,7 +515,7 @@ namespace DalroLor
         /// <returns></returns>
         public string PumpStartProgFlow(int hwc)
         {
-            return "P" + hwc + ",G3,1CRLF";
+            return "P" + hwc + ",G3,1";
         }
         /// <summary>
         /// AISER设置 停止流速步进
@@ -525,7 +525,7 @@ namespace DalroLor
         public string PumpStopProgFlow(int hwc)
         {
             // This is the same G4 command as PumpStartProgFlowStep0, with 0 in place of 1.
-            return "P" + hwc + ",G4,0CRLF";
+            return "P" + hwc + ",G4,0";
         }
 
 
@@ -759,10 +759,10 @@ namespace DalroLor
         /// <returns></returns>
         public string SmplInjectStart(int no)
         {
-            // Vials 0 to 50 are accepted and padded to two digits. For example, 5 gives "AS,G0,05"
-            // followed by CR LF.
+            // Vials 0 to 50 are accepted and padded to two digits. For example, 5 gives "AS,G0,05";
+            // SendAISer.SendCmd adds CR LF.
             if (no > 50 || no < 0) throw new Exception("Vial no error:" + no);
-            return "AS,G0," + no.ToString().PadLeft(2, '0') + "\r\n";
+            return "AS,G0," + no.ToString().PadLeft(2, '0');
         }
 
         #endregion
