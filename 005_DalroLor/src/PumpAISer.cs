@@ -53,6 +53,7 @@ namespace DalroLor
 
             // A Windows Forms timer ticks on the UI thread, so Wash needs a thread with a message
             // loop.
+            if (washTmr != null) washTmr.Dispose();
             washTmr = new Timer();
             // Minutes to milliseconds, e.g. 5 min gives 300000. A result below 1 makes the
             // Interval setter throw.
