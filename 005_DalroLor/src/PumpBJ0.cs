@@ -83,8 +83,9 @@ namespace DalroLor
         {
             Flow(flow);
             Run(true);
+            if (washTmr != null) washTmr.Dispose();
             washTmr = new System.Windows.Forms.Timer();
-            washTmr.Interval = ((int)min) * 60000;
+            washTmr.Interval = (int)(min * 60000);
             washTmr.Tick += new EventHandler(washTmr_Tick);
             washTmr.Enabled = true;
             if (test) this.status = 2;
