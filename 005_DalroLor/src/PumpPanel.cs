@@ -78,6 +78,8 @@ namespace DalroLor
 
 			base.Refresh( read );
 
+			foreach ( PumpPB old in pbPumps )
+				old.Dispose();
 			// The pumps are added back as children below, but the solvent and valve boxes are not;
 			// they are painted by this panel in OnPaint.
 			Controls.Clear();
