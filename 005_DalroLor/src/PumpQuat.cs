@@ -55,6 +55,7 @@ namespace DalroLor
         }
         public override void Run(bool start)
         {
+            if (washTmr != null) washTmr.Enabled = false;
             if (start) send.SendCmd((resolve as Protocol1180).RunQPump(), "启动泵");
             else send.SendCmd((resolve as Protocol1180).StopQPump(), "停止泵");
             if (test) status = start ? (byte)1 : (byte)0;
@@ -64,6 +65,7 @@ namespace DalroLor
             // Flow runs first, so an out-of-range flow throws before the wash command is sent.
             Flow(flow);
             send.SendCmd((resolve as Protocol1180).WashQPump(), "系统清洗 flow=" + flow + "min=" + min);
+            if (washTmr != null) washTmr.Dispose();
             washTmr = new Timer();
             // Minutes to milliseconds, e.g. 1.5 becomes 90000; a min of zero or less gives an
             // interval below 1, which the Windows Forms timer rejects with
