@@ -143,15 +143,15 @@ namespace DalroLor
         }
 
         /// <summary>
-        /// Wash time is cut to whole minutes, so 2.5 gives 120000 ms. Flow is set before the run
-        /// command.
+        /// Wash time is in minutes, so 2.5 gives 150000 ms. Flow is set before the run command.
         /// </summary>
         public override void Wash(float flow, float min)
         {
             Flow(flow);
             Run(true);
+            if (washTmr != null) washTmr.Dispose();
             washTmr = new System.Windows.Forms.Timer();
-            washTmr.Interval = ((int)min) * 60000;
+            washTmr.Interval = (int)(min * 60000);
             washTmr.Tick += new EventHandler(washTmr_Tick);
             washTmr.Enabled = true;
         }
