@@ -285,9 +285,11 @@ namespace DalroLor
             string sURL = "http://iframe.ip138.com/ic.asp";
             Uri url = new Uri(sURL);
             WebRequest wr = WebRequest.Create(url);
-            Stream s = wr.GetResponse().GetResponseStream();
-            StreamReader sr = new StreamReader(s, System.Text.Encoding.Default);
-            string all = sr.ReadToEnd();
+            string all;
+            using (WebResponse resp = wr.GetResponse())
+            using (Stream s = resp.GetResponseStream())
+            using (StreamReader sr = new StreamReader(s, System.Text.Encoding.Default))
+                all = sr.ReadToEnd();
             Match reg;
             string sreg = @"(\d+)\.(\d+)\.(\d+)\.(\d+)";
             reg = Regex.Match(all, sreg, RegexOptions.IgnoreCase);
