@@ -128,9 +128,9 @@ namespace DalroLor
                 else
                 {
                     // Only the frequency combo's current item is written back, and only while the
-                    // send button is visible; the cast to int fails if that item is a string.
-                    if (btnFreq.Visible)
-                        vd.freq = (int)cbFreq.SelectedItem;
+                    // send button is visible and an item is selected.
+                    if (btnFreq.Visible && cbFreq.SelectedItem != null)
+                        vd.freq = Convert.ToInt32(cbFreq.SelectedItem);
 
                     vd.shFreq = cbShFreq.Checked;
                 }
@@ -176,7 +176,8 @@ namespace DalroLor
             // Assumes the first control is a WorkSite; a null or other type makes this throw.
             WorkSite ctrl = ctrls[0] as WorkSite;
 
-            ctrl.SetFreq((int)cbFreq.SelectedItem);
+            if (cbFreq.SelectedItem == null) return;
+            ctrl.SetFreq(Convert.ToInt32(cbFreq.SelectedItem));
         }
 
         private void btnSet_Click(object sender, EventArgs e)
