@@ -39,8 +39,8 @@ namespace DalroLor
             else if (data.timesOfSamples == -1)
                 str = "x";
             else str = data.timesOfSamples.ToString();
-            Bitmap image = new Bitmap(Application.StartupPath + "\\SysApply\\Images\\Ctrls\\worksite.gif");
-            // The picture box is created once, so only the first bitmap is animated.
+            Bitmap image = workSitePB != null ? (Bitmap)workSitePB.BackgroundImage : new Bitmap(Application.StartupPath + "\\SysApply\\Images\\Ctrls\\worksite.gif");
+            // The bitmap is loaded once, with the picture box; later paints reuse it.
             if(workSitePB==null)
             workSitePB=new WorkSitePB(image, new WorkSitePB.FrameChanged(OnFrameChanged));
             // The ratio uses integer division. A 300x100 image at Width 600 gives ratio 3 and
