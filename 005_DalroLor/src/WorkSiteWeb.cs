@@ -255,7 +255,7 @@ namespace DalroLor
                 for (int j = 0; j < dctrChnlNos.Length; j++)
                 {
                     // 检测器类型不在检测器缓存中时登记到空位
-                    if (dctrChnlNos[j] != dtcrs[i].type && dctrChnlNos[j] == 0)
+                    if (Array.IndexOf(dctrChnlNos, dtcrs[i].type) < 0 && dctrChnlNos[j] == 0)
                     {
                         // A detector type is bound to the first empty slot it reaches, and from
                         // then on its readings go to that channel.
