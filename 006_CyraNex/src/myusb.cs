@@ -37,7 +37,7 @@ namespace CyraNex {
             public Int32 cbSize = Marshal.SizeOf(typeof(SP_DEVINFO_DATA));
             public Guid classGuid = Guid.Empty;
             public Int32 devInst = 0;
-            public Int32 reserved = 0;
+            public IntPtr reserved = IntPtr.Zero;
         }
 
         [StructLayout(LayoutKind.Sequential)]
