@@ -338,6 +338,11 @@ namespace Tests.Chrom
 			Assert.Equal(1, ((BELRARIA.Instrument.ScanPanel)F(win, "scp")).dis.Num);
 			Assert.Same(F(win, "tpSpectrum"), ((TabControl)F(win, "tcChromWin")).SelectedTab);
 			Done();
+			// two separate peaks of the same height are both marked
+			Spectrum two = new Spectrum();
+			for (int i = 190; i <= 400; i++) two.AddDot(i, (float)(50 * Math.Exp(-(i - 230) * (i - 230) / 200.0) + 50 * Math.Exp(-(i - 330) * (i - 330) / 200.0)));
+			two.GetPks();
+			Assert.Equal(2, two.pkus.Length);
 		}
 
 		[Fact]

@@ -100,6 +100,11 @@ namespace Tests.Chrom
 			}
 			Assert.InRange(c.summary.area, (area[0] + area[1] + area[2]) * 0.98, (area[0] + area[1] + area[2]) * 1.02);
 			win.Dispose();
+			// blank lines at the end add no sample
+			File.AppendAllText(f, "\r\n\r\n");
+			win = Open(f);
+			Assert.Equal(6001, ((BELRARIA.Data.Chrom)((ArrayList)F(win, "chms"))[0]).signal.DotsNum);
+			win.Dispose();
 		}
 
 		[Fact]

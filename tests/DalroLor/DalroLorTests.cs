@@ -94,6 +94,11 @@ namespace Tests.DalroLor
             Assert.Equal(new[] { 0, 1, 0, 0, 1 }, hard.nctrls.Select(c => c.insNo).ToArray());
             Assert.Equal(new Com[] { DalroLorHard.spComN2000 }, DalroLorHard.coms.ToArray());
             Assert.IsType<WorkSitePageN2000>(ws.CtrlPageStyle);
+            // the two instruments' channels share the trigger worker: it stops with the last one
+            hard.nctrls[3].InstruWin(true); hard.nctrls[4].InstruWin(true);
+            try { hard.nctrls[3].InstruWin(false); Assert.False(hard.bgw.CancellationPending); }
+            finally { hard.nctrls[4].InstruWin(false); }
+            Assert.True(hard.bgw.CancellationPending);
         }
 
         [Fact]

@@ -105,6 +105,24 @@ namespace Tests.DalroLor
                     Assert.True(WaitFor(() => therm.temp == 40f));
                     Assert.Equal(5f, pump.press);
                     Assert.Equal(1.25f, pump.flowRate);
+                    // 4.112 mL/min is 10 10 (hex): doubled on the line, counted once in the checksum
+                    SetFlow(pp, 4.112f);
+                    Assert.True(WaitFor(() => Has(box.bodies, b => b[1] == 0xC0 && Lc1180Box.Int(b, 8) == 4112)));
+                    byte[] sent;
+                    lock (box.bodies) sent = box.bodies.Last(b => b[1] == 0xC0);
+                    Assert.Equal((byte)(sent.Where((x, i) => i != 3).Sum(x => x) ^ 0xFF), sent[3]);
+                    box.Write(Lc1180Box.Frame(0x01, 0x80, new byte[] { 0, 0, 0, 0, 0, 0, 0, 0, 0x10, 0x10, 0, 0 }));
+                    Assert.True(WaitFor(() => therm.temp == 4.112f));
+                    // the detector's rate goes out as set (func 25)
+                    dtcr.SetFreq(10);
+                    Assert.True(WaitFor(() => Has(box.bodies, b => b[1] == 0x70 && b[2] == 0x25 && Lc1180Box.Int(b, 4) == 10)));
+                    // a blank scan of 400, 395, 390 nm: each A2 reading (r, s) fills the next point
+                    OpenPage(form, dtcr);
+                    dtcr.Set(0, delegate { });
+                    dtcr.ScanBlank(true, 400, 390, 5);
+                    foreach (int s in new[] { 100, 10, 1 }) box.Write(Lc1180Box.Frame(0x70, 0xA2, BitConverter.GetBytes(1000).Concat(BitConverter.GetBytes(s)).ToArray()));
+                    Assert.True(WaitFor(() => !float.IsNaN(dtcr.scanBlanks[2].value)));
+                    Assert.Equal(new[] { 1000.0, 2000.0, 3000.0 }, dtcr.scanBlanks.Select(r => Math.Round(r.value)));
                 }
                 finally
                 {
@@ -265,6 +283,12 @@ namespace Tests.DalroLor
                         // polled 04: run flag and flow; pushed 90: pressure 3.60 MPa
                         Assert.True(WaitFor(() => pump.Status == 1 && pump.flowRate == 1.2f && pump.press > 0));
                         Assert.Equal(36f, pump.press, 3);
+                        // a second wash of 0.001 min replaces the first one's timer: the pump is stopped (16) once
+                        Func<int> stops = () => { lock (dev.commands) return dev.commands.Count(s => s.Substring(4, 2) == "16"); };
+                        pump.Wash(1.2f, 0.001f); pump.Wash(1.2f, 0.001f);
+                        Assert.True(WaitFor(() => stops() == 1));
+                        for (int i = 0; i < 25; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                        Assert.Equal(1, stops());
                         // link closed: a frame with a wrong checksum and a short one are dropped
                         DalroLorHard.spComBJ0[1].close();
                         byte[] bad = Bj0Pump.Frame("10", "90", "   900");
@@ -355,6 +379,33 @@ namespace Tests.DalroLor
                     Field<Button>(page, "btnView").PerformClick();
                     Assert.True(WaitFor(() => Has(box.frames, f => f[24] == 48 && f[f.Length - 1] == WebBox.Crc8(f.Take(f.Length - 1).ToArray(), 6))));
                     Assert.True(WaitFor(() => Field<TextBox>(page, "tbGateway").Text == "192.168.1.1"));
+                }
+                finally
+                {
+                    foreach (Ctrl c in hard.nctrls) c.InstruWin(false);
+                    DalroLorHard.tcpComWeb.close();
+                    if (nb != null) nb.Dispose();
+                }
+            }
+        }
+
+        [Fact]
+        public void EditionNet_FirstChannelNotInUse_SecondDetectorTypeStillReachesTheSecondChannel()
+        {
+            using (Form form = new Form())
+            {
+                DalroLorHard hard = new DalroLorHard(100);
+                NetBox nb = null;
+                try
+                {
+                    ConnectTcp(DalroLorHard.tcpComWeb, () => new WebBox(8000), ref nb);
+                    WebBox box = (WebBox)nb;
+                    OpenPage(form, (WorkSiteWeb)hard.nctrls[2]);
+                    List<float> ch2 = Collect((Channel)hard.nctrls[4]);
+                    float[] v = Enumerable.Repeat(0.5f, 10).ToArray();
+                    for (int k = 0; k < 2; k++) box.Write(box.Data(1, Tuple.Create((byte)3, new float[10]), Tuple.Create((byte)7, v)));
+                    Assert.True(WaitFor(() => { lock (ch2) return ch2.Count >= 10; }));
+                    Assert.Equal(v.Select(x => x * 1000), ch2.Take(10), new Near());
                 }
                 finally
                 {

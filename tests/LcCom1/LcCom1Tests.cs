@@ -144,6 +144,13 @@ namespace Tests.LcCom1
                     Click(gv, 0, "clmpmCflow");
                     Assert.Equal(LcCom1Device.Frame('!', "10", '0', "04", "0"), Sent(dev, 2));
                     Assert.True(Until(() => 1.5f.Equals(gv.Rows[0].Cells["clmpmCflow"].Value)));
+                    // A running pump's reply leads with its run flag: 101500 is running at 1.5 mL/min.
+                    dev.pumps["10"].running = true;
+                    pump.pumpD.cFlow = 0;
+                    Click(gv, 0, "clmpmCflow");
+                    Assert.True(Until(() => pump.pumpD.cFlow != 0));
+                    Assert.Equal(1.5f, pump.pumpD.cFlow);
+                    Assert.True(pump.pumpD.running);
                 }
                 finally { pump.InstruWin(false); hard.ctrls[1].InstruWin(false); }
                 Assert.False(hard.sp.IsOpen);
