@@ -46,9 +46,9 @@ namespace LcCom1
         {
             this.hard = hard;
             this.Text = hard.Name + this.strs.Sets;
-            // The ctrls lookups below read h1h before the null check after the dialog, so a
+            // The ctrls lookups below read lcHard before the null check after the dialog, so a
             // non-LcCom1Hard fails here.
-            LcCom1Hard h1h = hard as LcCom1Hard;
+            LcCom1Hard lcHard = hard as LcCom1Hard;
 
          
             this.gvComList.Rows.Clear();
@@ -62,24 +62,24 @@ namespace LcCom1
                 row.Tag = row.Cells[this.clmCOM.Index].Value =  port_names[i];
 
                 bool used = false;
-                TreeNodeCollection ttt = HardCtrl.BaseHC.DlgTNC; // HardCtrl
+                TreeNodeCollection hardNodes = HardCtrl.BaseHC.DlgTNC;
 
                 // A port counts as taken when any LcCom1Hard in the device tree holds it, this
                 // hard's own included.
-                for (int j = 0; j < ttt.Count; j++)
-                    if (ttt[j].Tag is LcCom1Hard )
-                        if ((ttt[j].Tag as LcCom1Hard ).PortName == port_names[i])
+                for (int j = 0; j < hardNodes.Count; j++)
+                    if (hardNodes[j].Tag is LcCom1Hard )
+                        if ((hardNodes[j].Tag as LcCom1Hard ).PortName == port_names[i])
                             used = true;
                 row.Cells[this.clmStatus.Index].Value = used ? this.strs.Equiped : "";
             }
 
             // Tag carries the chosen port; Text only shows it. The two are always set together.
-            this.tbLink.Tag = this.tbLink.Text = h1h.PortName;
+            this.tbLink.Tag = this.tbLink.Text = lcHard.PortName;
 
             // Expects ctrls in fixed order: pump, pump, detector, channel, channel.
-            Pump p1 = h1h.ctrls[0] as Pump, p2 = h1h.ctrls[1] as Pump;
-            Detector d = h1h.ctrls[2] as Detector;
-            Channel cl = h1h.ctrls[3] as Channel, c2 = h1h.ctrls[4] as Channel;
+            Pump p1 = lcHard.ctrls[0] as Pump, p2 = lcHard.ctrls[1] as Pump;
+            Detector d = lcHard.ctrls[2] as Detector;
+            Channel cl = lcHard.ctrls[3] as Channel, c2 = lcHard.ctrls[4] as Channel;
             this.tbPump0.Text = p1.Name; this.tbPump1.Text = p2.Name;
             this.tbDtcr.Text = d.Name;
             this.tbChnl0.Text = cl.Name; this.tbChnl1.Text = c2.Name;
@@ -91,14 +91,14 @@ namespace LcCom1
             DialogResult dr = base.ShowDialog(owner, hard);
             if (DialogResult.OK == dr)
             {
-                if (null == h1h) return dr;
+                if (null == lcHard) return dr;
               
               
                 // An empty or null Tag means no port was linked, so the port is stored as empty.
-                h1h.PortName = "";
+                lcHard.PortName = "";
                 string com = this.tbLink.Tag as string;
                 if (!string.IsNullOrEmpty(com))
-                    h1h.PortName = com;
+                    lcHard.PortName = com;
 
                 p1.Name = this.tbPump0.Text;
                 // Index in the type list becomes the device ID; the same index selects the box

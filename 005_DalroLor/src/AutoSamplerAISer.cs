@@ -36,9 +36,9 @@ namespace DalroLor
         {
             send = new SendAISer(this);
             send.sendTmr.Interval = 1000;
-            List<String[]> joop = new List<string[]>();
-            joop.Add(new String[] { (resolve as ProtocolAISer).SmplCurrentStatus(), "Request current status" });
-            send.sendTmrCmds = joop;
+            List<String[]> pollCmds = new List<string[]>();
+            pollCmds.Add(new String[] { (resolve as ProtocolAISer).SmplCurrentStatus(), "Request current status" });
+            send.sendTmrCmds = pollCmds;
             analyTmr = new System.Timers.Timer();
             analyTmr.Elapsed += new ElapsedEventHandler(analyTmr_Elapsed);
 

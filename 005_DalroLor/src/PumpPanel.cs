@@ -320,9 +320,9 @@ namespace DalroLor
 				// Shrinks the mixer box by 2 pixels on every side.
 				rmix.Inflate(-2,-2);
 
-				float  vvv = rmix.Height * 0.3f;
-				rmix.Y += vvv;
-				rmix.Height -= vvv;
+				float  topCut = rmix.Height * 0.3f;
+				rmix.Y += topCut;
+				rmix.Height -= topCut;
 
 
 				float  w;
@@ -345,8 +345,8 @@ namespace DalroLor
 				PointF[]  pts = (PointF[])mixINs.Clone();
 				pts[2].Y = pts[1].Y = pts[0].Y = rmix.Top;
 
-				float  off = rbd.Right;
-				float  wid = rbd.Left;
+				float  rightX = rbd.Right;
+				float  leftX = rbd.Left;
 
 				gp0.Reset();
 				gp0.AddRectangle(rbd);
@@ -396,7 +396,7 @@ namespace DalroLor
 				gp0e.CloseFigure();
 				gp0e.AddLine(rbd.Left,rbd.Bottom,rbd.Right,rbd.Bottom);
 
-				PointF  vxvxv =
+				PointF  funnelTip =
 					new PointF((rbd.Left+rbd.Right)*0.5f,bt);
 				rbd.X = rmix.Left + rmix.Width * 0.05f;
 				rbd.Y = rmix.Top + rmix.Height * 0.3f;
@@ -457,8 +457,8 @@ namespace DalroLor
 				gp4.AddLines(new PointF[] {
 					new PointF(xs[2],rbd.Bottom),
 					new PointF(xs[2],rmix.Bottom),
-					new PointF(vxvxv.X,rmix.Bottom),
-					vxvxv
+					new PointF(funnelTip.X,rmix.Bottom),
+					funnelTip
 				});
 				gp4.StartFigure();
 				gp4.AddLines(new PointF[] {
@@ -482,13 +482,13 @@ namespace DalroLor
 				gp4.AddLines(new PointF[] {
 					mixINs[0],
 					pts[0],
-					new PointF(off,pts[0].Y)
+					new PointF(rightX,pts[0].Y)
 				});
 				gp4.StartFigure();
 				gp4.AddLines(new PointF[] {
 					mixINs[2],
 					pts[2],
-					new PointF(wid,pts[2].Y)
+					new PointF(leftX,pts[2].Y)
 				});
 
 				gp4e.Reset();

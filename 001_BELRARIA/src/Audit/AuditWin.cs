@@ -26,7 +26,7 @@ namespace BELRARIA.Audit
         ToolStripMenuItem[] mis = new ToolStripMenuItem[12];
         ToolStripButton[] btns = new ToolStripButton[12];
         HardCtrl.GvHeaders[] ghAudit;
-        User bb;
+        User user;
 
         public AuditWin()
         {
@@ -136,8 +136,8 @@ namespace BELRARIA.Audit
 
         public User User
         {
-            get { return bb; }
-            private set { bb = value; }
+            get { return user; }
+            private set { user = value; }
         }
 
         public void Show(User user)

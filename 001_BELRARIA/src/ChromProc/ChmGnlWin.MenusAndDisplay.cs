@@ -458,13 +458,13 @@ namespace BELRARIA.ChromProc
 				bool preview = (sender == btnFiPreview);
 
 				if (TpChmWin == tpCombRlt)
-					pp(preview, s, new DocuBegin(cr_DocuBegin), new DocuPage(cr_DocuPage));
+					PrintOrPreview(preview, s, new DocuBegin(cr_DocuBegin), new DocuPage(cr_DocuPage));
 				else
 				if (TpChmWin == tpSummary)
-					pp(preview, p, new DocuBegin(smy_DocuBegin), new DocuPage(smy_DocuPage));
+					PrintOrPreview(preview, p, new DocuBegin(smy_DocuBegin), new DocuPage(smy_DocuPage));
 				else
 				if (TpChmWin == tpSST)
-					pp(preview, q, new DocuBegin(sst_DocuBegin), new DocuPage(sst_DocuPage));
+					PrintOrPreview(preview, q, new DocuBegin(sst_DocuBegin), new DocuPage(sst_DocuPage));
 				else
 				if (TpChmWin == tpSpectrum)
 				{
@@ -476,7 +476,7 @@ namespace BELRARIA.ChromProc
 					for (int i=0;i<specs.Length;i++)
 						s = s + (i==0?"":", ") + Path.GetFileNameWithoutExtension(specs[i].fullName);
 					
-					pp(preview, "{" + Strs.ChmGnlWin.Spectrum + "}" + s, 
+					PrintOrPreview(preview, "{" + Strs.ChmGnlWin.Spectrum + "}" + s, 
 						new DocuBegin(
 							spec_DocuBegin),						
 						new DocuPage(spec_DocuPage));
@@ -493,7 +493,7 @@ namespace BELRARIA.ChromProc
 					for (int i=0;i<prtChroms.Length;i++)
 						s = s + (i==0?"":", ") + Path.GetFileNameWithoutExtension(prtChroms[i].fullName);
 					
-					pp(preview, "{" + Strs.ChmGnlWin.Title + "}" + s, 
+					PrintOrPreview(preview, "{" + Strs.ChmGnlWin.Title + "}" + s, 
 						new DocuBegin(
 							chm_DocuBegin), 
 						new DocuPage(chm_DocuPage));
@@ -504,7 +504,7 @@ namespace BELRARIA.ChromProc
 				this.Close();
 		}
 
-		private void pp(bool preview, string title, DocuBegin onDocuBegin, DocuPage onDocuPage)
+		private void PrintOrPreview(bool preview, string title, DocuBegin onDocuBegin, DocuPage onDocuPage)
 		{
 			if (preview)
 				G.Rpt.Preview(this.User.signGraph, title, this.User.name, Target.Chrom, -1, onDocuBegin, onDocuPage);

@@ -245,35 +245,34 @@ namespace BELRARIA.Display
 
 			frmRC = dskRC;//为互相关、相移独立坐标显示空间
 
-			SizeF szPOt = g.MeasureString( "世界爱你", opt.font );
-			txtHeight = Convert.ToInt32( szPOt.Height );
+			SizeF szText = g.MeasureString( "世界爱你", opt.font );
+			txtHeight = Convert.ToInt32( szText.Height );
 
-			/*右下*/int HeightBAky = Convert.ToInt32( szPOt.Height * 2 + markLength - 2 ); //Y方向刻度区域范围：dskRC.Bottom->frm.Bottom
-			string l10n/*PPO*/	 		= ( ( disLg.yFrom + disLg.yTo ) / 2 ).ToString( fmtY );
-			                      // The width is always measured on a fixed sample string, so the
-			                      // left margin does not change with the data range.
-			                      l10n/*PPO*/	 = "-00.00";
-			SizeF  PP3/*PoPot*/  		= g.MeasureString( l10n, opt.font );
-			int WidthBAV/*V*/			= Convert.ToInt32( szPOt.Height + PP3.Width + markLength );
+			/*右下*/int heightXBand = Convert.ToInt32( szText.Height * 2 + markLength - 2 ); //Y方向刻度区域范围：dskRC.Bottom->frm.Bottom
+			// The width is always measured on a fixed sample string, so the left margin does not
+			// change with the data range.
+			string yLabelSample	 		= "-00.00";
+			SizeF  szYLabel  		= g.MeasureString( yLabelSample, opt.font );
+			int widthYBand			= Convert.ToInt32( szText.Height + szYLabel.Width + markLength );
 			/*左下*/drawZ	      		= false;
-			int WidthBAZ/*Z*/			= Convert.ToInt32( szPOt.Height );
+			int widthZBand			= Convert.ToInt32( szText.Height );
 			if ( AuxStyle != AuxStyle.None || InsConfigAuxDis != null )
 			{
 				drawZ = disLg.Z > 0;
 				if ( drawZ )
 				{
-					SizeF  szPoZ = g.MeasureString( ( ( disLg.zFrom + disLg.zTo ) / 2 ).ToString( fmtZ ), opt.font );
-					WidthBAZ			= Convert.ToInt32( szPOt.Height + szPoZ.Width + markLength );
+					SizeF  szZLabel = g.MeasureString( ( ( disLg.zFrom + disLg.zTo ) / 2 ).ToString( fmtZ ), opt.font );
+					widthZBand			= Convert.ToInt32( szText.Height + szZLabel.Width + markLength );
 				}
 			}
 			// Without a Y span no value labels are drawn, so the left margin shrinks to one text
 			// height for the rotated axis name only.
-			if ( disLg.Y <= 0 ) WidthBAV			= Convert.ToInt32( szPOt.Height );
+			if ( disLg.Y <= 0 ) widthYBand			= Convert.ToInt32( szText.Height );
 
-			frmRC.X += WidthBAV;
-			frmRC.Y += HeightBAky / 2;
-			frmRC.Width  -= WidthBAV  + WidthBAZ;
-			frmRC.Height -= HeightBAky + HeightBAky / 2;
+			frmRC.X += widthYBand;
+			frmRC.Y += heightXBand / 2;
+			frmRC.Width  -= widthYBand  + widthZBand;
+			frmRC.Height -= heightXBand + heightXBand / 2;
 
 			// A frame this small cannot hold the ticks and labels, so drawing is abandoned and
 			// Draw shows only the background.

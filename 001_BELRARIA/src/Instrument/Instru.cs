@@ -358,7 +358,7 @@ namespace BELRARIA.Instrument
     /// <summary>
     /// 软件版本号：HardGlobals.Edition 的取值（见 ConfigDlg.Editions）
     /// </summary>
-    static class EDItion
+    static class EditionNo
     {
         public const uint Vi2010 = 0;       // VI2010（无加密狗时的版本）
         public const uint Vi10Tvp = 2;      // LC-10Tvp

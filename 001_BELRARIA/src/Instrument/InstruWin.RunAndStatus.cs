@@ -493,15 +493,15 @@ namespace BELRARIA.Instrument
                 switch (g.Edition)
                 {
                     // Editions not listed in the switch keep the default help topic.
-                    case EDItion.All: case EDItion.Vi2010: helpName = Strs.Help.ConfigVI2010; break;
-                    case EDItion.Vi10Tvp: helpName = Strs.Help.Config10Tvp; break;
+                    case EditionNo.All: case EditionNo.Vi2010: helpName = Strs.Help.ConfigVI2010; break;
+                    case EditionNo.Vi10Tvp: helpName = Strs.Help.Config10Tvp; break;
                 }
             if (tcInstruWin.SelectedTab == tpSampleList) helpName = Strs.Help.Single;
             if (tcInstruWin.SelectedTab == tpDataAcq)
                 switch (g.Edition)
                 {
-                    case EDItion.All: case EDItion.Vi2010: helpName = Strs.Help.InstruVI2010; break;
-                    case EDItion.Vi10Tvp: helpName = Strs.Help.Instru10Tvp; break;
+                    case EditionNo.All: case EditionNo.Vi2010: helpName = Strs.Help.InstruVI2010; break;
+                    case EditionNo.Vi10Tvp: helpName = Strs.Help.Instru10Tvp; break;
                 }
             G.ShowHelp(helpName);
         }
