@@ -29,7 +29,7 @@ namespace DalroLor
                 send.SendCmd(0xF2, new byte[0], 2, "查看波长");
             else
             {
-                if (190 > wave || wave > 700)
+                if (DtcrData.minWave > wave || wave > DtcrData.maxWave)
                     throw new Exception(strs.OutWave);
                 //波长一致直接返回
                 if (this.wave == wave) return;
@@ -156,7 +156,7 @@ namespace DalroLor
 
         public override void validateWave(float wave)
         {
-            if (wave < 190 || wave > 700)
+            if (wave < DtcrData.minWave || wave > DtcrData.maxWave)
                 throw new Exception(strs.Error_CheckDtcrWave + "190nm-700nm");
         }
 

@@ -31,7 +31,7 @@ namespace DalroLor
 			get{ 
 				bool flag=true;
 				flag &= (time>0);
-				flag &= (190<=wave && wave<=700);
+				flag &= (DtcrData.minWave<=wave && wave<=DtcrData.maxWave);
 				return flag;
 			}
 		}

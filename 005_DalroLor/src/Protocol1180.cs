@@ -133,7 +133,7 @@ namespace DalroLor
                     if (is10)
                     {
                         //开始字符
-                        if (temp == 0x02)
+                        if (temp == Constant.STX)
                         {
                             isStart = true;                               //开始为true
                             // 0x10 0x02 starts a frame. Everything buffered so far, including the
@@ -142,12 +142,12 @@ namespace DalroLor
                             continue;
                         }
                         //结束字符
-                        else if (isStart && temp == 0x03)
+                        else if (isStart && temp == Constant.ETX)
                         {
                             isEnd = true;                                 //结束为true
                         }
                         //连续两个DLE则只为1个
-                        else if (temp == 0x10)
+                        else if (temp == Constant.DLE)
                         {
                             // The second DLE of a doubled pair removes the first one that was
                             // already appended. The code then goes on to append this byte, so
@@ -159,7 +159,7 @@ namespace DalroLor
                         is10 = false;
                     }
                     //是DLE
-                    else if (temp == 0x10) is10 = true;
+                    else if (temp == Constant.DLE) is10 = true;
                     //添加字符
                     Array.Resize(ref validBytes, validBytes.Length + 1);
                     validBytes[validBytes.Length - 1] = temp;
@@ -1982,7 +1982,7 @@ namespace DalroLor
             // Every outgoing packet starts with 0x20, the port, the function code and a zero
             // checksum slot, then 12 data bytes padded with 0xFF to a 16-byte body. The receive
             // path only accepts bodies of exactly 16 bytes.
-            ArrayList codeList = new ArrayList() { (byte)0x20, p, func, (byte)0x00 };
+            ArrayList codeList = new ArrayList() { Constant.P_HOST, p, func, (byte)0x00 };
             //添加前四位
             list.InsertRange(0, codeList);
             //将剩余位置补齐
@@ -2011,18 +2011,18 @@ namespace DalroLor
                 // DLE stuffing: each 0x10 in the body is doubled so the receiver cannot mistake it
                 // for a frame marker. The index skips past the inserted byte so the same 0x10 is
                 // not doubled again.
-                if ((byte)list[i] == 0x10)
+                if ((byte)list[i] == Constant.DLE)
                 {
-                    list.Insert(i, (byte)0x10);
+                    list.Insert(i, Constant.DLE);
                     i++;
                 }
             }
             //添加头字段02和尾字段03
             byte[] sendBytes = new byte[list.Count + 4];
-            sendBytes[0] = 0x10;
-            sendBytes[1] = 0x02;
-            sendBytes[list.Count + 2] = 0x10;
-            sendBytes[list.Count + 3] = 0x03;
+            sendBytes[0] = Constant.DLE;
+            sendBytes[1] = Constant.STX;
+            sendBytes[list.Count + 2] = Constant.DLE;
+            sendBytes[list.Count + 3] = Constant.ETX;
 
             for (int i = 0; i < list.Count; i++)
             {

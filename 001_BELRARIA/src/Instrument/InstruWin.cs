@@ -229,7 +229,7 @@ namespace BELRARIA.Instrument {
             if (m.Msg == SJ_ENABLED) { sj_en = m.WParam.ToInt32(); }    // 仪器通道使能通知
             
             // 收到仪器线程停止回馈信号
-            if (m.Msg == 0x8000) {
+            if (m.Msg == (int)SysVI.MyMessage.ProcessComplete) {
                 ChmProc proc = refresh_signal.proc;
 
                 // 加载定量校正数据
@@ -291,7 +291,7 @@ namespace BELRARIA.Instrument {
             }
 
             // 数据处理失败通知
-            if (m.Msg == 0x8001) SetStatus(Color.Red, Strs.InstruWin.ProcFail, 4);
+            if (m.Msg == (int)SysVI.MyMessage.ProcessCancel) SetStatus(Color.Red, Strs.InstruWin.ProcFail, 4);
         }
 
         private void InstruWin_Load(object sender, EventArgs e) {
