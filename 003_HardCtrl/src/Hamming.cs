@@ -37,7 +37,7 @@ namespace HardCtrl {
             }
             wa = Convert.ToSingle(wa * Math.PI); // 换为自然频率
             wb = Convert.ToSingle(wb * Math.PI); // 换为自然频率
-            float s = Convert.ToSingle(wb - wa);
+            float s = wb - wa;
             int M = (int)Math.Ceiling(20.734511513692635 / s) + 1;
             return M;
         }

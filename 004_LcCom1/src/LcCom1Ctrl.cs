@@ -89,7 +89,7 @@ namespace LcCom1
         {
             // Right-aligns the number in six characters padded with spaces, e.g. 25 becomes "
             // 25".
-            this.SendCmd(pfc, (byte)'0', value, (char)' ');
+            this.SendCmd(pfc, (byte)'0', value, ' ');
         }
         protected void SendCmd(string pfc, byte ai, int value, char blank)
         {

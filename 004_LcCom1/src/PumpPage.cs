@@ -634,7 +634,6 @@ namespace LcCom1
     {
       float[] flows = new float[valves.Length];//梯度给出总流量和各溶剂百分比，换成各通道流量。
       for (int i = 0; i < flows.Length; i++) flows[i] = flow * valves[i] / 100;
-      PumpData pumpd = data as PumpData;
       for (int r = 0; r < gvPumps.RowCount; r++ )
       {
         Pump pump = gvPumps.Rows[r].Tag as Pump;

@@ -23,7 +23,7 @@ namespace DalroLor
             InitializeComponent();
             this.Text = strs.ViewLog;
             this.saveToolStripMenuItem.Text = strs.Save;
-            this.clearToolStripMenuItem.Text = ((HardCtrl.Text)strs).Clear;
+            this.clearToolStripMenuItem.Text = strs.Clear;
             this.tbLog.ScrollToCaret();
         }
          public AutoSamplerLog(List<String> list)

@@ -194,7 +194,6 @@ namespace DalroLor
         {
             Ctrl ins = this.ctrls[index];
             Channel ch = ins as Channel;
-            ChnlData data = this.data as ChnlData;
             
             if (ch == null) return;
             value = ch.lst_mAu;

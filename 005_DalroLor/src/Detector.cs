@@ -447,7 +447,7 @@ namespace DalroLor
                 {
                     channels[j].chnlUnit = "mAu";
                     channels[j].blank_mAu = blank;
-                    channels[j].Parse((float)value);
+                    channels[j].Parse(value);
                 }
             }
         }

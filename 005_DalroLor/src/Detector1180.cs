@@ -269,8 +269,8 @@ namespace DalroLor
                     break;
             }
             // The currents are stored for every mode, including ones the switch ignores.
-            channels[0].r = (float)val / 128;
-            channels[0].s = (float)diff / 128;
+            channels[0].r = val / 128;
+            channels[0].s = diff / 128;
         }
         /// <summary>
         /// 检波长，190nm-720nm

@@ -176,7 +176,7 @@ namespace DalroLor
             // The detector reports thousandths of an absorbance unit, so "0004D2" = 1234 gives
             // 1.234 Au.
             float Au = (float)Convert.ToInt32(resolveBytes, 16) / 1000.0f;
-            int key1 = (int)(int.Parse(key));
+            int key1 = int.Parse(key);
             // Keys other than 0 and 1 are reported but not stored in any channel.
             if (key1 == 0)
                 channels[0].Parse(Au);

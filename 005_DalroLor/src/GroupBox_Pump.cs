@@ -241,12 +241,12 @@ namespace DalroLor
                     {
                         GrdtRow gr = grdt.grs[r];
                         int x = 0;
-                        ((object[])gv.values)[x++] = (r + 1).ToString();    // 序号
-                        ((object[])gv.values)[x++] = r == 0 ? strs.Init : gr.time.ToString("0.00");
+                        gv.values[x++] = (r + 1).ToString();    // 序号
+                        gv.values[x++] = r == 0 ? strs.Init : gr.time.ToString("0.00");
                         // Each row has a number, a time ("Init" for the first row), one value per
                         // solvent in SolvNo order, and a flow. With 3 solvents that makes 6 cells.
-                        for (int k = 0; k < ik; k++) ((object[])gv.values)[x++] = gr.solvs[grdt.SolvNo(k).N].ToString("0.00");
-                        ((object[])gv.values)[x++] = gr.flow.ToString("0.000");
+                        for (int k = 0; k < ik; k++) gv.values[x++] = gr.solvs[grdt.SolvNo(k).N].ToString("0.00");
+                        gv.values[x++] = gr.flow.ToString("0.000");
                         // The last flag is true only for the final row.
                         if (!Prt.GvLine(g, vMode, 12, HEIGHT, gv, ftItem, ftValue, (r == 0 || CurY <= 6), (r >= i - 1), ref CurY)) return false;
                     }

@@ -30,7 +30,6 @@ namespace DalroLor
         {
             updateInfo();
 
-            DataGC08 data = this.data as DataGC08;
             Graphics g = e.Graphics;
             // With no previous panel the array is empty, so no pipes are drawn; otherwise only as
             // many segments as both arrays share.

@@ -556,8 +556,7 @@ namespace DalroLor
             float s = getBytesToInt(S);
             float r = getBytesToInt(R);
             float L_99 = getBytesToInt(h);
-            float[] returnValues = { L_99, r, s };
-            return returnValues;
+            return new float[] { L_99, r, s };
         }
 
         private float[] GetDtcrScanBlank(byte[] data)
@@ -567,8 +566,7 @@ namespace DalroLor
             byte[] h = new byte[] { data[12], data[13], data[14], data[15] };
             float s = getBytesToInt(S);
             float r = getBytesToInt(R);
-            float[] returnValues = { r, s };
-            return returnValues;
+            return new float[] { r, s };
         }
         #endregion
 
@@ -1354,77 +1352,77 @@ namespace DalroLor
                     // A depth in mm is converted to steps and written as 8 hex chars. Flag 1 sends
                     // the low 4 chars and flag 2 the high 4, so both must be sent to set a full
                     // depth: 20 mm becomes 80554 becomes "00013AAA".
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060185" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060185" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Sys_VialSensorDepth2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060186" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060186" + hexValue.Substring(0, 4);
                     break;
                 case Flag_Sys_AirSegment:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "060187" + (string)hexValue;
+                    controlStr = "060187" + hexValue;
                     break;
                 case Flag_Sys_LiquidWaitT:
                     hexValue = ((int)(value)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "060188" + (string)hexValue;
+                    controlStr = "060188" + hexValue;
                     break;
                 case Flag_Sys_TransferSegment:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "060189" + (string)hexValue;
+                    controlStr = "060189" + hexValue;
                     break;
                 case Flag_Sys_ExtraVolume:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06018A" + (string)hexValue;
+                    controlStr = "06018A" + hexValue;
                     break;
                 case Flag_Sys_ImpulseLength:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06018B" + (string)hexValue;
+                    controlStr = "06018B" + hexValue;
                     break;
                 case Flag_Sys_SmplLoopVolume:
                     hexValue = ((int)(value)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06018C" + (string)hexValue;
+                    controlStr = "06018C" + hexValue;
                     break;
                 case Flag_Sys_UseVialSensor:
                     // Only exactly 1 turns the sensor on. Any other value turns it off.
                     hexValue = value == 1 ? "0001" : "0000";
-                    controlStr = "06018D" + (string)hexValue;
+                    controlStr = "06018D" + hexValue;
                     break;
                 case Flag_Sys_SyringType:
                     hexValue = ((int)(value + 1)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06018E" + (string)hexValue;
+                    controlStr = "06018E" + hexValue;
                     break;
                 case Flag_Sys_IPIN1:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "0600F9" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "0600F9" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Sys_IPIN2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "0600FA" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "0600FA" + hexValue.Substring(0, 4);
                     break;
                 case Flag_Sys_IPAN1:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "0600FB" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "0600FB" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Sys_IPAN2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "0600FC" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "0600FC" + hexValue.Substring(0, 4);
                     break;
                 case Flag_Sys_WPIN1:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060103" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060103" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Sys_WPIN2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060104" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060104" + hexValue.Substring(0, 4);
                     break;
                 case Flag_Sys_WPAN1:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060105" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060105" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Sys_WPAN2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060106" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060106" + hexValue.Substring(0, 4);
                     break;
             }
             ArrayList list = new ArrayList();
@@ -1514,50 +1512,50 @@ namespace DalroLor
 
                 //进样器进样深度值赋值 float to byte 特殊处理                       
                 case Flag_Analy_SmplIN1:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060169" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060169" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Analy_SmplIN2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "06016A" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "06016A" + hexValue.Substring(0, 4);
                     break;
                 case Flag_Analy_SmplAN1:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "06016B" + ((string)hexValue).Substring(4, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "06016B" + hexValue.Substring(4, 4);
                     break;
                 case Flag_Analy_SmplAN2:
-                    hexValue = ((int)ConvertMMToSteps((int)value)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "06016C" + ((string)hexValue).Substring(0, 4);
+                    hexValue = ConvertMMToSteps((int)value).ToString("X2").PadLeft(8, '0');
+                    controlStr = "06016C" + hexValue.Substring(0, 4);
                     break;
 
                 case Flag_Analy_SmplWaitT:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06016D" + (string)hexValue;
+                    controlStr = "06016D" + hexValue;
                     break;
                 case Flag_Analy_SmplVolumn:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06016E" + (string)hexValue;
+                    controlStr = "06016E" + hexValue;
                     break;
                 case Flag_Analy_SmplAnalyT:
                     hexValue = ((int)(value * 10)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "06016F" + (string)hexValue;
+                    controlStr = "06016F" + hexValue;
                     break;
                 case Flag_Analy_Wash:
                     // The wash flags are written as decimal digits of the value, not hex, so each
                     // digit should be 0 or 1 to match the per-digit parse on reply. A fractional
                     // value would put a '.' in the text.
                     hexValue = value.ToString().PadLeft(4, '0');
-                    controlStr = "060171" + (string)hexValue;
+                    controlStr = "060171" + hexValue;
                     break;
                 case Flag_Analy_SmplSpeed:
                     // Speed is scaled by 8380/50: 10 becomes 1676 becomes "068C". The reply is
                     // scaled back with 50/8380.
-                    hexValue = ((int)ConvertSpeedToData((int)value)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "060172" + (string)hexValue;
+                    hexValue = ConvertSpeedToData((int)value).ToString("X2").PadLeft(4, '0');
+                    controlStr = "060172" + hexValue;
                     break;
                 case Flag_Analy_WashSpeed:
-                    hexValue = ((int)ConvertSpeedToData((int)value)).ToString("X2").PadLeft(4, '0');
-                    controlStr = "060173" + (string)hexValue;
+                    hexValue = ConvertSpeedToData((int)value).ToString("X2").PadLeft(4, '0');
+                    controlStr = "060173" + hexValue;
                     break;
             }
             ArrayList list = new ArrayList();
@@ -1608,20 +1606,20 @@ namespace DalroLor
                 case 0x03:
                     // Codes 3..6 send 1-based values split into low and high halves, reusing the
                     // method-number registers for codes 5 and 6.
-                    hexValue = ((int)(value + 1)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060176" + ((string)hexValue).Substring(4, 4);
+                    hexValue = (value + 1).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060176" + hexValue.Substring(4, 4);
                     break;
                 case 0x04:
-                    hexValue = ((int)(value + 1)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060177" + ((string)hexValue).Substring(0, 4);
+                    hexValue = (value + 1).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060177" + hexValue.Substring(0, 4);
                     break;
                 case 0x05:
-                    hexValue = ((int)(value + 1)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060167" + ((string)hexValue).Substring(4, 4);
+                    hexValue = (value + 1).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060167" + hexValue.Substring(4, 4);
                     break;
                 case 0x06:
-                    hexValue = ((int)(value + 1)).ToString("X2").PadLeft(8, '0');
-                    controlStr = "060168" + ((string)hexValue).Substring(0, 4);
+                    hexValue = (value + 1).ToString("X2").PadLeft(8, '0');
+                    controlStr = "060168" + hexValue.Substring(0, 4);
                     break;
             }
             ArrayList list = new ArrayList();

@@ -21,8 +21,8 @@ namespace DalroLor
             float maxKpa = 0;
             validatePress(minPress, maxPress);
             // The converted value is in MPa (see validatePress), so 12.5 becomes 12500 kPa.
-            minKpa = (float)Util.convertPressUnit(minPress, 0, 1).Value * 1000f;     //kpa
-            maxKpa = (float)Util.convertPressUnit(maxPress, 0, 1).Value * 1000f;     //kpa
+            minKpa = Util.convertPressUnit(minPress, 0, 1).Value * 1000f;     //kpa
+            maxKpa = Util.convertPressUnit(maxPress, 0, 1).Value * 1000f;     //kpa
             // Compares the unconverted arguments; the fields keep the caller's unit and are set
             // even outside test mode.
             if (this.minPress == minPress && this.maxPress == maxPress) return;
@@ -73,8 +73,8 @@ namespace DalroLor
         public override void validatePress(float minPress, float maxPress)
         {
             // Reassigns only the local copies, so the caller's values stay in their own unit.
-            minPress = (float)Util.convertPressUnit(minPress, 0, 1).Value; //0->转Mpa
-            maxPress = (float)Util.convertPressUnit(maxPress, 0, 1).Value;
+            minPress = Util.convertPressUnit(minPress, 0, 1).Value; //0->转Mpa
+            maxPress = Util.convertPressUnit(maxPress, 0, 1).Value;
             if (minPress < 0 || minPress > 45 || minPress > maxPress) throw new Exception("最小压力必须为0-45Mpa");
             if (maxPress < 0 || maxPress > 45 || minPress > maxPress) throw new Exception("最大压力必须为0-45Mpa");
         }

@@ -197,7 +197,7 @@ namespace DalroLor
                 string v = value.Trim();
                 // The body is in hundredths of an MPa. For example, "  2350" gives 23.5 MPa. A
                 // body that cannot be parsed is stored as 0.
-                press = (float)(float.Parse(v) / 100);
+                press = float.Parse(v) / 100;
             }
             catch (Exception e)
             {

@@ -1047,7 +1047,6 @@ namespace DalroLor {
             dgvcs2.Format = dgvcs1.Format = prestFormat;
             for(int i = 0; i < gvPumps.RowCount; ++i) {
                 DataGridViewRow dgvr = gvPumps.Rows[i];
-                Pump pm = dgvr.Tag as Pump;
                 // Every row must already hold a min and max value here. An empty cell cannot be
                 // unboxed to Single.
                 Single minP = (Single)dgvr.Cells[clmpmPressMin.Index].Value;

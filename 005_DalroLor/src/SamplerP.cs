@@ -78,8 +78,7 @@ namespace DalroLor
         {
             // No null check here. Without a SamplerPPage this throws NullReferenceException.
             SamplerPPage ucCtrlP = CtrlPage as SamplerPPage;
-            String re = ucCtrlP.Fmt_STR(fmt, insNo, insName, userName);
-            return re;
+            return ucCtrlP.Fmt_STR(fmt, insNo, insName, userName);
         }
 
         public void General_Proc(String command)

@@ -281,7 +281,6 @@ namespace DalroLor
         /// </summary>
         private string GetWIPAddress()
         {
-            string output = string.Empty;
             string sURL = "http://iframe.ip138.com/ic.asp";
             Uri url = new Uri(sURL);
             WebRequest wr = WebRequest.Create(url);

@@ -243,7 +243,7 @@ namespace DalroLor
             byte dtcrNum = datas[18];
             DtcrInfo[] dtcrs = new DtcrInfo[dtcrNum];
             string msg = "";
-            byte[] ds = (byte[])CommUtil.sub(datas, 19, datas.Length - 19).Clone();
+            byte[] ds = CommUtil.sub(datas, 19, datas.Length - 19);
 
             msg += "<" + dtcrs.Length + ">";
             for (int i = 0; i < dtcrs.Length; i++)

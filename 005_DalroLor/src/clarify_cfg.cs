@@ -87,9 +87,9 @@ namespace DalroLor
         {
             return strs.Flow + "[mL/min]: " + flow.ToString("0.000") +
                 ", " + strs.PressMax + "[" + Util.getPressUnitStr(unit) + "]: " +
-                ((float)Util.convertPressUnit(maxPress, 0 , unit).Value).ToString("0.0")
+                Util.convertPressUnit(maxPress, 0 , unit).Value.ToString("0.0")
                 + ", " + strs.PressMin + "[" + Util.getPressUnitStr(unit) + "]: " +
-                 ((float)Util.convertPressUnit(minPress, 0 , unit).Value).ToString("0.0");
+                 Util.convertPressUnit(minPress, 0 , unit).Value.ToString("0.0");
         }
 
     }

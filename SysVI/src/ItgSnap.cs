@@ -115,8 +115,7 @@ namespace SysVI
 
 		public ItgRow Clone()
 		{
-			ItgRow r = (ItgRow)MemberwiseClone();
-			return r;
+			return (ItgRow)MemberwiseClone();
 		}
 
 		public bool Equals(ItgRow r)

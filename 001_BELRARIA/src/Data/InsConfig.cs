@@ -87,8 +87,7 @@ namespace BELRARIA.Data
                     string dllFileName = Application.StartupPath + "\\" + dllName + ".dll";
                     if (!File.Exists(dllFileName)) throw new Exception(
                         "InsConfig.Load");
-                    Assembly ty0 = Assembly.LoadFile(dllFileName);
-                    g.Append<System.Reflection.Assembly>(ref G.ass, ty0); 
+                    g.Append<System.Reflection.Assembly>(ref G.ass, Assembly.LoadFile(dllFileName)); 
                 }
                 if (!typeof(CtrlData).IsAssignableFrom(ty)) throw new Exception(
                     "InsConfig.Load");

@@ -345,7 +345,6 @@ namespace BELRARIA.Display
 				g.ResetTransform( );
 				g.Transform = mat;
 
-				SizeF szUnitY= g.MeasureString( unitY, opt.font );
 				g.DrawString( unitY, opt.font, sb, dskRC.Left + 1, dskRC.Top + 1 );
 			}
 			if ( drawZ && ScaledZ > 0 )

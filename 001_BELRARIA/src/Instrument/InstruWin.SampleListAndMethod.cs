@@ -521,7 +521,7 @@ namespace BELRARIA.Instrument
 		/// </summary>
 		private void btnRefresh_Click (object sender, System.EventArgs e)
 		{
-			((DataGridView)gvSnapshot).Rows.Clear();
+			gvSnapshot.Rows.Clear();
 			if (instru.signals.Length == 0)
 				return;
 
@@ -542,8 +542,8 @@ namespace BELRARIA.Instrument
 
             // Row 0 of gvND holds the begin-mark times and row 1 the end-mark times. A row is
             // added only when both cells are present and both parse as numbers.
-            o = ((DataGridView)gvND).Rows[0].Cells[0].Value;
-            object p = ((DataGridView)gvND).Rows[0].Cells[1].Value;
+            o = gvND.Rows[0].Cells[0].Value;
+            object p = gvND.Rows[0].Cells[1].Value;
             if (o != null && p != null)
                 if (float.TryParse(o.ToString(), out t0) && float.TryParse(p.ToString(), out t1))
                 {
@@ -551,8 +551,8 @@ namespace BELRARIA.Instrument
                     row.timeA = t0; row.timeB = t1;
                     proc.AddRow(row);
                 }
-            o = ((DataGridView)gvND).Rows[1].Cells[0].Value;
-            p = ((DataGridView)gvND).Rows[1].Cells[1].Value;
+            o = gvND.Rows[1].Cells[0].Value;
+            p = gvND.Rows[1].Cells[1].Value;
             if (o != null && p != null)
                 if (float.TryParse(o.ToString(), out t0) && float.TryParse(p.ToString(), out t1))
                 {

@@ -387,7 +387,6 @@ namespace BELRARIA.Report
 		}
 		public static void _Title(string str, int blank) {
 			Font ft = G.rptStyle.titleFont;
-			SizeF sz = g.MeasureString(str, ft, WIDTH);
 			// 竖直居中，水平两端
 			_Down(blank);
 			_Str(str, 0, StringAlignment.Center);
@@ -529,16 +528,16 @@ namespace BELRARIA.Report
 							if ( gv.Columns.Contains(gvc) ) {
 								DataGridViewCell gvt = gv.Rows[r].Cells[gvc.Name];
 								if (gvt.ValueType == typeof(Color))
-									((object[])gh.values)[c] = gvt.Style.BackColor;
+									gh.values[c] = gvt.Style.BackColor;
 								else {
 									gh.colors[c] = gvt.InheritedStyle.ForeColor;
 									if (gvt.Value is Image)
-										((object[])gh.values)[c] = gvt.Value;
+										gh.values[c] = gvt.Value;
 									else
-										((object[])gh.values)[c] = gvt.FormattedValue;
+										gh.values[c] = gvt.FormattedValue;
 								}
 							}
-							else ((object[])gh.values)[c] = gv.Rows[r].HeaderCell.FormattedValue;
+							else gh.values[c] = gv.Rows[r].HeaderCell.FormattedValue;
 						} catch (Exception ex) {
 							MessageBox.Show( ex.Message );
 						}
@@ -639,7 +638,7 @@ namespace BELRARIA.Report
 			rc.Y = CurY;
 			rc.Height = sz.Height;
 			float nf = row.xFrom;
-			for (int c = 0; c < ((object[])row.values).Length; c ++) {
+			for (int c = 0; c < row.values.Length; c ++) {
 				DataGridViewCellStyle style = gvcs[c].InheritedStyle;
 				sb.Color = row.colors[c];
 				rc.X = nf;
@@ -659,23 +658,23 @@ namespace BELRARIA.Report
 						break;
 					}
 				}
-				if (((object[])row.values)[c] is string) {
-					string text = (string)((object[])row.values)[c];
+				if (row.values[c] is string) {
+					string text = (string)row.values[c];
 					// 如果是因子数据右对齐。
 					if (0 <= Array.IndexOf(sf_rights, text))
 						sf.Alignment = StringAlignment.Far;
 					g.DrawString(text, ft, sb, rc, sf);
 				}
-				else if (((object[])row.values)[c] is Image) {
-					Image image = ((object[])row.values)[c] as Image;
+				else if (row.values[c] is Image) {
+					Image image = row.values[c] as Image;
 					// Images whose Flags equal this value are not drawn.
 					if (image.Flags != 0x12010)	// 临界图不显示
 						G.Gv_CellImage(g, Rectangle.Round(rc), image);
 				}
-				else if (((object[])row.values)[c] is bool)
-					g.DrawString((bool)(((object[])row.values)[c]) ? "√" : "", ft, sb, rc, sf);
-				else if (((object[])row.values)[c] is Color) {
-					sb.Color = (Color)((object[])row.values)[c];
+				else if (row.values[c] is bool)
+					g.DrawString((bool)(row.values[c]) ? "√" : "", ft, sb, rc, sf);
+				else if (row.values[c] is Color) {
+					sb.Color = (Color)row.values[c];
 					// Colour swatches are one unit shorter so they do not cover the next row's
 					// top.
 					rc.Height --;

@@ -303,8 +303,7 @@ namespace DalroLor.Protocol
             string res = Encoding.ASCII.GetString(data);
             // Drops the four header characters and the final character. For example, a
             // 10-character reply yields characters 4–8.
-            string input = res.Substring(4, res.Length - 5);
-            return input;
+            return res.Substring(4, res.Length - 5);
         }
 
         public byte[] GetSampleData()
