@@ -145,8 +145,8 @@ namespace DalroLor
                     this.cpFiles.Add(br.ReadString());
                 }
 
-                // Resizing keeps existing items and adds null slots, so each element must already
-                // exist before Load is called on it.
+                // HdSets is a struct, so Resize adds default entries and Load fills each one in
+                // place.
                 Array.Resize(ref hdSets, br.ReadInt32());
                 for (int i = 0; i < hdSets.Length; i++)
                     hdSets[i].Load(br);

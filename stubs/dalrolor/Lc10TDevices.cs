@@ -1,5 +1,5 @@
 // Stand-in for the serial instruments of DalroLor's LC-10Tv2.10 / PREP editions (202/203), which
-// are not available here: the Ple10 pump and the 10Tv2.10 UV detector (shared/gaps/dalrolor.md §4).
+// are not available here: the Ple10 pump and the 10Tv2.10 UV detector.
 // Each runs on the device end of a serial line (e.g. the B end of a socat pty pair) and speaks:
 //  - pump: 10-byte frames 28 hwc c wr v0 v1 v2 v3 crc 29, crc = XOR of the first 7 bytes (as
 //    SendPle10 builds them). Commands 20 run/stop (v0), 21 flow (big-endian float), 32/33 max/min

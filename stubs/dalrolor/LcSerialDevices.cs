@@ -1,7 +1,7 @@
 // Stand-in for the serial instruments of DalroLor's editions 4 (LC-1180), 200 (Laballiance TJ0
 // pumps), 201 (Ourlab BJ0 pumps), 204 (10Tv2.11 trigger box) and 205 (AS-11 autosampler), which are
 // not available here. Each runs on the device end of a serial line (the B end of a socat pty pair)
-// and speaks the frames the plug-in's Send*/Resolve*/Protocol* classes speak (shared/gaps/dalrolor.md §4):
+// and speaks the frames the plug-in's Send*/Resolve*/Protocol* classes speak:
 //  - Lc1180Box: 10 02 body 10 03 with DLE doubling; body = 20 port func ~sum data[12]. Pump C0/C1
 //    func 20 sets flow (int32 LE µL/min at 8) and thermostat 01 func 20 the temperature (m°C at 8);
 //    each is answered with a func 80 status (pump: status 3, flow and pressure = 4 MPa per mL/min;

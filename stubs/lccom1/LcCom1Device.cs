@@ -1,7 +1,7 @@
 // Stand-in for the serial LC set that 004_LcCom1 drives (pumps "10"/"11"/"20"/"21"/"22", UV
-// detector "50"/"51", collector "98", sampler "99"), which is not available here
-// (shared/gaps/instrument.md §4). It runs on the device end of a serial line (the B end of a socat
-// pty pair) and speaks LcCom1's 16-byte frames:
+// detector "50"/"51", collector "98", sampler "99"), which is not available here.
+// It runs on the device end of a serial line (the B end of a socat pty pair) and speaks LcCom1's
+// 16-byte frames:
 //  - host frame: '!', id(2), ai, pfc(2), value(6), checksum(3: sum of bytes 0..11 mod 256 as
 //    decimal digits), LF. A frame with a wrong checksum is answered '$' (NACK), an unknown id or
 //    command '$' too; a write command is taken and answered '#' (OK).
