@@ -1,7 +1,7 @@
 // Stand-in for the ET199 USB licence-key SDK (the native ETEnum/ETOpen/ETControl/ETVerifyPin/
 // ETExecute/ETClose library that g.CHECK() talks to). The key cannot be had here, so this stand-in
 // always answers "no key": ETEnum finds no device, and every other call fails the same way.
-// Compiled into HardCtrl.dll (see 003_HardCtrl/HardCtrl.csproj).
+// Compiled into HardCtrl.dll (see HardCtrl/HardCtrl.csproj).
 using System;
 
 namespace HardCtrl {

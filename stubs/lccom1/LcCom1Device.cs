@@ -1,4 +1,4 @@
-// Stand-in for the serial LC set that 004_LcCom1 drives (pumps "10"/"11"/"20"/"21"/"22", UV
+// Stand-in for the serial LC set that LcCom1 drives (pumps "10"/"11"/"20"/"21"/"22", UV
 // detector "50"/"51", collector "98", sampler "99"), which is not available here.
 // It runs on the device end of a serial line (the B end of a socat pty pair) and speaks LcCom1's
 // 16-byte frames:
