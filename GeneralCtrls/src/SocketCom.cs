@@ -119,7 +119,9 @@ namespace GeneralCtrls
                             cmd.cmd = CommUtil.sub(myReadBuffer, 0, numberOfBytesRead);
                             onDataReceived(cmd);
                         }
+                        networkStream.Close();
                     }
+                    sock.Close();
                 }
                 catch (Exception) when (!isOpen)
                 {
@@ -127,9 +129,10 @@ namespace GeneralCtrls
                     // SocketException or IOException instead, and the abort does not go on after the catch.
                     return;
                 }
-                catch (SocketException e)
+                catch (Exception e) when (e is SocketException || e is IOException)
                 {
-                    // Other exceptions end this thread.
+                    // A client that resets its link (IOException on Read) is dropped and the next one
+                    // accepted. Other exceptions end this thread.
                     log.Error(e.Message);
                     log.Error(e.StackTrace);   
                 }

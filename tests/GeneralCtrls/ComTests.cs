@@ -127,6 +127,10 @@ namespace Tests.GeneralCtrls
                     client.Connect(IPAddress.Loopback, port);
                     client.GetStream().Write(new byte[] { 0x47, 0x43, 0x0d, 0x0a }, 0, 4);
                     Assert.True(received.WaitOne(Wait));
+                    // the client is done: the listener closes its side too
+                    client.Client.Shutdown(SocketShutdown.Send);
+                    client.GetStream().ReadTimeout = Wait;
+                    Assert.Equal(0, client.GetStream().Read(new byte[1], 0, 1));
                 }
                 lock (data) Assert.Equal(new byte[] { 0x47, 0x43, 0x0d, 0x0a }, data.ToArray());
             }
