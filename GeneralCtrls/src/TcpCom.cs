@@ -10,11 +10,7 @@ namespace GeneralCtrls
     {
         private static log4net.ILog log = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
-        /// <summary>
-        /// Static, so every TcpCom instance shares one listening flag; stopping one stops the loop
-        /// of each.
-        /// </summary>
-        private static Boolean isListening = false;
+        private Boolean isListening = false;
 
         public IPEndPoint connIp = null;   //链接上来的IP
         TcpListener tcpListener;       //监听者
@@ -26,6 +22,7 @@ namespace GeneralCtrls
         NetworkStream ns;
 
         public List<IPEndPoint> clients = new List<IPEndPoint>();  //链接上来的IP
+        List<TcpClient> tcpClients = new List<TcpClient>();  //链接上来的client，关闭时逐个断开
 
         /// <summary>
         /// Tcp服务器端
@@ -172,6 +169,12 @@ namespace GeneralCtrls
 
             if (clientThread != null)
                 clientThread.Abort();
+            // Closing each client ends its thread's Read, the older clients' threads as well.
+            lock (tcpClients)
+            {
+                foreach (TcpClient c in tcpClients) c.Close();
+                tcpClients.Clear();
+            }
         }
 
         private void ListenForClients()
@@ -192,8 +195,9 @@ namespace GeneralCtrls
                         TcpClient client = tcpListener.AcceptTcpClient();
                         log.Debug(((IPEndPoint)client.Client.RemoteEndPoint).Address.ToString());
                         clients.Add(((IPEndPoint)client.Client.RemoteEndPoint));
-                        // Only the newest client thread is kept in clientThread, so stopListen
-                        // aborts that one alone.
+                        lock (tcpClients) tcpClients.Add(client);
+                        // Only the newest client thread is kept in clientThread; stopListen closes
+                        // every client, which ends the others.
                         clientThread = new Thread(HandleClientComm);
                         clientThread.Start(client);
                     }
@@ -219,8 +223,9 @@ namespace GeneralCtrls
                 log.Debug("开始接收" + ((IPEndPoint)tcpClient.Client.RemoteEndPoint).Address.ToString());
                 byte[] message = new byte[1024];
                 int bytesRead;
-                // Read returns 0 when the client closes its side, which ends the loop and closes
-                // this client. Its entry in clients stays in the list.
+                // Read returns 0 when the client closes its side, which ends the loop, and the
+                // finally closes this client, after a read error too. Its entry in clients stays in
+                // the list.
                 while ((bytesRead = clientStream.Read(message, 0, message.Length)) > 0)
                 {
                     if (!(connIp == null))
@@ -242,12 +247,16 @@ namespace GeneralCtrls
                         }
                     }
                 }
-                tcpClient.Close();
             }
             catch (Exception e)
             {
                 log.Error(e.Message);
                 log.Error(e.StackTrace);
+            }
+            finally
+            {
+                ((TcpClient)client).Close();
+                lock (tcpClients) tcpClients.Remove((TcpClient)client);
             }
 
         }

@@ -83,15 +83,21 @@ namespace Tests.GeneralCtrls
             var received = new ManualResetEvent(false);
             com.onDataReceived = c => { got = c; received.Set(); return true; };
             var client = new TcpClient();
+            var second = new TcpClient();
+            int otherPort = FreePort();
+            var other = new TcpCom("GC-08", otherPort);
             try
             {
                 Assert.True(com.open());
+                Assert.True(other.open());
                 for (int i = 0; !client.Connected; i++)
                 {
                     try { client.Connect(IPAddress.Loopback, port); }
                     catch (SocketException) { if (i > 100) throw; Thread.Sleep(100); }
                 }
                 for (int i = 0; i < 200 && com.clients.Count == 0; i++) Thread.Sleep(50);
+                second.Connect(IPAddress.Loopback, port);
+                for (int i = 0; i < 200 && com.clients.Count < 2; i++) Thread.Sleep(50);
                 // The workstation chosen in SzTcpDlg.
                 com.connIp = com.clients[0];
                 NetworkStream ns = client.GetStream();
@@ -102,12 +108,29 @@ namespace Tests.GeneralCtrls
                 com.sendQueue.Enqueue(new Cmd(null, new byte[] { 9, 8 }, "reply"));
                 com.bgwRun(true);
                 Assert.Equal(new byte[] { 9, 8 }, ReadN(ns.Read, 2));
+                // closing the server ends every client, the first as well as the newest
+                com.bgwRun(false);
+                com.close();
+                foreach (TcpClient c in new[] { client, second })
+                {
+                    c.GetStream().ReadTimeout = Wait;
+                    Assert.Equal(0, c.GetStream().Read(new byte[1], 0, 1));
+                }
+                // and leaves another server listening
+                using (var late = new TcpClient())
+                {
+                    late.Connect(IPAddress.Loopback, otherPort);
+                    for (int i = 0; i < 200 && other.clients.Count == 0; i++) Thread.Sleep(50);
+                    Assert.Single(other.clients);
+                }
             }
             finally
             {
                 com.bgwRun(false);
                 client.Close();
+                second.Close();
                 com.close();
+                other.close();
             }
         }
 
