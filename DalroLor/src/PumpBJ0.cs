@@ -160,8 +160,8 @@ namespace DalroLor
         {
             string str = "未知";
             // The first character is the run state and the next five are the flow in thousandths.
-            // For example, "100250" means running at 0.25 ml/min. Any state other than 0 or 1
-            // leaves the status unchanged.
+            // For example, "100250" means running at 0.25 ml/min. 0 and 2 are stopped; any other
+            // state leaves the status unchanged.
             string isOpen = value.Substring(0, 1);
             string actualFlow = value.Substring(1, 5);
             flowRate = float.Parse(actualFlow)/1000;
@@ -171,7 +171,7 @@ namespace DalroLor
                 status = 2;
                 str = "清洗";
             }
-            else if (isOpen.Equals("0"))
+            else if (isOpen.Equals("0") || isOpen.Equals("2"))
             {
                 status = 0;
                 str = "停止";

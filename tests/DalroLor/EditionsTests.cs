@@ -296,6 +296,11 @@ namespace Tests.DalroLor
                         pump.resolve.dataReceived(new Cmd(null, bad.Concat(Encoding.ASCII.GetBytes("!100900\n")).Concat(Bj0Pump.Frame("10", "04", "002000")).ToArray(), "sp"));
                         Assert.Equal(2f, pump.flowRate);
                         Assert.Equal(36f, pump.press, 3);
+                        // run state 2 is the pump stopped
+                        pump.resolve.dataReceived(new Cmd(null, Bj0Pump.Frame("10", "04", "100500"), "sp"));
+                        Assert.Equal(1, pump.Status);
+                        pump.resolve.dataReceived(new Cmd(null, Bj0Pump.Frame("10", "04", "200000"), "sp"));
+                        Assert.Equal(0, pump.Status);
                     }
                     finally
                     {
