@@ -520,7 +520,7 @@ namespace DalroLor.Protocol
             // value is left-padded with spaces to three characters, e.g. 50 gives " 50". rate and
             // format are appended unpadded.
             string v =value.ToString().PadLeft(3,' ');
-            return ConvertSendCmd("CCDRQ"+(v)+(rate)+format+(returnSampleData?"1":"0")+(enableTransferSampleDataFromGC?"1":"0"));
+            return ConvertSendCmd("CCDPR"+(v)+(rate)+format+(returnSampleData?"1":"0")+(enableTransferSampleDataFromGC?"1":"0"));
         }
         public byte[] InputKey()
         {
