@@ -384,6 +384,8 @@ namespace Tests.DalroLor
                     Field<Button>(page, "btnView").PerformClick();
                     Assert.True(WaitFor(() => Has(box.frames, f => f[24] == 48 && f[f.Length - 1] == WebBox.Crc8(f.Take(f.Length - 1).ToArray(), 6))));
                     Assert.True(WaitFor(() => Field<TextBox>(page, "tbGateway").Text == "192.168.1.1"));
+                    // the page takes the addresses one by one: the last is in before the page closes
+                    Assert.True(WaitFor(() => Field<TextBox>(page, "tbSuper").Text == "10.0.0.3"));
                 }
                 finally
                 {
